@@ -56,7 +56,7 @@ namespace SIC
             // and an empty string for no restriction.
             if (vigente)
                 vigenteStr = "Vigente";
-            return ConsultaBD.BuscarCualquierColumna(columna, filtroValor, vigenteStr, filtroAdicional, orderBy, "getDirecciones", "Código Dirección", false, S_ConexionBD.getConexion());
+            return new S_ConsultasGenericas().BuscarCualquierColumna(columna, filtroValor, vigenteStr, filtroAdicional, orderBy, "getDirecciones", "Código Dirección", false, S_ConexionBD.getConexion());
         }
 
         public void setDireccion(Obj_Direccion d, Obj_Empresa oe, Obj_Comuna c, Obj_Region r, String opcion)

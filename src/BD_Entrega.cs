@@ -210,7 +210,7 @@ namespace SIC
         /// <returns>Tabla con la información solicitada</returns>
         public DataTable getDetalleEntrega(String filtroValor, String columna, String filtroAdicional, String orderby)
         {
-            return Util.ConsultaBD.BuscarCualquierColumna(columna, filtroValor, String.Empty, filtroAdicional, orderby, "getDetalleEntrega", "Código Entrega", false," execute as user='operador'", S_ConexionBD.getConexion());
+            return new S_ConsultasGenericas().BuscarCualquierColumna(columna, filtroValor, String.Empty, filtroAdicional, orderby, "getDetalleEntrega", "Código Entrega", false," execute as user='operador'", S_ConexionBD.getConexion());
         }
         /// <summary>
         /// Retorna la cantidad de los productos de la orden de compra
@@ -222,7 +222,7 @@ namespace SIC
 
             SqlCommand cmd = new SqlCommand("select * from dbo.getDetalleProductosOCIngreso where [Código Orden]=@cod_orden", S_ConexionBD.getConexion());
             cmd.Parameters.AddWithValue("@cod_orden", (object)cod_orden ?? DBNull.Value);
-            return Util.ConsultaBD.GetTabla(cmd);
+            return new S_ConsultasGenericas().GetTabla(cmd);
         }
         /// <summary>
         /// Retorna los códigos de entrega asociados a la orden de compra
@@ -232,7 +232,7 @@ namespace SIC
         public ArrayList getCodigosEntrega(String Cod_Orden)
         {
             String cod_orden = Decimal.Parse(Cod_Orden, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
-            return (new Util.S_ConsultasGenericas()).Consultas_1_Dimension(S_ConexionBD.getConexion(), " select cod_entrega from entrega where cod_orden=" + cod_orden);
+            return (new S_ConsultasGenericas()).Consultas_1_Dimension(S_ConexionBD.getConexion(), " select cod_entrega from entrega where cod_orden=" + cod_orden);
         }
         /// <summary>
         /// Consulta por entregas
@@ -245,7 +245,7 @@ namespace SIC
         /// <returns>Tabla con resultado de consulta</returns>
         public DataTable getEntregas(String filtroValor, String columna, String filtroAdicional, Boolean primeros200, String orderBy)
         {
-            return (new Util.S_ConsultasGenericas()).BuscarCualquierColumna(columna, filtroValor, null, filtroAdicional, orderBy, "getEntregas", "Código Ingreso", primeros200, S_ConexionBD.getConexion());
+            return (new S_ConsultasGenericas()).BuscarCualquierColumna(columna, filtroValor, null, filtroAdicional, orderBy, "getEntregas", "Código Ingreso", primeros200, S_ConexionBD.getConexion());
         }
         /// <summary>
         /// Obtiene las entregas pendientes y excedentes segun el filtro aplicado
@@ -261,7 +261,7 @@ namespace SIC
         public DataTable getPendientesExcedentes(String empresa, String direccion, DateTime fecha_desde, DateTime fecha_hasta, String columna, String filtro_valor, Boolean primeros200)
         {
             String adicional = " and [Empresa] like '" + escaparComillas(empresa) + "' and [Dirección] like '" + escaparComillas(direccion) + "' and [Fecha Entrega] between '" + fecha_desde.ToShortDateString()+"' and '" + fecha_hasta.ToShortDateString()+" 23:59:59'";
-            return Util.ConsultaBD.BuscarCualquierColumna(columna, filtro_valor, String.Empty, adicional, "Producto", "getPendientesEntrega", "[Código Orden]", primeros200, S_ConexionBD.getConexion());
+            return new S_ConsultasGenericas().BuscarCualquierColumna(columna, filtro_valor, String.Empty, adicional, "Producto", "getPendientesEntrega", "[Código Orden]", primeros200, S_ConexionBD.getConexion());
         }
         /// <summary>
         /// Anula la entrega
@@ -383,7 +383,7 @@ namespace SIC
                     if (dr["Código Permiso"].ToString() == "9")
                     { cod_bodegas = ""; break; }
             }
-            return (new Util.S_ConsultasGenericas()).Consultas_2_Dimensiones_DT(S_ConexionBD.getConexion(), " select [Código Ingreso], [Código Orden], [Recibido Por], Fecha, Anulada  from dbo.getEntregasAprobadas where [Código Ingreso]=[Código Ingreso] "+ cod_bodegas + filtroValor+filtroAdicional);
+            return (new S_ConsultasGenericas()).Consultas_2_Dimensiones_DT(S_ConexionBD.getConexion(), " select [Código Ingreso], [Código Orden], [Recibido Por], Fecha, Anulada  from dbo.getEntregasAprobadas where [Código Ingreso]=[Código Ingreso] "+ cod_bodegas + filtroValor+filtroAdicional);
         }
 
         private static String escaparComillas(String valor)

@@ -686,7 +686,7 @@ namespace SIC
         public DataTable getListadoPrecios(string filtroValor, string columna, string filtroAdicional,
             bool primeros200)
         {
-            return ConsultaBD.BuscarCualquierColumna(columna,
+            return new S_ConsultasGenericas().BuscarCualquierColumna(columna,
                                     filtroValor, string.Empty,
                                     filtroAdicional, "Producto, [Fecha de Compra] desc",
                                     "getListadoPrecios", "Código Orden", primeros200,
@@ -696,7 +696,7 @@ namespace SIC
         public DataTable getListadoPrecios2(string filtroValor, string columna, string filtroAdicional,
             bool primeros200)
         {
-            return ConsultaBD.BuscarCualquierColumna(columna,
+            return new S_ConsultasGenericas().BuscarCualquierColumna(columna,
                                     filtroValor, string.Empty,
                                     filtroAdicional, "order by [Producto],[Identificación o Marca],[Proveedor],[Fecha desde]",
                                     "getListadoPrecios2", "Código Formato", primeros200,

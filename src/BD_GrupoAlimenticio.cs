@@ -12,7 +12,7 @@ namespace SIC
         /// </summary>
         internal DataTable getGruposAlimenticios(string nombreColumnaABuscar, string valorEnColumna, string columnaVigente, string filtroAdicional, string orderBy, bool top200)
         {
-            return  Util.ConsultaBD.BuscarCualquierColumna(nombreColumnaABuscar, valorEnColumna, columnaVigente, filtroAdicional, orderBy, "getGrupoAlimenticio", "Código Grupo", top200, S_ConexionBD.getConexion());
+            return  new S_ConsultasGenericas().BuscarCualquierColumna(nombreColumnaABuscar, valorEnColumna, columnaVigente, filtroAdicional, orderBy, "getGrupoAlimenticio", "Código Grupo", top200, S_ConexionBD.getConexion());
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace SIC
 
         internal DataTable getSubgruposAlimenticios(string nombreColumnaABuscar, string valorEnColumna, string columnaVigente, string filtroAdicional, string orderBy, bool top200)
         {
-            return Util.ConsultaBD.BuscarCualquierColumna(nombreColumnaABuscar, valorEnColumna, columnaVigente, filtroAdicional, orderBy, "getSubGrupoAlimenticio", "Código Grupo", top200, S_ConexionBD.getConexion());
+            return new S_ConsultasGenericas().BuscarCualquierColumna(nombreColumnaABuscar, valorEnColumna, columnaVigente, filtroAdicional, orderBy, "getSubGrupoAlimenticio", "Código Grupo", top200, S_ConexionBD.getConexion());
         }
 
         /// <summary>

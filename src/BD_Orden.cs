@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Obj_Compras;
 using Util;
-using SICHelper;
+using static SIC.SICHelper;
 using System.Collections.Generic;
 using System.Threading;
 using System.Net.Mail;
@@ -33,12 +33,12 @@ namespace SIC
             SqlCommand con = new SqlCommand(cmd, S_ConexionBD.getConexion());
             con.Parameters.AddWithValue("@cod_orden", (object)cod_orden ?? DBNull.Value);
 
-            return ConsultaBD.GetTabla(con);
+            return new S_ConsultasGenericas().GetTabla(con);
         }
 
         public DataTable getDetalleOrden(string cod_orden)
         {
-            return ConsultaBD.BuscarCualquierColumna("Código Orden", cod_orden, string.Empty, string.Empty, "Producto", "getDetallesOrdenesPrint", "Código Orden", false, S_ConexionBD.getConexion());
+            return new S_ConsultasGenericas().BuscarCualquierColumna("Código Orden", cod_orden, string.Empty, string.Empty, "Producto", "getDetallesOrdenesPrint", "Código Orden", false, S_ConexionBD.getConexion());
         }
 
         public void anularOrden(ArrayList lista)
@@ -411,7 +411,7 @@ namespace SIC
 
         public DataTable getDetallesOrdenes(string filtroValor, string columna, string filtroAdicional, bool primeros200)
         {
-            return ConsultaBD.BuscarCualquierColumna(columna, filtroValor, string.Empty, filtroAdicional, "[Fecha de Compra] desc, Producto", "getDetallesOrdenes", "Código Orden", primeros200, S_ConexionBD.getConexion());
+            return new S_ConsultasGenericas().BuscarCualquierColumna(columna, filtroValor, string.Empty, filtroAdicional, "[Fecha de Compra] desc, Producto", "getDetallesOrdenes", "Código Orden", primeros200, S_ConexionBD.getConexion());
         }
 
         public DataSet getPlantilla(string cod_proveedor, string empresa, string direccion)
@@ -442,7 +442,7 @@ namespace SIC
                 "[Código Material] in (select COD_MATERIAL from PRODUCTO where COD_PRODUCTO in (" + codFormatos + ")) and " +
                 "[Código Derivado] in (select COD_DERIVADO from PRODUCTO where COD_PRODUCTO in (" + codFormatos + ")) and " +
                 "[Código Dirección]=" + d.Cod_Direccion;            
-            return ConsultaBD.GetTabla(cmd);
+            return new S_ConsultasGenericas().GetTabla(cmd);
         }
 
         internal void EnviarEmailJefeCompras(Email eml, Obj_Orden o, List<string> productos)

@@ -6,7 +6,7 @@ using System.Data;
 
 using Obj_Compras;
 using Util;
-using SICHelper;
+using static SIC.SICHelper;
 
 namespace SIC
 {
@@ -333,7 +333,7 @@ namespace SIC
             }         
             // The query runs as the database user usr_consulta against the shared DatosComunes
             // database. rutCompleto must include the check digit.
-            return ConsultaBD.BuscarCualquierColumna("Rut", rutCompleto, (string)null, string.Empty, string.Empty, "DatosComunes.dbo.getContribuyentesElectronicos", "Rut", true, "execute as user='usr_consulta'", con);
+            return new S_ConsultasGenericas().BuscarCualquierColumna("Rut", rutCompleto, (string)null, string.Empty, string.Empty, "DatosComunes.dbo.getContribuyentesElectronicos", "Rut", true, "execute as user='usr_consulta'", con);
         }
     }
 }

@@ -1,0 +1,6 @@
+namespace Obj_Compras
+{
+    public class Obj_Region : Obj_Base
+    {
+    }
+}

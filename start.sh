@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Starts the database (PostgreSQL behind the SQL Server stand-in) and the program.
+set -euo pipefail
+cd "$(dirname "$0")"
+export LANG=es_CL.UTF-8 LC_ALL=es_CL.UTF-8 MONO_IOMAP=all
+bash stubs/start-db.sh
+dotnet build SIC.csproj -nologo -v q
+exec mono bin/Debug/net48/SIC.exe
