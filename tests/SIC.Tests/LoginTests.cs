@@ -33,3 +33,28 @@ namespace SIC.Tests
         }
     }
 }
+
+namespace SIC.Tests
+{
+    public class BDConectarTests
+    {
+        [Fact]
+        public void ConectaConUsuarioDeLaBaseYRechazaContrasenaErronea()
+        {
+            Obj_Conectar mala = new Obj_Conectar();
+            mala.Servidor = Sesion.Servidor;
+            mala.Nombre_Usuario = Sesion.Usuario;
+            mala.Contrasena = "incorrecta";
+            List<string> mensajes = Dialogos.Capturar(() =>
+                Assert.Throws<S_ComprasExcepcion>(() => new BD_Conectar().Conectar(mala)));
+            Assert.Single(mensajes);
+            Assert.Contains("No se pudo conectar", mensajes[0]);
+            Assert.Null(S_ConexionBD.getConexion());
+
+            Sesion.Iniciar();
+            Assert.NotNull(S_ConexionBD.getConexion());
+            Assert.Equal(Sesion.Usuario, S_NivelAcceso.Usuario.NombreUsuario.ToString());
+            Assert.Equal(Sesion.Servidor + "\\SQLEXPRESS", SICHelper.DatosConexion.Servidor);
+        }
+    }
+}

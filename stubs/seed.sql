@@ -1,0 +1,116 @@
+-- Stand-in for SQL Server: sample rows for trying the program (loaded by stubs/start-db.sh after db/*.sql).
+-- Logins are PostgreSQL roles (members of sic_usuarios); each has a row in usuario. Append your sample rows below.
+do $$ begin
+  if not exists (select 1 from pg_roles where rolname = 'admin') then
+    create role admin login password 'admin123' in role sic_usuarios;
+  else
+    alter role admin login password 'admin123';
+  end if;
+end $$;
+grant sic_usuarios to admin;
+
+insert into usuario (nombre_usuario, nombre_completo, email, telefono, cargo, vigente)
+values ('admin', 'Administrador SIC', 'admin@sic.local', '+56 2 2345 6789', 'Jefe de Compras', true);
+
+insert into parametros (id, email_jefe_compras) values (1, 'jefe.compras@sic.local');
+
+-- ==== Sample purchasing data (db/ tables): companies, suppliers, products, orders, stock ====
+insert into region values (13, 'Metropolitana de Santiago'), (8, 'Biobío');
+insert into comuna values (13101, 'Santiago', 13), (13120, 'Ñuñoa', 13), (13123, 'Providencia', 13), (8101, 'Concepción', 8);
+
+insert into unidad_medida values ('KG', 'Kilogramo'), ('GR', 'Gramo'), ('LT', 'Litro'), ('CC', 'Centímetro cúbico'), ('UNIDAD', 'Unidad');
+insert into conversion values ('GR', 'KG', '/', 1000), ('CC', 'LT', '/', 1000);
+
+insert into empresa (cod_empresa, nombre_fantasia, razon_social, rut, dv, giro, facturadora_electronica) values
+ (1, 'Alimentos del Sur', 'Alimentos del Sur SpA', 76111222, '8', 'Servicios de alimentación', true),
+ (2, 'Casinos Andinos', 'Casinos Andinos Ltda.', 76333444, '9', 'Casinos y comedores', false);
+-- a small PNG logo for the first company (the second has none)
+update empresa set logo = decode('89504e470d0a1a0a0000000d49484452000000600000003008020000006174e898000000704944415478daedd8a11500200840412731bbff148ce3069a6c6857ef3f22e9128f3274ac2000040810204080be038adad2e991cfedfb800001020408102040ab572176fb8000010204081020400e4540800001020408907f90431110204080000102f4279000010204081020408f3701c705903be59990200000000049454e44ae426082', 'hex') where cod_empresa = 1;
+insert into direccion (cod_direccion, cod_empresa, direccion, cod_comuna, ciudad, telefono1, contacto, email, casa_matriz, gsc) values
+ (1, 1, 'Av. Matta 1234', 13101, 'Santiago', '+56 2 2555 1234', 'Ana Rojas', 'compras@alimentosdelsur.cl', true, false),
+ (2, 1, 'Los Carrera 550', 8101, 'Concepción', '+56 41 222 3344', 'Pedro Soto', 'conce@alimentosdelsur.cl', false, true),
+ (3, 2, 'Av. Grecia 2001', 13120, 'Santiago', '+56 2 2777 8899', 'Marta Díaz', 'compras@casinosandinos.cl', true, false);
+
+insert into proveedor (cod_proveedor, razon_social, nombre_fantasia, rut, dv, direccion, comuna, ciudad, contacto, email, telefono1) values
+ (1, 'Distribuidora Central S.A.', 'Distribuidora Central', 96555666, '4', 'Av. Vicuña Mackenna 3000', 'San Joaquín', 'Santiago', 'Luis Pérez', 'ventas@dcentral.cl', '+56 2 2444 1000'),
+ (2, 'Comercial Los Andes Ltda.', 'Comercial Los Andes', 77888999, '4', 'Panamericana Norte 8500', 'Quilicura', 'Santiago', 'Carla Muñoz', 'pedidos@losandes.cl', '+56 2 2333 2000'),
+ (3, 'Aceites del Valle SpA', 'Aceites del Valle', 78123456, '7', 'Camino a Melipilla 12000', 'Padre Hurtado', 'Santiago', 'Jorge Vera', 'contacto@aceitesvalle.cl', '+56 2 2811 3000');
+insert into direccion_alternativa (cod_direccion, cod_proveedor, direccion, comuna, ciudad, telefono1, contacto) values
+ (1, 2, 'Bodega Sur: Av. Colón 1500', 'Talcahuano', 'Talcahuano', '+56 41 255 6677', 'Rodrigo Salas');
+
+-- a supplier that is not registered: only known from its invoices and as an electronic taxpayer
+insert into factura (cod_factura, rut_proveedor, dv_proveedor, razon_social_proveedor, fecha_recepcion) values
+ (1, 76999888, '8', 'Verduras Frescas Limitada', now() - interval '40 days');
+insert into datoscomunes.contribuyente_electronico values
+ (76999888, '8', 'Verduras Frescas Limitada', 'dte@verdurasfrescas.cl'),
+ (96555666, '4', 'Distribuidora Central S.A.', 'dte@dcentral.cl'),
+ (77888999, '4', 'Comercial Los Andes Ltda.', 'facturas@losandes.cl');
+
+insert into material (cod_material, nombre, clasificacion, alimento, impuesto) values
+ (1, 'ARROZ', 'ABARROTES', true, 0), (2, 'ACEITE', 'ABARROTES', true, 0), (3, 'AZUCAR', 'ABARROTES', true, 0),
+ (4, 'LECHE', 'LACTEOS', true, 0), (5, 'HARINA', 'ABARROTES', true, 0), (6, 'BEBIDA', 'BEBESTIBLES', true, 18),
+ (7, 'DETERGENTE', 'ASEO', false, 0), (8, 'CAZUELA DE VACUNO', 'ELABORADOS', true, 0);
+insert into derivado (cod_derivado, cod_material, nombre, clasificacion) values
+ (1, 1, 'GRADO 1', 'ABARROTES'), (2, 2, 'MARAVILLA', 'ABARROTES'), (3, 4, 'ENTERA', 'LACTEOS'), (4, 6, 'COLA', 'BEBESTIBLES');
+insert into producto (cod_producto, cod_material, cod_derivado, producto, descripcion, tamano, unidad_medida, tipo_producto, impuesto, alimenticio) values
+ (1, 1, 1, 'ARROZ GRADO 1 1 KG', 'Arroz grano largo', 1, 'KG', 'ABARROTES', 0, true),
+ (2, 1, 1, 'ARROZ GRADO 1 5 KG', 'Arroz grano largo', 5, 'KG', 'ABARROTES', 0, true),
+ (3, 2, 2, 'ACEITE MARAVILLA 1 LT', null, 1, 'LT', 'ABARROTES', 0, true),
+ (4, 2, 2, 'ACEITE MARAVILLA 5000 CC', 'Bidón', 5000, 'CC', 'ABARROTES', 0, true),
+ (5, 3, null, 'AZUCAR 1 KG', null, 1, 'KG', 'ABARROTES', 0, true),
+ (6, 4, 3, 'LECHE ENTERA 1 LT', 'Larga vida', 1, 'LT', 'LACTEOS', 0, true),
+ (7, 5, null, 'HARINA 25 KG', 'Sin polvos de hornear', 25, 'KG', 'ABARROTES', 0, true),
+ (8, 6, 4, 'BEBIDA COLA 1500 CC', null, 1500, 'CC', 'BEBESTIBLES', 18, true),
+ (9, 7, null, 'DETERGENTE 800 GR', 'Polvo', 800, 'GR', 'ASEO', 0, false);
+-- an elaborated (in-house, Cook-Chill) product, hidden by "ocultar elaborados"
+insert into producto (cod_producto, cod_material, producto, tamano, unidad_medida, tipo_producto, cod_cookchill, alimenticio) values
+ (10, 8, 'CAZUELA DE VACUNO 350 GR', 350, 'GR', 'ELABORADO', 'CCH-0101', true);
+insert into ofrece (cod_proveedor, cod_producto, marca, precio, embalaje, unidades_embalaje) values
+ (1, 1, 'TUCAPEL', 1200, 'CAJA', 10), (1, 2, 'TUCAPEL', 5600, 'NINGUNO', 1), (1, 3, 'BELMONT', 2500, 'CAJA', 12),
+ (1, 5, 'IANSA', 1100, 'FARDO', 10), (2, 4, 'CHEF', 11000, 'NINGUNO', 1), (2, 6, 'COLUN', 900, 'CAJA', 12),
+ (2, 7, 'SELECTA', 16500, 'GRANEL', 1), (3, 3, 'MIRAFLORES', 2300, 'CAJA', 12), (3, 4, 'MIRAFLORES', 10500, 'NINGUNO', 1);
+-- products 8, 9 and 10 have no supplier
+
+-- monthly purchase limits of the sample login
+insert into autorizado values ('admin', 1, 5000000), ('admin', 2, 1000000), ('admin', 3, 50000);
+
+-- order 1 approved (two lines), order 2 not approved
+insert into orden_compra (cod_orden, cod_direccion, cod_proveedor, fecha_compra, fecha_pago, fecha_entrega, nombre_fecha_entrega,
+  subtotal, impuesto, iva, total, observacion, observacion_interna, nombre_usuario) values
+ (1, 1, 1, date_trunc('day', now()) - interval '2 days', date_trunc('day', now()) + interval '30 days', date_trunc('day', now()) + interval '3 days',
+  'Fecha de Entrega', 27000, 0, 5130, 32130, 'Entregar en horario de 8:00 a 13:00', 'Compra mensual', 'admin'),
+ (2, 1, 2, date_trunc('day', now()) - interval '1 day', date_trunc('day', now()) + interval '30 days', date_trunc('day', now()) + interval '5 days',
+  'Fecha de Retiro', 10800, 0, 2052, 12852, null, null, 'admin');
+insert into detalle_pedido (cod_orden, linea, cod_producto, marca, cantidad, precio_unitario, total_unitario, embalaje, unidades_embalaje, precio_granel, cantidad_granel) values
+ (1, 1, 1, 'TUCAPEL', 10, 1200, 12000, 'CAJA', 10, 1200, 10),
+ (1, 2, 3, 'BELMONT', 6, 2500, 15000, 'CAJA', 12, 2500, 6),
+ (2, 1, 6, 'COLUN', 12, 900, 10800, 'CAJA', 12, 900, 12);
+insert into aprobada (cod_orden, nombre_usuario, fecha_aprobacion, observacion) values (1, 'admin', now() - interval '2 days', 'Aprobada');
+
+-- warehouses, all visible to admin
+insert into bodega values (1, 1, 'Bodega Central', true), (2, 2, 'Bodega Concepción', true), (3, 3, 'Bodega Grecia', true);
+insert into autorizado_bodega values (1, 'admin'), (2, 'admin'), (3, 'admin');
+
+-- stock: previous month of Bodega Central, then this month's receipt of order 1 and an approved
+-- issue, and this month recomputed by dbo.setinventario; one more issue is still a draft
+insert into inventario (cod_bodega, cod_producto, mes, anio, cantidad, ingreso, egreso, precio_unitario, fecha)
+select 1, x.p, extract(month from m)::smallint, extract(year from m)::smallint, x.c, x.i, x.e, x.pu, m + interval '27 days'
+  from (values (1, 20, 10, 15, 1200), (3, 8, 12, 6, 2500), (5, 30, 0, 10, 1100), (6, 24, 12, 20, 900), (7, 2, 1, 1, 16500)) x(p, c, i, e, pu),
+       (select date_trunc('month', now()) - interval '1 month' as m) t;
+insert into entrega values (1, 1, 1, date_trunc('day', now()), false);
+insert into detalle_entrega values (1, 1, 'TUCAPEL', 10), (1, 3, 'BELMONT', 6);
+insert into despacho (cod_despacho, cod_bodega, fecha_egreso, cantidad_guias, observacion, nombre_usuario, motivo) values
+ (1, 1, date_trunc('day', now()) + interval '9 hours', 1, 'Abastecimiento cocina', 'admin', 'Consumo interno'),
+ (2, 1, date_trunc('day', now()) + interval '10 hours', 1, 'Borrador', 'admin', 'Consumo interno');
+insert into detalle_despacho values (1, 1, 1, 'TUCAPEL', 4), (1, 2, 5, 'IANSA', 2), (2, 1, 3, 'BELMONT', 2);
+insert into aprobado_despacho values (1, 'admin', now());
+do $$ begin perform dbo.setinventario(bodega => 'Bodega Central'); end $$;
+
+-- order 3: approved and then annulled (Imprimir Órdenes de Compra refuses it), one line
+insert into orden_compra (cod_orden, cod_direccion, cod_proveedor, fecha_compra, fecha_pago, fecha_entrega, nombre_fecha_entrega,
+  subtotal, impuesto, iva, total, observacion, anulada, nombre_usuario) values
+ (3, 2, 3, date_trunc('day', now()) - interval '3 days', date_trunc('day', now()) + interval '30 days', date_trunc('day', now()) + interval '2 days',
+  'Fecha de Entrega', 23000, 0, 4370, 27370, 'Anulada por cambio de proveedor', true, 'admin');
+insert into detalle_pedido (cod_orden, linea, cod_producto, marca, cantidad, precio_unitario, total_unitario, embalaje, unidades_embalaje, precio_granel, cantidad_granel) values
+ (3, 1, 3, 'MIRAFLORES', 10, 2300, 23000, 'CAJA', 12, 2300, 10);
+insert into aprobada (cod_orden, nombre_usuario, fecha_aprobacion, observacion) values (3, 'admin', now() - interval '3 days', 'Aprobada');
