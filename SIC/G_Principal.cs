@@ -15,10 +15,15 @@ namespace SIC
         {
             Name = "G_Principal";
             Text = "Sistema de Compras - " + S_NivelAcceso.Usuario.NombreCompleto;
-            ClientSize = new Size(800, 500);
+            ClientSize = new Size(1024, 600);
             StartPosition = FormStartPosition.CenterScreen;
             MainMenuStrip = menuStrip;
             Controls.Add(menuStrip);
+            // Una entrada por pantalla principal.
+            Agregar("Nueva Orden de Compra", () => new G_AsistenteOrden());
+            Agregar("Imprimir Órdenes de Compra", () => new G_ImprimirOrden());
+            Agregar("Nuevo Egreso de Bodega", () => new G_Egreso3());
+            Agregar("Imprimir Totalizado de Egresos", () => new G_ImprimeTotalizado());
         }
 
         private void Agregar(string texto, Func<Form> pantalla)
