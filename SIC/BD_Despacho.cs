@@ -70,8 +70,8 @@ namespace SIC
             catch (SqlException ex)
             {
                 Rollback(tran);
-                if (ex.Number == 50000) throw new S_ComprasExcepcion("E", Texto(ex));
-                throw new S_ComprasExcepcion("E", "Error al guardar el egreso\n" + Texto(ex));
+                if (ex.Number == 50000) throw new S_ComprasExcepcion("E", S_ConexionBD.Texto(ex));
+                throw new S_ComprasExcepcion("E", "Error al guardar el egreso\n" + S_ConexionBD.Texto(ex));
             }
             catch (Exception ex) when (!(ex is S_ComprasExcepcion))
             {
@@ -103,7 +103,7 @@ namespace SIC
             }
             catch (Exception ex)
             {
-                string mensaje = ex is SqlException && ((SqlException)ex).Number == 50000 ? Texto(ex) : "No se pudo aprobar el egreso\n" + Texto(ex);
+                string mensaje = ex is SqlException && ((SqlException)ex).Number == 50000 ? S_ConexionBD.Texto(ex) : "No se pudo aprobar el egreso\n" + S_ConexionBD.Texto(ex);
                 new Util.Mensaje(Util.TipoMensaje.ERROR, mensaje, null);
                 throw new S_ApruebaException(mensaje);
             }
@@ -140,16 +140,6 @@ namespace SIC
                 for (int c = 0; c < dt.Columns.Count; c++)
                     datos[f, c] = dt.Rows[f][c].ToString();
             return datos;
-        }
-
-        /// <summary>
-        /// Texto del error tal como lo envió la base de datos (Mono repite el mensaje en
-        /// SqlException.Message).
-        /// </summary>
-        internal static string Texto(Exception ex)
-        {
-            SqlException sql = ex as SqlException;
-            return sql != null && sql.Errors.Count > 0 ? sql.Errors[0].Message : ex.Message;
         }
 
         private static void Rollback(SqlTransaction tran)

@@ -49,8 +49,8 @@ namespace SIC
             }
             catch (SqlException ex)
             {
-                if (ex.Number == 50000) throw new S_ComprasExcepcion("E", BD_Despacho.Texto(ex));
-                throw new S_ComprasExcepcion("E", "Error al actualizar el inventario\n" + BD_Despacho.Texto(ex));
+                if (ex.Number == 50000) throw new S_ComprasExcepcion("E", S_ConexionBD.Texto(ex));
+                throw new S_ComprasExcepcion("E", "Error al actualizar el inventario\n" + S_ConexionBD.Texto(ex));
             }
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Data.SqlClient;
 
 namespace SIC
@@ -28,7 +29,7 @@ namespace SIC
             }
             catch (SqlException ex)
             {
-                throw new S_ComprasExcepcion("E", "No se pudo conectar con la base de datos\n" + ex.Message);
+                throw new S_ComprasExcepcion("E", "No se pudo conectar con la base de datos\n" + Texto(ex));
             }
             cadena = prueba;
             DatosConexion = con;
@@ -45,6 +46,16 @@ namespace SIC
         public static SqlConnection getConexion2()
         {
             return cadena == null ? null : new SqlConnection(cadena + ";Application Name=SIC2");
+        }
+
+        /// <summary>
+        /// Texto del error tal como lo envió la base de datos (Mono repite el mensaje en
+        /// SqlException.Message).
+        /// </summary>
+        internal static string Texto(Exception ex)
+        {
+            SqlException sql = ex as SqlException;
+            return sql != null && sql.Errors.Count > 0 ? sql.Errors[0].Message : ex.Message;
         }
 
         public static void Desconectar()
