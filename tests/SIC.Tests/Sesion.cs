@@ -6,7 +6,9 @@ namespace SIC.Tests
     /// </summary>
     public static class Sesion
     {
-        public const string Servidor = "127.0.0.1", Usuario = "admin", Contrasena = "admin123";
+        public const string Usuario = "admin", Contrasena = "admin123";
+        // El puerto del stand-in de SQL Server, cuando no es el de siempre (stubs/start-db.sh, SIC_TDSPORT).
+        public static readonly string Servidor = "127.0.0.1" + (System.Environment.GetEnvironmentVariable("SIC_TDSPORT") is string p ? "," + p : "");
         public static void Iniciar()
         {
             if (S_ConexionBD.getConexion() != null) return;
