@@ -38,5 +38,24 @@ namespace SIC
         {
             return new S_ConsultasGenericas().Consultas_2_Dimensiones_DT(S_ConexionBD.getConexion(), "select * from dbo.getEmpresasCertificados");
         }
+
+        public static Util.Email GetEmailConfigFacturacion()
+        {
+            Properties.Settings s = Properties.Settings.Default;
+            return CuentaEmail(s.EmailFacturacion, s.EmailFacturacionClientId, s.EmailFacturacionClientSecret);
+        }
+
+        public static Util.Email GetEmailConfigSistema()
+        {
+            Properties.Settings s = Properties.Settings.Default;
+            return CuentaEmail(s.EmailSistema, s.EmailSistemaClientId, s.EmailSistemaClientSecret);
+        }
+
+        private static Util.Email CuentaEmail(string usuario, string clientId, string secreto)
+        {
+            Properties.Settings s = Properties.Settings.Default;
+            return new Util.Email { EmailConfig = new Util.EmailConfig { UsuarioMail = usuario, Servidor = s.EmailServidor, PuertoImap = s.EmailPuertoImap,
+                PuertoSmtp = s.EmailPuertoSmtp, UrlToken = s.EmailUrlToken, ClientId = clientId, ClientSecret = secreto } };
+        }
     }
 }
