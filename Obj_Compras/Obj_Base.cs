@@ -39,5 +39,14 @@ namespace Obj_Compras
             }
             valores[nombre] = valor;
         }
+
+        /// <summary>
+        /// Texto XML sin su declaración (&lt;?xml ...?&gt;), como se guarda en la base de datos.
+        /// </summary>
+        protected static object SinDeclaracion(object xml)
+        {
+            string s = xml.ToString();
+            return s.StartsWith("<?xml") ? s.Substring(s.IndexOf("?>") + 2).TrimStart() : xml;
+        }
     }
 }

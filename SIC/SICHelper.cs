@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Reflection;
@@ -38,6 +39,12 @@ namespace SIC
         {
             return new S_ConsultasGenericas().Consultas_2_Dimensiones_DT(S_ConexionBD.getConexion(), "select * from dbo.getEmpresasCertificados");
         }
+
+        // Tipos de DTE del SII que se reciben: facturas (33 afecta, 34 exenta), notas (56 débito, 61 crédito) y el
+        // resto (43 liquidación factura, 46 factura de compra, 52 guía de despacho)
+        public static List<string> TipoDT_SubconjuntoFactura() { return new List<string> { "33", "34" }; }
+        public static List<string> TipoDT_SubconjuntoNota() { return new List<string> { "56", "61" }; }
+        public static List<string> TipoDT_SubconjuntoOtrosDT() { return new List<string> { "43", "46", "52" }; }
 
         public static Util.Email GetEmailConfigFacturacion()
         {

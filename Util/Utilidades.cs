@@ -45,6 +45,17 @@ namespace Util
             return c == null ? unidadMedida : c["Hasta"].ToString();
         }
 
+        // Los XML del SII van en ISO-8859-1: texto y bytes de un archivo o adjunto se convierten con esa codificación
+        public static byte[] GetBytesDesdeString(this string texto)
+        {
+            return System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(texto);
+        }
+
+        public static string GetStringDesdeBytes(byte[] bytes)
+        {
+            return System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(bytes);
+        }
+
         private static DataRow GetConversion(DataTable conversion, string unidadMedida)
         {
             if (conversion == null || unidadMedida == null) return null;
