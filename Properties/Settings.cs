@@ -24,5 +24,24 @@ namespace SIC.Properties
             get { return (bool)this["Internet"]; }
             set { this["Internet"] = value; }
         }
+
+        /// <summary>
+        /// Servicios de autenticación del SII (semilla y token) en producción y en certificación.
+        /// </summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("http://127.0.0.1:8089/DTEWS/")]
+        public string ServidorSiiProduccion
+        {
+            get { return (string)this["ServidorSiiProduccion"]; }
+            set { this["ServidorSiiProduccion"] = value; }
+        }
+
+        [UserScopedSetting]
+        [DefaultSettingValue("http://127.0.0.1:8089/DTEWS/")]
+        public string ServidorSiiCertificacion
+        {
+            get { return (string)this["ServidorSiiCertificacion"]; }
+            set { this["ServidorSiiCertificacion"] = value; }
+        }
     }
 }

@@ -1,10 +1,11 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
+using static dte.Helper;
 
 namespace dte
 {
-    /// <summary>Envío de DTE (EnvioDTE del SII) leído desde su XML.</summary>
+    /// <summary>Envío de DTE (EnvioDTE del SII) leído desde su XML: carátula, ID del SetDTE, Digest de su firma y cada DTE.</summary>
     public class EnvioDTE
     {
         public EnvioDTE_Caratula Caratula { get; set; } = new EnvioDTE_Caratula();
@@ -13,9 +14,54 @@ namespace dte
         public XmlDocument EnvioDTEFirmado { get; set; }
         public List<DTE> DTEincluidos { get; set; } = new List<DTE>();
 
+        /// <summary>Lee el envío; con validarFirma verifica sus firmas y las de cada documento (CryptographicException si alguna falla).</summary>
         public EnvioDTE leerEnvioDTEXML(string xml, bool validarFirma)
         {
-            throw new NotImplementedException();
+            XmlDocument doc = Cargar(xml);
+            XmlElement set = Elemento(doc.DocumentElement, "SetDTE"), car = Elemento(set, "Caratula");
+            if (doc.DocumentElement.LocalName != "EnvioDTE" || car == null) throw new XmlException("El XML no es un EnvioDTE.");
+            List<XmlElement> dtes = Elementos(set, "DTE").ToList();
+            if (validarFirma) Validar(doc, dtes.Select(d => Elemento(d, "Documento")?.GetAttribute("ID")).Concat(new[] { set.GetAttribute("ID") }));
+            EnvioDTE env = new EnvioDTE { EnvioDTEFirmado = doc, IDEnvioDTE = set.GetAttribute("ID"), Digest = Valor(doc.DocumentElement, "Signature", "SignedInfo", "Reference", "DigestValue") };
+            env.Caratula = new EnvioDTE_Caratula
+            {
+                RutEmisor = Valor(car, "RutEmisor"), RutEnvia = Valor(car, "RutEnvia"), RutReceptor = Valor(car, "RutReceptor"),
+                FechaResolucion = Fecha(Valor(car, "FchResol")), NumeroResolucion = Entero(Valor(car, "NroResol")), TimeStamp = Fecha(Valor(car, "TmstFirmaEnv"))
+            };
+            foreach (XmlElement d in dtes)
+            {
+                XmlElement docu = Elemento(d, "Documento"), enc = Elemento(docu, "Encabezado");
+                XmlElement id = Elemento(enc, "IdDoc"), em = Elemento(enc, "Emisor"), re = Elemento(enc, "Receptor"), tot = Elemento(enc, "Totales");
+                env.DTEincluidos.Add(new DTE
+                {
+                    DTEsolo = d.OuterXml, DTETimbradoFirmado = d.OuterXml, TimbreTED = Elemento(docu, "TED")?.OuterXml,
+                    EncabezadoDocumento = new DTE_EncabezadoDocumento
+                    {
+                        TipoDTE = Valor(id, "TipoDTE"), Folio = Valor(id, "Folio"), Fecha = Valor(id, "FchEmis"), TipoGuia = Valor(id, "IndTraslado"), FormaPago = Valor(id, "FmaPago"),
+                        RutEmisor = Valor(em, "RUTEmisor"), RazonSocialEmisor = Valor(em, "RznSoc"), GiroEmisor = Valor(em, "GiroEmis"),
+                        DireccionEmisor = Valor(em, "DirOrigen"), ComunaEmisor = Valor(em, "CmnaOrigen"), CiudadEmisor = Valor(em, "CiudadOrigen"),
+                        RutReceptor = Valor(re, "RUTRecep"), RazonSocialReceptor = Valor(re, "RznSocRecep"), GiroReceptor = Valor(re, "GiroRecep"),
+                        DireccionReceptor = Valor(re, "DirRecep"), ComunaReceptor = Valor(re, "CmnaRecep"),
+                        MontoNeto = Valor(tot, "MntNeto"), MontoExento = Valor(tot, "MntExe"), IVA = Valor(tot, "IVA"), MontoTotal = Valor(tot, "MntTotal"),
+                        TablaImpuestosAdicORetenciones = Elementos(tot, "ImptoReten").Select(i => new DTE_TablaImpuestosAdicionalesRetenciones { ValorImpuestoRetencionAdicional = Valor(i, "MontoImp") }).ToList()
+                    },
+                    DetalleDocumento = Elementos(docu, "Detalle").Select(l => new DTE_DetalleDocumento
+                    {
+                        IndicadorExencion = Valor(l, "IndExe"), NombreItem = Valor(l, "NmbItem"), DescripcionAdicionalItem = Valor(l, "DscItem"),
+                        CantidadItem = Valor(l, "QtyItem"), PrecioUnitarioItem = Valor(l, "PrcItem"), TasaDescuento = Valor(l, "DescuentoPct"), MontoDescuento = Valor(l, "DescuentoMonto"),
+                        TasaRecargo = Valor(l, "RecargoPct"), MontoRecargo = Valor(l, "RecargoMonto"), MontoItem = Valor(l, "MontoItem")
+                    }).ToList(),
+                    DescuentoRecargos = Elementos(docu, "DscRcgGlobal").Select(g => new DTE_DescuentosRecargos
+                    {
+                        TipoMovimiento = (Tipos.TipoDescuentoRecargo)Valor(g, "TpoMov")[0], Glosa = Valor(g, "GlosaDR"), Valor = Valor(g, "ValorDR"), IndicadorExencion = Valor(g, "IndExeDR") == "1"
+                    }).ToList(),
+                    ReferenciaDocumento = Elementos(docu, "Referencia").Select(r => new DTE_ReferenciaDocumento
+                    {
+                        TipoDocumentoReferencia = Valor(r, "TpoDocRef"), FolioReferencia = Valor(r, "FolioRef"), FechaReferencia = Valor(r, "FchRef"), RazonReferencia = Valor(r, "RazonRef")
+                    }).ToList()
+                });
+            }
+            return env;
         }
     }
 

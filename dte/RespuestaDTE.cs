@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Cryptography.X509Certificates;
+using System.Xml;
+using static dte.Helper;
 
 namespace dte
 {
-    /// <summary>Respuesta a un envío de DTE (RespuestaDTE del SII): acuse de recibo del envío y de sus documentos.</summary>
+    /// <summary>Respuesta a un envío de DTE (RespuestaDTE del SII): acuse de recibo del envío y de sus documentos; RespuestaXML es su XML firmado.</summary>
     public class RespuestaDTE
     {
         public object IDResultado { get; set; } = string.Empty;
@@ -12,14 +15,56 @@ namespace dte
         public List<RespuestaDTE_RespuestaEnvios> RespuestasEnvios { get; set; } = new List<RespuestaDTE_RespuestaEnvios>();
         public object RespuestaXML { get; set; } = string.Empty;
 
+        /// <summary>Lee una respuesta; con validarFirma verifica su firma (CryptographicException si falla).</summary>
         public RespuestaDTE leerRespuestaDTE(string xml, bool validarFirma)
         {
-            throw new NotImplementedException();
+            XmlDocument doc = Cargar(xml);
+            XmlElement res = Elemento(doc.DocumentElement, "Resultado"), car = Elemento(res, "Caratula");
+            if (doc.DocumentElement.LocalName != "RespuestaDTE" || car == null) throw new XmlException("El XML no es una RespuestaDTE.");
+            if (validarFirma) Validar(doc, new[] { res.GetAttribute("ID") });
+            return new RespuestaDTE
+            {
+                IDResultado = res.GetAttribute("ID"), RespuestaXML = xml,
+                Caratula = new RespuestaDTE_Caratula
+                {
+                    RutEmisor = Valor(car, "RutResponde"), RutReceptor = Valor(car, "RutRecibe"), IDRespuesta = Valor(car, "IdRespuesta"), NumeroDetalles = Entero(Valor(car, "NroDetalles")),
+                    Contacto = Valor(car, "NmbContacto"), TelefonoContacto = Valor(car, "FonoContacto"), EmailContacto = Valor(car, "MailContacto"), FechaRespuesta = Fecha(Valor(car, "TmstFirmaResp"))
+                },
+                RespuestasEnvios = Elementos(res, "RecepcionEnvio").Select(e => new RespuestaDTE_RespuestaEnvios
+                {
+                    NombreArchivo = Valor(e, "NmbEnvio"), FechaRecepcionEnvio = Fecha(Valor(e, "FchRecep")), CodigoEnvio = Valor(e, "CodEnvio"), IDEnvio = Valor(e, "EnvioDTEID"), Digest = Valor(e, "Digest"),
+                    RutEmisor = Valor(e, "RutEmisor"), RutReceptor = Valor(e, "RutReceptor"), EstadoRecepcionEnvio = (Tipos.EstadoRecepcionEnvio)Entero(Valor(e, "EstadoRecepEnv")),
+                    GlosaEstadoRecepcion = Valor(e, "RecepEnvGlosa"), NumeroDocumentos = Entero(Valor(e, "NroDTE")),
+                    RecepcionDTE = Elementos(e, "RecepcionDTE").Select(d => new TablaDocumentosIncluidosEnvio
+                    {
+                        TipoDocumento = Valor(d, "TipoDTE"), Folio = Valor(d, "Folio"), FechaDocumento = Valor(d, "FchEmis"), RutEmisor = Valor(d, "RUTEmisor"), RutReceptor = Valor(d, "RUTRecep"),
+                        MontoTotal = Valor(d, "MntTotal"), EstadoDocumento = (Tipos.EstadoRecepcionDocumento)Entero(Valor(d, "EstadoRecepDTE")), GlosaEstadoRecepcionDocumento = Valor(d, "RecepDTEGlosa")
+                    }).ToList()
+                }).ToList()
+            };
         }
 
+        /// <summary>Escribe el acuse de recibo (RespuestaDTE con Caratula y RecepcionEnvio) firmado con el certificado en RespuestaXML.</summary>
         public void crearRespuestaDTE(RespuestaDTE respuesta, X509Certificate2 certificado)
         {
-            throw new NotImplementedException();
+            XmlDocument doc = new XmlDocument();
+            XmlElement raiz = Agregar(doc, "RespuestaDTE"), res = Agregar(raiz, "Resultado");
+            string id = XmlConvert.EncodeLocalName(respuesta.IDResultado.ToString());   // un ID XML no empieza con dígito
+            raiz.SetAttribute("version", "1.0");
+            res.SetAttribute("ID", id);
+            RespuestaDTE_Caratula c = respuesta.Caratula;
+            Agregar(res, "Caratula", "RutResponde", c.RutEmisor, "RutRecibe", c.RutReceptor, "IdRespuesta", c.IDRespuesta, "NroDetalles", c.NumeroDetalles,
+                "NmbContacto", c.Contacto, "FonoContacto", c.TelefonoContacto, "MailContacto", c.EmailContacto, "TmstFirmaResp", Tmst(c.FechaRespuesta)).SetAttribute("version", "1.0");
+            foreach (RespuestaDTE_RespuestaEnvios e in respuesta.RespuestasEnvios)
+            {
+                XmlElement re = Agregar(res, "RecepcionEnvio", "NmbEnvio", e.NombreArchivo, "FchRecep", Tmst(e.FechaRecepcionEnvio), "CodEnvio", e.CodigoEnvio, "EnvioDTEID", e.IDEnvio,
+                    "Digest", e.Digest, "RutEmisor", e.RutEmisor, "RutReceptor", e.RutReceptor, "EstadoRecepEnv", (int)e.EstadoRecepcionEnvio, "RecepEnvGlosa", e.GlosaEstadoRecepcion, "NroDTE", e.NumeroDocumentos);
+                foreach (TablaDocumentosIncluidosEnvio d in e.RecepcionDTE)
+                    Agregar(re, "RecepcionDTE", "TipoDTE", d.TipoDocumento, "Folio", d.Folio, "FchEmis", d.FechaDocumento, "RUTEmisor", d.RutEmisor, "RUTRecep", d.RutReceptor,
+                        "MntTotal", d.MontoTotal, "EstadoRecepDTE", (int)d.EstadoDocumento, "RecepDTEGlosa", d.GlosaEstadoRecepcionDocumento);
+            }
+            Firmar(raiz, id, certificado);
+            respuesta.RespuestaXML = doc.OuterXml;
         }
     }
 
