@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using System.Xml;
@@ -37,6 +38,18 @@ namespace SIC.Tests
                 "<Totales><MntNeto>27000</MntNeto><IVA>5130</IVA><MntTotal>32130</MntTotal></Totales></Encabezado>" + resto + "</Documento></DTE>";
         }
 
+        private static string Factura(string folio)
+        {
+            return Dte("33", folio, "76111222-8", "<Detalle><NroLinDet>1</NroLinDet><NmbItem>Arroz Tucapel 1 kg</NmbItem><QtyItem>10</QtyItem><PrcItem>1200</PrcItem><MontoItem>12000</MontoItem></Detalle>" +
+                "<Detalle><NroLinDet>2</NroLinDet><NmbItem>Aceite Belmont 1 lt</NmbItem><QtyItem>6</QtyItem><PrcItem>2500</PrcItem><MontoItem>15000</MontoItem></Detalle>");
+        }
+
+        private static string Nota(string folio, string folioFactura)
+        {
+            return Dte("61", folio, "76111222-8", "<Detalle><NroLinDet>1</NroLinDet><NmbItem>Devolución arroz</NmbItem><MontoItem>27000</MontoItem></Detalle>" +
+                "<Referencia><NroLinRef>1</NroLinRef><TpoDocRef>33</TpoDocRef><FolioRef>" + folioFactura + "</FolioRef><FchRef>2026-12-01</FchRef><RazonRef>Devolución</RazonRef></Referencia>");
+        }
+
         /// <summary>Envío firmado (cada DTE y el SetDTE) guardado en un archivo; devuelve su ruta.</summary>
         private static string Envio(string receptor, params string[] dtes)
         {
@@ -62,7 +75,7 @@ namespace SIC.Tests
             Timer t = new Timer { Interval = 100 };
             t.Tick += (s, e) =>
             {
-                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
                 if (d == null) return;
                 Controles(d).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = archivo;
                 ((Button)d.AcceptButton).PerformClick();
@@ -87,11 +100,7 @@ namespace SIC.Tests
         [Fact]
         public void EnvioSeGuardaUnaVezConSuAcuseFirmadoYAbreSusDocumentos()
         {
-            string archivo = Envio("76111222-8",
-                Dte("33", "501", "76111222-8", "<Detalle><NroLinDet>1</NroLinDet><NmbItem>Arroz Tucapel 1 kg</NmbItem><QtyItem>10</QtyItem><PrcItem>1200</PrcItem><MontoItem>12000</MontoItem></Detalle>" +
-                    "<Detalle><NroLinDet>2</NroLinDet><NmbItem>Aceite Belmont 1 lt</NmbItem><QtyItem>6</QtyItem><PrcItem>2500</PrcItem><MontoItem>15000</MontoItem></Detalle>"),
-                Dte("61", "77", "76111222-8", "<Detalle><NroLinDet>1</NroLinDet><NmbItem>Devolución arroz</NmbItem><MontoItem>27000</MontoItem></Detalle>" +
-                    "<Referencia><NroLinRef>1</NroLinRef><TpoDocRef>33</TpoDocRef><FolioRef>501</FolioRef><FchRef>2026-12-01</FchRef><RazonRef>Devolución</RazonRef></Referencia>"));
+            string archivo = Envio("76111222-8", Factura("501"), Nota("77", "501"));
             Assert.Empty(Cargar(archivo));
             Assert.Empty(Cargar(archivo));
 
@@ -121,22 +130,37 @@ namespace SIC.Tests
             buzon.EmailConfig.UsuarioMail = "proveedor@empresa.example";
             buzon.EmailConfig.ClientId = "sic-proveedor";
             buzon.EmailConfig.ClientSecret = "proveedor-secreto";
-            Util.EmailAdjunto acuse = buzon.GetEmails().Result.SelectMany(m => m.Adjuntos).Last();
+            Util.EmailAdjunto acuse = System.Threading.Tasks.Task.Run(() => buzon.GetEmails()).Result.SelectMany(m => m.Adjuntos).Last();
             dte.RespuestaDTE r = new dte.RespuestaDTE().leerRespuestaDTE(Util.Utilidades.GetStringDesdeBytes(acuse.Adjunto), validarFirma: true);
             Assert.Equal(new object[] { "96549220-8", Path.GetFileName(otra), dte.Tipos.EstadoRecepcionEnvio.RutReceptorNoCorresponde },
                 new object[] { r.Caratula.RutEmisor, r.RespuestasEnvios[0].NombreArchivo, r.RespuestasEnvios[0].EstadoRecepcionEnvio });
         }
 
+        /// <summary>Sin ventanas (como la descarga automática) la factura y la nota se guardan con sus líneas.</summary>
+        [Fact]
+        public void SinVentanasLaFacturaYLaNotaSeGuardan()
+        {
+            dte.EnvioDTE env = new dte.EnvioDTE().leerEnvioDTEXML(File.ReadAllText(Envio("76111222-8", Factura("503"), Nota("78", "503"))), false);
+            typeof(BD_EnvioDTE).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).Single(m => m.Name == "cargarEnvioXML" && m.GetParameters().Length == 7)
+                .Invoke(new BD_EnvioDTE(), new object[] { env, "auto.xml", null, false, false, SICHelper.GetEmailConfigFacturacion(), S_ConexionBD.getConexion2() });
+            DataRow f = Consulta("select f.* from factura f join envio_dte e on e.cod_enviodte = f.cod_enviodte where e.nombre_archivo = @v", "auto.xml").Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { 503m, 1m, 1m, 27000L, 5130L, 32130L }, new[] { f["numero_factura"], f["cod_empresa"], f["cod_proveedor"], f["neto"], f["iva"], f["total"] });
+            Assert.Equal(new[] { "Arroz Tucapel 1 kg 10 12000", "Aceite Belmont 1 lt 6 15000" }, Consulta("select * from detalle_factura where cod_factura = @v order by linea", f["cod_factura"]).Rows
+                .Cast<DataRow>().Select(l => l["descripcion"] + " " + Convert.ToInt32(l["cantidad"]) + " " + l["total"]));
+            Assert.Single(Consulta("select 1 from nota_credito_debito n join detalle_nota d on d.cod_nota = n.cod_nota where n.numero_nota = 78 and n.tipo_dt = @v", 61).Rows);
+        }
+
         [Fact]
         public void RespuestaDteSeGuardaComoRecibida()
         {
+            string glosa = "Recibido " + Guid.NewGuid();
             dte.RespuestaDTE r = new dte.RespuestaDTE { IDResultado = "R1" };
             r.Caratula = new dte.RespuestaDTE_Caratula { RutEmisor = "96555666-4", RutReceptor = "76111222-8", IDRespuesta = "1", NumeroDetalles = 1, FechaRespuesta = DateTime.Now };
             r.RespuestasEnvios.Add(new dte.RespuestaDTE_RespuestaEnvios { NombreArchivo = "envio_alimentos.xml", IDEnvio = "SetDoc", Digest = "abc=", RutEmisor = "76111222-8", RutReceptor = "96555666-4",
-                CodigoEnvio = "9", EstadoRecepcionEnvio = dte.Tipos.EstadoRecepcionEnvio.EnvioRecibidoOk, GlosaEstadoRecepcion = "Recibido por Distribuidora Central", FechaRecepcionEnvio = DateTime.Now });
+                CodigoEnvio = "9", EstadoRecepcionEnvio = dte.Tipos.EstadoRecepcionEnvio.EnvioRecibidoOk, GlosaEstadoRecepcion = glosa, FechaRecepcionEnvio = DateTime.Now });
             r.crearRespuestaDTE(r, cert);
             Assert.Empty(Cargar(Archivo(r.RespuestaXML.ToString())));
-            DataRow g = Consulta("select * from respuesta_dte where glosa_estado = @v", "Recibido por Distribuidora Central").Rows.Cast<DataRow>().Single();
+            DataRow g = Consulta("select * from respuesta_dte where glosa_estado = @v", glosa).Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { true, "96555666-4", "76111222-8", (short)0 }, new[] { g["recibida"], g["rut_responde"], g["rut_recibe"], g["estado"] });
         }
     }
