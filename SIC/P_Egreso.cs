@@ -24,8 +24,8 @@ namespace SIC
             doc.Dato("Fecha", egreso.FechaEgreso is DateTime ? ((DateTime)egreso.FechaEgreso).ToString("dd-MM-yyyy HH:mm") : egreso.FechaEgreso.ToString());
             doc.Dato("Emitido por", S_NivelAcceso.Usuario == null ? "" : S_NivelAcceso.Usuario.NombreCompleto.ToString());
             doc.Dato("Observación", egreso.Observacion.ToString());
-            doc.Columnas("Código", 0.08f, false, "Producto", 0.30f, false, "Descripción", 0.18f, false, "Formato", 0.14f, false,
-                "Cantidad", 0.12f, true, "Total Granel", 0.18f, true);
+            doc.Columnas("Código", 0.105f, false, "Producto", 0.32f, false, "Descripción", 0.165f, false, "Formato", 0.12f, false,
+                "Cantidad", 0.125f, true, "Total Granel", 0.165f, true);
             List<Obj_Despacho> lineas = egreso.DetalleEgresoLista as List<Obj_Despacho>;
             if (lineas != null)
                 foreach (Obj_Despacho l in lineas)
@@ -168,17 +168,19 @@ namespace SIC
                 y += 10;
             }
 
-            // Tabla: encabezado en cada página, filas hasta el final del margen.
+            // Tabla: encabezado en cada página, filas hasta el final del margen. El texto que no cabe
+            // en su columna sigue en otra línea de la misma celda.
             float alto = fNormal.GetHeight(g) + 6;
-            StringFormat celda = new StringFormat { Trimming = StringTrimming.EllipsisCharacter, FormatFlags = StringFormatFlags.NoWrap, LineAlignment = StringAlignment.Center };
-            g.FillRectangle(Brushes.LightGray, m.Left, y, m.Width, alto);
-            Fila(g, columnas, fNegrita, celda, m, y, alto);
-            y += alto;
-            while (siguiente < Filas.Count && y + alto <= m.Bottom - 20)
+            StringFormat celda = new StringFormat { LineAlignment = StringAlignment.Center };
+            float h = Alto(g, columnas, fNegrita, m, alto);
+            g.FillRectangle(Brushes.LightGray, m.Left, y, m.Width, h);
+            Fila(g, columnas, fNegrita, celda, m, y, h);
+            y += h;
+            while (siguiente < Filas.Count && y + (h = Alto(g, Filas[siguiente], fNormal, m, alto)) <= m.Bottom - 20)
             {
-                Fila(g, Filas[siguiente], fNormal, celda, m, y, alto);
-                g.DrawLine(Pens.Gray, m.Left, y + alto, m.Right, y + alto);
-                y += alto;
+                Fila(g, Filas[siguiente], fNormal, celda, m, y, h);
+                g.DrawLine(Pens.Gray, m.Left, y + h, m.Right, y + h);
+                y += h;
                 siguiente++;
             }
 
@@ -222,6 +224,13 @@ namespace SIC
                 g.DrawString(i < valores.Length ? valores[i] : "", f, Brushes.Black, new RectangleF(x + 2, y, ancho - 4, alto), formato);
                 x += ancho;
             }
+        }
+
+        private float Alto(Graphics g, string[] valores, Font f, RectangleF m, float alto)
+        {
+            for (int i = 0; i < columnas.Length && i < valores.Length; i++)
+                alto = Math.Max(alto, g.MeasureString(valores[i], f, (int)(anchos[i] * m.Width - 4)).Height + 6);
+            return alto;
         }
 
         private void Numerar(Graphics g, RectangleF m)

@@ -143,6 +143,25 @@ namespace SIC.Tests
         }
 
         [Fact]
+        public void ElEgresoImpresoMuestraLosTitulosYNombresCompletos()
+        {
+            string carpeta = Environment.GetEnvironmentVariable("SIC_PDF_DIR") ?? "/tmp/sic-pdf";
+            var antes = new HashSet<string>(System.IO.Directory.GetFiles(carpeta));
+            Agregar("tabPage_productosInventario", "dataGridView_productosInventario", "ACEITE MARAVILLA 1 LT");
+            Cantidad(0, 1);
+            Assert.Equal(2, Dialogos.Capturar(() => Llamar("Guardar", true, true)).Count);
+
+            string pdf = null;
+            for (int i = 0; i < 100 && pdf == null; i++, System.Threading.Thread.Sleep(200))
+                pdf = System.IO.Directory.GetFiles(carpeta, "*.pdf").FirstOrDefault(f => !antes.Contains(f) && new System.IO.FileInfo(f).Length > 0);
+            Assert.NotNull(pdf);
+            System.Threading.Thread.Sleep(500);
+            var texto = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false }).StandardOutput.ReadToEnd();
+            foreach (string t in new[] { "Código", "Producto", "Descripción", "Formato", "Cantidad", "Total Granel", "ACEITE MARAVILLA 1 LT" })
+                Assert.Contains(t, texto);
+        }
+
+        [Fact]
         public void TotalGranelConvierteElTamanoALaUnidadAGranel()
         {
             Agregar("tabPage_productosTodos", "dataGridView_productos", "DETERGENTE 800 GR");
