@@ -114,3 +114,10 @@ insert into orden_compra (cod_orden, cod_direccion, cod_proveedor, fecha_compra,
 insert into detalle_pedido (cod_orden, linea, cod_producto, marca, cantidad, precio_unitario, total_unitario, embalaje, unidades_embalaje, precio_granel, cantidad_granel) values
  (3, 1, 3, 'MIRAFLORES', 10, 2300, 23000, 'CAJA', 12, 2300, 10);
 insert into aprobada (cod_orden, nombre_usuario, fecha_aprobacion, observacion) values (3, 'admin', now() - interval '3 days', 'Aprobada');
+
+-- ==== Nómina de pago (issue 9, G_ExportaPago): una nómina con tres líneas para dos proveedores ====
+insert into pago (cod_pago, fecha, observacion) values (1, now() - interval '2 days', 'Pago facturas quincena');
+insert into detalle_pago values
+ (1, 1, 1, 'Factura', 1520, 150000, '016', '12345678'),
+ (1, 2, 1, 'Factura', 1534, 87500, '016', '12345678'),
+ (1, 3, 2, 'Factura', 20981, 42300, '012', '00987654321');

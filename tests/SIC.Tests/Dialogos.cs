@@ -8,11 +8,12 @@ namespace SIC.Tests
 {
     /// <summary>
     /// Runs an action on the test thread and closes every message box it opens, keeping their
-    /// texts, so the program's own messages can be checked.
+    /// texts, so the program's own messages can be checked. A file dialog is answered with
+    /// archivo as the user would: the name typed and its OK button pressed.
     /// </summary>
     public static class Dialogos
     {
-        public static List<string> Capturar(Action accion)
+        public static List<string> Capturar(Action accion, string archivo = null)
         {
             List<string> textos = new List<string>();
             Timer timer = new Timer { Interval = 50 };
@@ -20,6 +21,14 @@ namespace SIC.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
+                    if (archivo != null && f.GetType().Name == "DialogForm")
+                    {
+                        object dialogo = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                        Func<string, object> control = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialogo);
+                        ((ComboBox)control("fileNameComboBox")).Text = archivo;
+                        ((Button)control("openSaveButton")).PerformClick();
+                        continue;
+                    }
                     if (f.GetType().Name != "MessageBoxForm") continue;
                     FieldInfo campo = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     textos.Add(f.Text + ": " + (campo == null ? "" : campo.GetValue(f)));
