@@ -18,6 +18,7 @@ namespace SIC
             ClientSize = new Size(1024, 600);
             StartPosition = FormStartPosition.CenterScreen;
             MainMenuStrip = menuStrip;
+            menuStrip.LayoutStyle = ToolStripLayoutStyle.Flow;   // las entradas que no caben pasan a otra fila
             Controls.Add(menuStrip);
             // Una entrada por pantalla principal.
             Agregar("Nueva Orden de Compra", () => new G_AsistenteOrden());

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 
 namespace Util
@@ -43,7 +42,7 @@ namespace Util
         {
             using (SaveFileDialog dialogo = new SaveFileDialog { Filter = filtro })
                 if (dialogo.ShowDialog() == DialogResult.OK)
-                    File.WriteAllLines(dialogo.FileName, lineas, Encoding.UTF8);
+                    File.WriteAllLines(dialogo.FileName, lineas);
         }
     }
 }
