@@ -18,12 +18,14 @@ namespace SIC
             ClientSize = new Size(1024, 600);
             StartPosition = FormStartPosition.CenterScreen;
             MainMenuStrip = menuStrip;
+            menuStrip.LayoutStyle = ToolStripLayoutStyle.Flow;   // las entradas que no caben pasan a otra fila
             Controls.Add(menuStrip);
             // Una entrada por pantalla principal.
             Agregar("Nueva Orden de Compra", () => new G_AsistenteOrden());
             Agregar("Imprimir Órdenes de Compra", () => new G_ImprimirOrden());
             Agregar("Nuevo Egreso de Bodega", () => new G_Egreso3());
             Agregar("Imprimir Totalizado de Egresos", () => new G_ImprimeTotalizado());
+            Agregar("Exportar Nómina de Pago", () => new G_ExportaPago());
         }
 
         private void Agregar(string texto, Func<Form> pantalla)
