@@ -24,6 +24,11 @@ namespace SIC
         }
 
         /// <summary>
+        /// Permisos del usuario que inicio sesion ("Código Permiso"), leidos al iniciar sesion.
+        /// </summary>
+        public static DataTable PermisosUsuario { get; set; }
+
+        /// <summary>
         /// Texto del atributo Description de un valor de enumeracion, o su nombre si no lo tiene.
         /// </summary>
         public static string GetDescription(Enum valor)

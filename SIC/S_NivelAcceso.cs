@@ -15,6 +15,8 @@ namespace SIC
             SqlCommand cmd = new SqlCommand("select nombre_usuario, nombre_completo, email, telefono from usuario where nombre_usuario=@nombre_usuario", S_ConexionBD.getConexion());
             cmd.Parameters.AddWithValue("@nombre_usuario", nombreUsuario.Replace("''", "'"));
             DataTable dt = new S_ConsultasGenericas().GetTabla(cmd);
+            cmd.CommandText = "select p.cod_permiso as [Código Permiso], p.descripcion as Permiso from permiso_usuario u join permiso p on p.cod_permiso=u.cod_permiso where u.nombre_usuario=@nombre_usuario";
+            SICHelper.PermisosUsuario = new S_ConsultasGenericas().GetTabla(cmd);
             Usuario = new Obj_Usuario();
             if (dt.Rows.Count == 0) return;
             Usuario.NombreUsuario = dt.Rows[0]["nombre_usuario"];

@@ -76,6 +76,16 @@ create table proveedor (
     contacto        varchar(100),
     email           varchar(100),
     telefono1       varchar(30),
+    telefono2       varchar(30),
+    fax             varchar(30),
+    nombre_deposito varchar(150),   -- a quien se deposita, su RUT y cuenta (getCuentaBancaria)
+    rut_deposito    varchar(12),
+    cuenta_bancaria varchar(30),
+    banco           varchar(60),
+    email_facturacion   varchar(100),
+    dias_credito        smallint,
+    monto_credito       integer,
+    productos_servicios varchar(300),
     vigente         boolean not null default true,
     unique (rut)
 );
@@ -216,25 +226,59 @@ create table autorizado_bodega (
     primary key (cod_bodega, nombre_usuario)
 );
 
--- goods receipts (only what the inventory needs: what came into which warehouse, when)
+-- goods receipts ("ingresos de bodega"; Entrega in the code)
 create table entrega (
     cod_entrega numeric(10,0) primary key,
     cod_orden   numeric(10,0) references orden_compra,
     cod_bodega  numeric(10,0) not null references bodega,
     fecha       timestamp not null default now(),
-    anulada     boolean not null default false
+    anulada     boolean not null default false,
+    numero_guia    integer,
+    numero_factura integer,
+    tipo_documento smallint,
+    observacion    varchar(200),
+    motivo         varchar(150),
+    cod_proveedor  numeric(10,0) references proveedor,
+    rut_proveedor  integer,
+    dv_proveedor   varchar(1),
+    nombre_usuario varchar(30) not null default session_user   -- "Recibido Por"
 );
 
+-- a line; with traceability (incl_trazabilidad) it also keeps the reception checks of the lot
 create table detalle_entrega (
     cod_entrega  numeric(10,0) references entrega,
     cod_producto numeric(10,0) references producto,
     marca        varchar(150),
     cantidad     numeric(14,3) not null,
+    incl_trazabilidad boolean not null default false,
+    cod_rotulacion    numeric(10,0),
+    fecha_recepcion   timestamp,
+    fecha_vencimiento timestamp,
+    numero_lote       varchar(30),
+    peso_neto         numeric(14,3),
+    rotulo            boolean,
+    envase            boolean,
+    especificaciones_tecnicas boolean,
+    condiciones_transporte    boolean,
+    ph                   numeric(5,2),
+    temperatura_producto numeric(6,2),
+    temperatura_vehiculo numeric(6,2),
+    nombre_chofer        varchar(100),
+    patente              varchar(10),
+    observacion          varchar(200),
+    estado_aceptacion    varchar(30),
+    cantidad_muestreada  numeric(14,3),
+    medida_muestra       varchar(20),
+    evaluacion           numeric(5,2),
+    verificacion         boolean,
     primary key (cod_entrega, cod_producto)
 );
 
+-- an approved receipt is locked; deleting its row unlocks it (BD_Entrega.desbloquearEntrega)
 create table aprobada_entrega (
-    cod_entrega numeric(10,0) primary key references entrega
+    cod_entrega      numeric(10,0) primary key references entrega,
+    nombre_usuario   varchar(30) not null default session_user,
+    fecha_aprobacion timestamp not null default now()
 );
 
 -- warehouse issues ("egresos"; Despacho in the code)
@@ -324,6 +368,69 @@ create table otros_documentos (
     dv_proveedor           varchar(1),
     razon_social_proveedor varchar(150),
     fecha_recepcion        timestamp
+);
+
+-- where paper documents are filed: shelves at an address, and containers (binders) on a shelf for one month
+create table estante (
+    cod_estante   numeric(10,0) primary key,
+    cod_direccion smallint not null references direccion,
+    descripcion   varchar(100) not null unique,
+    vigente       boolean not null default true
+);
+
+create table contenedor (
+    cod_contenedor numeric(10,0) primary key,
+    cod_estante    numeric(10,0) not null references estante,
+    descripcion    varchar(100) not null,
+    mes            smallint,
+    anio           smallint,
+    vigente        boolean not null default true,
+    unique (cod_estante, descripcion)
+);
+
+-- audit log: what each user changed
+create table registro (
+    cod_registro     serial primary key,
+    nombre_usuario   varchar(30) not null default session_user,
+    fecha_registro   timestamp not null default now(),
+    seccion_afectada varchar(60) not null,
+    accion_realizada varchar(150) not null,
+    valor_original   varchar(300),
+    valor_nuevo      varchar(300)
+);
+
+-- what a user may do beyond the usual (permiso 9: every warehouse, SICHelper.PermisosUsuario)
+create table permiso (
+    cod_permiso smallint primary key,
+    descripcion varchar(100) not null
+);
+
+create table permiso_usuario (
+    nombre_usuario varchar(30),
+    cod_permiso    smallint references permiso,
+    primary key (nombre_usuario, cod_permiso)
+);
+
+-- clients (the companies' customers) and their branches
+create table cliente (
+    cod_cliente  numeric(10,0) primary key,
+    rut          integer unique,
+    dv           varchar(1),
+    razon_social varchar(150) not null,
+    giro         varchar(150),
+    vigente      boolean not null default true
+);
+
+create table sucursal_cliente (
+    cod_sucursal numeric(10,0) primary key,
+    cod_cliente  numeric(10,0) not null references cliente,
+    sucursal     varchar(100) not null,
+    direccion    varchar(150),
+    comuna       varchar(60),
+    ciudad       varchar(60),
+    telefono     varchar(30),
+    contacto     varchar(100),
+    vigente      boolean not null default true
 );
 
 -- DatosComunes.dbo.* (the shared database) lives in schema datoscomunes

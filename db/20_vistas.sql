@@ -148,6 +148,67 @@ join producto p on p.cod_producto = dp.cod_producto
 where dp.precio_granel is not null
 order by p.cod_material, p.cod_derivado, o.cod_direccion, o.fecha_compra desc, o.cod_orden desc;
 
+-- approvals of orders (BD_Orden.getAprobaciones)
+create or replace view getaprobaciones as
+select a.cod_orden         as "Código de Orden",
+       a.nombre_usuario    as "Aprobada por",
+       a.fecha_aprobacion  as "Aprobada el",
+       a.observacion       as "Observación",
+       o.nombre_usuario    as "Generada por",
+       o.total             as "Por un monto de (c/iva)",
+       o.impresa           as "Impresa",
+       o.anulada           as "Anulada"
+from aprobada a
+join orden_compra o on o.cod_orden = a.cod_orden;
+
+-- prices paid in approved, non-annulled orders, one row per order line
+create or replace view getlistadoprecios as
+select o.cod_orden           as "Código Orden",
+       o.fecha_compra        as "Fecha de Compra",
+       dp.cod_producto       as "Código Formato",
+       p.producto            as "Producto",
+       dp.marca              as "Identificación o Marca",
+       p.tamano              as "Tamaño",
+       p.unidad_medida       as "Unidad Medida",
+       dp.cantidad           as "Cantidad",
+       dp.precio_unitario    as "Precio Unitario",
+       dp.precio_granel      as "Precio Granel",
+       coalesce(pr.nombre_fantasia, o.razon_social_proveedor) as "Proveedor",
+       e.nombre_fantasia     as "Empresa",
+       d.direccion           as "Dirección"
+from detalle_pedido dp
+join orden_compra o on o.cod_orden = dp.cod_orden and not o.anulada
+join aprobada a on a.cod_orden = o.cod_orden
+join producto p on p.cod_producto = dp.cod_producto
+join direccion d on d.cod_direccion = o.cod_direccion
+join empresa e on e.cod_empresa = d.cod_empresa
+left join proveedor pr on pr.cod_proveedor = o.cod_proveedor;
+
+-- each price a supplier charged for a product and brand, from the first purchase at that price
+create or replace view getlistadoprecios2 as
+select "Código Formato", "Producto", "Identificación o Marca", "Tamaño", "Unidad Medida", "Proveedor",
+       "Precio Unitario", min("Fecha de Compra") as "Fecha desde", max("Fecha de Compra") as "Última Compra"
+from getlistadoprecios
+group by "Código Formato", "Producto", "Identificación o Marca", "Tamaño", "Unidad Medida", "Proveedor", "Precio Unitario";
+
+-- the steps of each order: bought, goods received (first receipt; days late against the promised date),
+-- payment due, invoice received. Egreso (payment voucher) and payment document dates: no payments here yet
+create or replace view getcontroloc as
+select o.cod_orden                                   as "Código Orden",
+       coalesce(p.razon_social, o.razon_social_proveedor) as "Razón Social",
+       o.fecha_compra                                as "Fecha de Compra",
+       null::timestamp                               as "Fecha de Egreso",
+       i.fecha                                       as "Fecha de Ingreso de Productos",
+       greatest(coalesce(i.fecha, localtimestamp)::date - o.fecha_entrega::date, 0) as "Días Atraso Entrega",
+       o.fecha_pago                                  as "Fecha de Pago Orden",
+       (select max(f.fecha_recepcion) from factura f where f.cod_orden = o.cod_orden) as "Fecha de Recepción Factura",
+       null::timestamp                               as "Fecha del Documento de Pago"
+from orden_compra o
+left join proveedor p on p.cod_proveedor = o.cod_proveedor
+left join lateral (select min(en.fecha) as fecha from entrega en
+                    where en.cod_orden = o.cod_orden and not en.anulada) i on true
+where not o.anulada;
+
 -- Companies, addresses, suppliers -------------------------------------------------------------
 
 create or replace view getempresas as
@@ -169,6 +230,8 @@ select d.cod_direccion   as "Código Dirección",
        d.ciudad          as "Ciudad",
        d.telefono1       as "Teléfono1",
        d.telefono2       as "Teléfono2",
+       d.fax             as "Fax",
+       d.horario         as "Horario",
        d.contacto        as "Contacto",
        d.email           as "Email",
        d.gps             as "GPS",
@@ -209,6 +272,34 @@ select p.cod_proveedor, p.nombre_fantasia, p.razon_social, p.rut || '-' || p.dv,
        coalesce(da.email, p.email), true, da.cod_direccion, p.vigente and da.vigente
 from proveedor p
 join direccion_alternativa da on da.cod_proveedor = p.cod_proveedor;
+
+create or replace view getclientesucursal as
+select c.cod_cliente          as "Código Cliente",
+       c.rut || '-' || c.dv   as "Rut Cliente",
+       c.razon_social         as "Cliente",
+       c.giro                 as "Giro",
+       s.cod_sucursal         as "Código Sucursal",
+       s.sucursal             as "Sucursal",
+       s.direccion            as "Dirección",
+       s.comuna               as "Comuna",
+       s.ciudad               as "Ciudad",
+       s.telefono             as "Teléfono",
+       s.contacto             as "Contacto",
+       c.vigente and coalesce(s.vigente, true) as "Vigente"
+from cliente c
+left join sucursal_cliente s on s.cod_cliente = c.cod_cliente;
+
+-- audit log
+create or replace view getregistro as
+select r.nombre_usuario   as "Nombre Usuario",
+       u.nombre_completo  as "Nombre Completo",
+       r.fecha_registro   as "Fecha Registro",
+       r.seccion_afectada as "Sección Afectada",
+       r.accion_realizada as "Acción Realizada",
+       r.valor_original   as "Valor Original",
+       r.valor_nuevo      as "Valor Nuevo"
+from registro r
+left join usuario u on u.nombre_usuario = r.nombre_usuario;
 
 create or replace view datoscomunes.getcontribuyenteselectronicos as
 select c.rut || '-' || c.dv   as "Rut",
@@ -452,3 +543,87 @@ from inventario i
 join producto p on p.cod_producto = i.cod_producto
 join bodega b on b.cod_bodega = i.cod_bodega
 order by i.cod_bodega, i.cod_producto, i.anio desc, i.mes desc;
+
+-- Goods receipts (ingresos de bodega) ---------------------------------------------------------
+
+create or replace view getentregas as
+select en.cod_entrega      as "Código Ingreso",
+       en.cod_orden        as "Código Orden",
+       b.descripcion       as "Bodega",
+       e.nombre_fantasia   as "Empresa",
+       d.direccion         as "Dirección",
+       coalesce(p.nombre_fantasia, o.razon_social_proveedor) as "Proveedor",
+       en.numero_guia      as "Número Guía",
+       en.numero_factura   as "Número Factura",
+       en.fecha            as "Fecha del Ingreso",
+       en.nombre_usuario   as "Ingreso hecho por",
+       en.observacion      as "Observación",
+       case when en.anulada then 'Anulado' when a.cod_entrega is not null then 'Aprobado' else 'Pendiente' end as "Estado",
+       b.cod_bodega        as "Código Bodega"
+from entrega en
+join bodega b on b.cod_bodega = en.cod_bodega
+join direccion d on d.cod_direccion = b.cod_direccion
+join empresa e on e.cod_empresa = d.cod_empresa
+left join orden_compra o on o.cod_orden = en.cod_orden
+left join proveedor p on p.cod_proveedor = coalesce(en.cod_proveedor, o.cod_proveedor)
+left join aprobada_entrega a on a.cod_entrega = en.cod_entrega;
+
+create or replace view getentregasaprobadas as
+select en.cod_entrega      as "Código Ingreso",
+       en.cod_orden        as "Código Orden",
+       en.nombre_usuario   as "Recibido Por",
+       en.fecha            as "Fecha",
+       en.anulada          as "Anulada",
+       en.cod_bodega       as "Código Bodega",
+       a.nombre_usuario    as "Aprobado Por",
+       a.fecha_aprobacion  as "Fecha de Aprobación"
+from entrega en
+join aprobada_entrega a on a.cod_entrega = en.cod_entrega;
+
+create or replace view getdetalleentrega as
+select de.cod_entrega       as "Código Entrega",
+       de.cod_producto      as "Código Producto",
+       p.producto           as "Producto",
+       p.tamano             as "Tamaño",
+       p.unidad_medida      as "Unidad Medida",
+       de.marca             as "Marca",
+       de.cantidad          as "Cantidad",
+       de.numero_lote       as "Lote",
+       de.fecha_vencimiento as "Fecha Vencimiento",
+       de.estado_aceptacion as "Estado"
+from detalle_entrega de
+join producto p on p.cod_producto = de.cod_producto;
+
+-- ordered vs received (non-annulled receipts) per product of each approved, non-annulled order
+create or replace view getdetalleproductosocingreso as
+select o.cod_orden        as "Código Orden",
+       dp.cod_producto    as "Código Producto",
+       p.producto         as "Producto",
+       min(dp.marca)      as "Marca",
+       p.tamano           as "Tamaño",
+       p.unidad_medida    as "Unidad Medida",
+       sum(dp.cantidad)   as "Cantidad Pedida",
+       coalesce(r.cantidad, 0) as "Cantidad Recibida",
+       sum(dp.cantidad) - coalesce(r.cantidad, 0) as "Cantidad"
+from orden_compra o
+join aprobada a on a.cod_orden = o.cod_orden
+join detalle_pedido dp on dp.cod_orden = o.cod_orden
+join producto p on p.cod_producto = dp.cod_producto
+left join lateral (select sum(de.cantidad) as cantidad from entrega en
+                     join detalle_entrega de on de.cod_entrega = en.cod_entrega
+                    where en.cod_orden = o.cod_orden and not en.anulada and de.cod_producto = dp.cod_producto) r on true
+where not o.anulada
+group by o.cod_orden, dp.cod_producto, p.producto, p.tamano, p.unidad_medida, r.cantidad;
+
+-- lines still to receive (Diferencia > 0) or received in excess (< 0)
+create or replace view getpendientesentrega as
+select x."Código Orden", e.nombre_fantasia as "Empresa", d.direccion as "Dirección",
+       coalesce(pr.nombre_fantasia, o.razon_social_proveedor) as "Proveedor",
+       o.fecha_entrega as "Fecha Entrega", x."Código Producto", x."Producto", x."Marca",
+       x."Cantidad Pedida", x."Cantidad Recibida", x."Cantidad" as "Diferencia"
+from getdetalleproductosocingreso x
+join orden_compra o on o.cod_orden = x."Código Orden"
+join direccion d on d.cod_direccion = o.cod_direccion
+join empresa e on e.cod_empresa = d.cod_empresa
+left join proveedor pr on pr.cod_proveedor = o.cod_proveedor
+where x."Cantidad" <> 0;

@@ -340,3 +340,258 @@ begin
                               anio => extract(year from s.fecha_egreso)::integer);
 end $$;
 
+
+-- Annulments (each one goes to the audit log, registro, with its observation) ------------------
+
+create or replace function setanularorden(cod_orden numeric, observacion varchar default null)
+returns void language plpgsql as $$
+#variable_conflict use_variable
+begin
+    update dbo.orden_compra o set anulada = true where o.cod_orden = cod_orden and not o.anulada;
+    if not found then
+        raise exception 'La orden de compra % no existe o ya está anulada', cod_orden;
+    end if;
+    insert into dbo.registro (seccion_afectada, accion_realizada, valor_original, valor_nuevo)
+    values ('Orden de Compra', 'Anula la orden de compra ' || cod_orden, 'Vigente', coalesce(nullif(observacion, ''), 'Anulada'));
+end $$;
+
+-- Addresses, suppliers, shelves ---------------------------------------------------------------
+
+-- insert or update (by code) an address of a company; company and comuna by name
+create or replace function setdireccion(
+    cod_direccion smallint default null, empresa varchar default null, comuna varchar default null,
+    direccion varchar default null, referencia varchar default null, telefono1 varchar default null,
+    telefono2 varchar default null, fax varchar default null, contacto varchar default null,
+    email varchar default null, casilla varchar default null, horario varchar default null,
+    vigente boolean default null, ciudad varchar default null, gps varchar default null,
+    sucursal_sii boolean default null, casa_matriz boolean default null, gsc boolean default null,
+    opcion varchar default null)
+returns void language plpgsql as $$
+#variable_conflict use_variable
+declare
+    v_emp numeric(10,0) := (select e.cod_empresa from dbo.empresa e where e.nombre_fantasia = empresa);
+    v_com integer := (select c.cod_comuna from dbo.comuna c where c.comuna = setdireccion.comuna);
+begin
+    if v_emp is null then
+        raise exception 'No existe la empresa %', coalesce(empresa, '');
+    end if;
+    if v_com is null and coalesce(comuna, '') <> '' then
+        raise exception 'No existe la comuna %', comuna;
+    end if;
+    insert into dbo.direccion as d (cod_direccion, cod_empresa, direccion, cod_comuna, ciudad, telefono1, telefono2, fax,
+        contacto, email, casilla, referencia, horario, gps, sucursal_sii, casa_matriz, gsc, vigente)
+    values (coalesce(cod_direccion, (select coalesce(max(x.cod_direccion), 0) + 1 from dbo.direccion x)), v_emp, direccion,
+        v_com, ciudad, telefono1, telefono2, fax, contacto, email, casilla, referencia, horario, gps,
+        coalesce(sucursal_sii, false), coalesce(casa_matriz, false), coalesce(gsc, false), coalesce(vigente, true))
+    on conflict on constraint direccion_pkey do update set cod_empresa = excluded.cod_empresa,
+        direccion = excluded.direccion, cod_comuna = excluded.cod_comuna, ciudad = excluded.ciudad,
+        telefono1 = excluded.telefono1, telefono2 = excluded.telefono2, fax = excluded.fax,
+        contacto = excluded.contacto, email = excluded.email, casilla = excluded.casilla,
+        referencia = excluded.referencia, horario = excluded.horario, gps = excluded.gps,
+        sucursal_sii = excluded.sucursal_sii, casa_matriz = excluded.casa_matriz, gsc = excluded.gsc,
+        vigente = excluded.vigente;
+end $$;
+
+-- insert (cod_proveedor null or unknown) or update a supplier; returns its code. A RUT already
+-- registered is refused by its unique key (2627)
+create or replace function setproveedor(
+    cod_proveedor numeric default null, razon_social varchar default null, nombre_fantasia varchar default null,
+    direccion varchar default null, ciudad varchar default null, comuna varchar default null,
+    rut integer default null, dv varchar default null, contacto varchar default null, email varchar default null,
+    telefono1 varchar default null, telefono2 varchar default null, fax varchar default null,
+    nombre_deposito varchar default null, rut_deposito varchar default null, cuenta_bancaria varchar default null,
+    banco varchar default null, email_facturacion varchar default null, dias_credito smallint default null,
+    monto_credito integer default null, productosservicios varchar default null, vigente boolean default null,
+    opcion varchar default null)
+returns numeric language plpgsql as $$
+#variable_conflict use_variable
+declare
+    v_cod numeric(10,0) := coalesce(cod_proveedor, (select coalesce(max(p.cod_proveedor), 0) + 1 from dbo.proveedor p));
+begin
+    insert into dbo.proveedor as p (cod_proveedor, razon_social, nombre_fantasia, rut, dv, direccion, comuna, ciudad,
+        contacto, email, telefono1, telefono2, fax, nombre_deposito, rut_deposito, cuenta_bancaria, banco,
+        email_facturacion, dias_credito, monto_credito, productos_servicios, vigente)
+    values (v_cod, razon_social, coalesce(nombre_fantasia, razon_social), rut, dv, direccion, comuna, ciudad,
+        contacto, email, telefono1, telefono2, fax, nombre_deposito, rut_deposito, cuenta_bancaria, banco,
+        email_facturacion, dias_credito, monto_credito, productosservicios, coalesce(vigente, true))
+    on conflict on constraint proveedor_pkey do update set razon_social = excluded.razon_social,
+        nombre_fantasia = excluded.nombre_fantasia, rut = excluded.rut, dv = excluded.dv,
+        direccion = excluded.direccion, comuna = excluded.comuna, ciudad = excluded.ciudad,
+        contacto = excluded.contacto, email = excluded.email, telefono1 = excluded.telefono1,
+        telefono2 = excluded.telefono2, fax = excluded.fax, nombre_deposito = excluded.nombre_deposito,
+        rut_deposito = excluded.rut_deposito, cuenta_bancaria = excluded.cuenta_bancaria, banco = excluded.banco,
+        email_facturacion = excluded.email_facturacion, dias_credito = excluded.dias_credito,
+        monto_credito = excluded.monto_credito, productos_servicios = excluded.productos_servicios,
+        vigente = excluded.vigente;
+    return v_cod;
+end $$;
+
+-- insert or update (by code) an alternative address of a supplier; returns its code
+create or replace function setdireccionalternativa(
+    cod_direccion numeric default null, cod_proveedor numeric default null, direccion varchar default null,
+    codigo_postal varchar default null, casilla varchar default null, comuna varchar default null,
+    ciudad varchar default null, telefono1 varchar default null, telefono2 varchar default null,
+    fax varchar default null, contacto varchar default null, email varchar default null,
+    vigente boolean default null, opcion varchar default null)
+returns numeric language plpgsql as $$
+#variable_conflict use_variable
+declare
+    v_cod numeric(10,0) := coalesce(cod_direccion, (select coalesce(max(d.cod_direccion), 0) + 1 from dbo.direccion_alternativa d));
+begin
+    insert into dbo.direccion_alternativa as d (cod_direccion, cod_proveedor, direccion, codigo_postal, casilla, comuna,
+        ciudad, telefono1, telefono2, fax, contacto, email, vigente)
+    values (v_cod, cod_proveedor, direccion, codigo_postal, casilla, comuna, ciudad, telefono1, telefono2, fax,
+        contacto, email, coalesce(vigente, true))
+    on conflict on constraint direccion_alternativa_pkey do update set cod_proveedor = excluded.cod_proveedor,
+        direccion = excluded.direccion, codigo_postal = excluded.codigo_postal, casilla = excluded.casilla,
+        comuna = excluded.comuna, ciudad = excluded.ciudad, telefono1 = excluded.telefono1,
+        telefono2 = excluded.telefono2, fax = excluded.fax, contacto = excluded.contacto,
+        email = excluded.email, vigente = excluded.vigente;
+    return v_cod;
+end $$;
+
+-- insert or update a shelf at the address (company name + address text) 
+create or replace function setestante(
+    cod_estante numeric, empresa varchar, direccion varchar, descripcion varchar, vigente boolean default null)
+returns void language plpgsql as $$
+#variable_conflict use_variable
+declare
+    v_dir smallint := (select d.cod_direccion from dbo.direccion d join dbo.empresa e on e.cod_empresa = d.cod_empresa
+                        where e.nombre_fantasia = empresa and d.direccion = setestante.direccion);
+begin
+    if v_dir is null then
+        raise exception 'No existe la dirección % de la empresa %', direccion, empresa;
+    end if;
+    insert into dbo.estante values (cod_estante, v_dir, descripcion, coalesce(vigente, true))
+    on conflict on constraint estante_pkey do update
+       set cod_direccion = excluded.cod_direccion, descripcion = excluded.descripcion, vigente = excluded.vigente;
+end $$;
+
+-- insert or update a container on a shelf (by the shelf's description)
+create or replace function setcontenedor(
+    cod_contenedor numeric, estante varchar, descripcion varchar, mes integer default null,
+    anio integer default null, vigente boolean default null)
+returns void language plpgsql as $$
+#variable_conflict use_variable
+declare
+    v_est numeric(10,0) := (select e.cod_estante from dbo.estante e where e.descripcion = estante);
+begin
+    if v_est is null then
+        raise exception 'No existe el estante %', estante;
+    end if;
+    insert into dbo.contenedor values (cod_contenedor, v_est, descripcion, mes, anio, coalesce(vigente, true))
+    on conflict on constraint contenedor_pkey do update set cod_estante = excluded.cod_estante,
+       descripcion = excluded.descripcion, mes = excluded.mes, anio = excluded.anio, vigente = excluded.vigente;
+end $$;
+
+-- Goods receipts (ingresos de bodega) ---------------------------------------------------------
+
+-- insert (cod_entrega null or unknown) or update a receipt header; returns its code. Updating
+-- deletes its lines (the caller inserts them again) and is refused once it is approved (locked).
+-- The warehouse by description; an order must be approved and not annulled.
+create or replace function setentrega(
+    cod_entrega numeric default null, cod_orden numeric default null, numero_guia integer default null,
+    numero_factura integer default null, bodega varchar default null, tipo_documento smallint default null,
+    anulada boolean default null, observacion varchar default null, motivo varchar default null,
+    empresa varchar default null, direccion varchar default null, cod_proveedor numeric default null,
+    rut_proveedor integer default null, dv_proveedor varchar default null, opcion varchar default null)
+returns numeric language plpgsql as $$
+#variable_conflict use_variable
+declare
+    v_cod numeric(10,0) := cod_entrega;
+    v_bod numeric(10,0) := (select b.cod_bodega from dbo.bodega b where b.descripcion = bodega);
+begin
+    if v_bod is null then
+        raise exception 'Debe seleccionar una bodega válida';
+    end if;
+    if cod_orden is not null and not exists (select 1 from dbo.orden_compra o join dbo.aprobada a on a.cod_orden = o.cod_orden
+                                              where o.cod_orden = cod_orden and not o.anulada) then
+        raise exception 'La orden de compra % no está aprobada o está anulada', cod_orden;
+    end if;
+    if exists (select 1 from dbo.aprobada_entrega a where a.cod_entrega = v_cod) then
+        raise exception 'El ingreso de bodega % está aprobado y no se puede modificar', v_cod;
+    end if;
+    if exists (select 1 from dbo.entrega e where e.cod_entrega = v_cod) then
+        delete from dbo.detalle_entrega d where d.cod_entrega = v_cod;
+        update dbo.entrega e set cod_orden = cod_orden, cod_bodega = v_bod, numero_guia = numero_guia,
+            numero_factura = numero_factura, tipo_documento = tipo_documento, anulada = coalesce(anulada, e.anulada),
+            observacion = observacion, motivo = motivo, cod_proveedor = cod_proveedor,
+            rut_proveedor = rut_proveedor, dv_proveedor = dv_proveedor
+        where e.cod_entrega = v_cod;
+    else
+        v_cod := coalesce(v_cod, (select coalesce(max(e.cod_entrega), 0) + 1 from dbo.entrega e));
+        insert into dbo.entrega (cod_entrega, cod_orden, cod_bodega, anulada, numero_guia, numero_factura, tipo_documento,
+            observacion, motivo, cod_proveedor, rut_proveedor, dv_proveedor)
+        values (v_cod, cod_orden, v_bod, coalesce(anulada, false), numero_guia, numero_factura, tipo_documento,
+            observacion, motivo, cod_proveedor, rut_proveedor, dv_proveedor);
+    end if;
+    return v_cod;
+end $$;
+
+-- one line of a receipt, with the lot's reception checks when it includes traceability
+-- (guía, factura and supplier are the header's)
+create or replace function setdetalleentrega(
+    cod_entrega numeric, cod_producto numeric, cantidad numeric default null, marca varchar default null,
+    incl_trazabilidad boolean default null, cod_rotulacion numeric default null, fecha_recepcion timestamp default null,
+    fecha_vencimiento timestamp default null, numero_lote varchar default null, numero_guia numeric default null,
+    numero_factura numeric default null, proveedor varchar default null, rut_proveedor integer default null,
+    dv_proveedor varchar default null, peso_neto numeric default null, rotulo boolean default null,
+    envase boolean default null, especificaciones_tecnicas boolean default null,
+    condiciones_transporte boolean default null, ph numeric default null, temperatura_producto numeric default null,
+    temperatura_vehiculo numeric default null, nombre_chofer varchar default null, patente varchar default null,
+    observacion varchar default null, estado_aceptacion varchar default null, cantidad_muestreada numeric default null,
+    medida_muestra varchar default null, evaluacion numeric default null, verificacion boolean default null)
+returns void language plpgsql as $$
+#variable_conflict use_variable
+begin
+    if coalesce(cantidad, 0) <= 0 then
+        raise exception 'La cantidad del producto % debe ser mayor que cero', cod_producto;
+    end if;
+    insert into dbo.detalle_entrega (cod_entrega, cod_producto, marca, cantidad, incl_trazabilidad, cod_rotulacion,
+        fecha_recepcion, fecha_vencimiento, numero_lote, peso_neto, rotulo, envase, especificaciones_tecnicas,
+        condiciones_transporte, ph, temperatura_producto, temperatura_vehiculo, nombre_chofer, patente, observacion,
+        estado_aceptacion, cantidad_muestreada, medida_muestra, evaluacion, verificacion)
+    values (cod_entrega, cod_producto, nullif(marca, ''), cantidad, coalesce(incl_trazabilidad, false), cod_rotulacion,
+        fecha_recepcion, fecha_vencimiento, numero_lote, peso_neto, rotulo, envase, especificaciones_tecnicas,
+        condiciones_transporte, ph, temperatura_producto, temperatura_vehiculo, nombre_chofer, patente, observacion,
+        estado_aceptacion, cantidad_muestreada, medida_muestra, evaluacion, verificacion);
+end $$;
+
+-- annul a receipt: refused when approved (unlock it first) or already annulled
+create or replace function setanularentrega(cod_entrega numeric, observacion varchar default null)
+returns void language plpgsql as $$
+#variable_conflict use_variable
+begin
+    if exists (select 1 from dbo.aprobada_entrega a where a.cod_entrega = cod_entrega) then
+        raise exception 'El ingreso de bodega % está aprobado: debe desbloquearlo para anularlo', cod_entrega;
+    end if;
+    update dbo.entrega e set anulada = true where e.cod_entrega = cod_entrega and not e.anulada;
+    if not found then
+        raise exception 'El ingreso de bodega % no existe o ya está anulado', cod_entrega;
+    end if;
+    insert into dbo.registro (seccion_afectada, accion_realizada, valor_original, valor_nuevo)
+    values ('Ingreso de Bodega', 'Anula el ingreso de bodega ' || cod_entrega, 'Vigente', coalesce(nullif(observacion, ''), 'Anulado'));
+end $$;
+
+-- approve (lock) a receipt as the current login, or approve an issue (aprobardespacho)
+create or replace function aprobarentregadespacho(cod_entrega numeric, cod_despacho numeric default null)
+returns void language plpgsql as $$
+#variable_conflict use_variable
+begin
+    if cod_despacho is not null then
+        perform dbo.aprobardespacho(cod_despacho);
+    end if;
+    if cod_entrega is null then
+        return;
+    end if;
+    if not exists (select 1 from dbo.entrega e where e.cod_entrega = cod_entrega and not e.anulada) then
+        raise exception 'El ingreso de bodega % no existe o está anulado', cod_entrega;
+    end if;
+    if exists (select 1 from dbo.aprobada_entrega a where a.cod_entrega = cod_entrega) then
+        raise exception 'El ingreso de bodega % ya está aprobado', cod_entrega;
+    end if;
+    if not exists (select 1 from dbo.detalle_entrega d where d.cod_entrega = cod_entrega) then
+        raise exception 'El ingreso de bodega % no tiene productos', cod_entrega;
+    end if;
+    insert into dbo.aprobada_entrega (cod_entrega) values (cod_entrega);
+end $$;

@@ -27,7 +27,7 @@ namespace SIC
                 cod_estante = " and e.cod_estante='"+Texto(cod_estante)+"'";
             else
                 cod_estante = "";
-            return new S_ConsultasGenericas().Consultas_1_Dimension(S_ConexionBD.getConexion(),"select descripcion from estante where vigente=1 "+cod_estante+" order by descripcion");
+            return new S_ConsultasGenericas().Consultas_1_Dimension(S_ConexionBD.getConexion(),"select descripcion from estante e where vigente=1 "+cod_estante+" order by descripcion");
         }
         /// <summary>
         /// Shelves are matched by the company's trade name and the address text, not by codes, and

@@ -114,3 +114,20 @@ insert into orden_compra (cod_orden, cod_direccion, cod_proveedor, fecha_compra,
 insert into detalle_pedido (cod_orden, linea, cod_producto, marca, cantidad, precio_unitario, total_unitario, embalaje, unidades_embalaje, precio_granel, cantidad_granel) values
  (3, 1, 3, 'MIRAFLORES', 10, 2300, 23000, 'CAJA', 12, 2300, 10);
 insert into aprobada (cod_orden, nombre_usuario, fecha_aprobacion, observacion) values (3, 'admin', now() - interval '3 days', 'Aprobada');
+
+-- ==== Issue 15 (every data-access call): bank data, shelves, clients, permissions, audit log, receipt 1 ====
+update proveedor set telefono2 = '+56 2 2444 1001', nombre_deposito = 'Distribuidora Central S.A.', rut_deposito = '96555666-4',
+  cuenta_bancaria = '12-345-678', banco = 'Banco de Chile', email_facturacion = 'dte@dcentral.cl', dias_credito = 30 where cod_proveedor = 1;
+update entrega set numero_guia = 5501, cod_proveedor = 1, rut_proveedor = 96555666, dv_proveedor = '4', nombre_usuario = 'admin',
+  observacion = 'Recepción conforme' where cod_entrega = 1;
+insert into aprobada_entrega values (1, 'admin', now());
+insert into estante values (1, 1, 'Estante Facturas Matta', true), (2, 2, 'Estante Concepción', true);
+insert into contenedor values (1, 1, 'Archivador Enero', 1, 2026, true), (2, 1, 'Archivador Febrero', 2, 2026, true), (3, 2, 'Caja Guías', 1, 2026, false);
+insert into permiso values (1, 'Aprobar órdenes de compra'), (9, 'Ver los ingresos de todas las bodegas');
+insert into permiso_usuario values ('admin', 1), ('admin', 9);
+insert into cliente values (1, 61222333, '1', 'Hospital Regional de Concepción', 'Salud', true), (2, 70444555, '2', 'Colegio Andino', 'Educación', true);
+insert into sucursal_cliente values (1, 1, 'Casino Central', 'San Martín 1436', 'Concepción', 'Concepción', '+56 41 272 2500', 'Sonia Paz', true),
+ (2, 2, 'Comedor', 'Av. Grecia 3000', 'Ñuñoa', 'Santiago', '+56 2 2666 7000', 'Raúl Mena', true);
+insert into registro (nombre_usuario, fecha_registro, seccion_afectada, accion_realizada, valor_original, valor_nuevo) values
+ ('admin', now() - interval '3 days', 'Orden de Compra', 'Anula la orden de compra 3', 'Vigente', 'Anulada por cambio de proveedor'),
+ ('admin', now() - interval '10 days', 'Proveedor', 'Modifica el email de Comercial Los Andes', 'ventas@losandes.cl', 'pedidos@losandes.cl');
