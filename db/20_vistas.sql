@@ -187,7 +187,7 @@ left join proveedor pr on pr.cod_proveedor = o.cod_proveedor;
 -- each price a supplier charged for a product and brand, from the first purchase at that price
 create or replace view getlistadoprecios2 as
 select "Código Formato", "Producto", "Identificación o Marca", "Tamaño", "Unidad Medida", "Proveedor",
-       "Precio Unitario", min("Fecha de Compra") as "Fecha desde", max("Fecha de Compra") as "Última Compra"
+       "Precio Unitario", min("Fecha de Compra") as "Fecha desde"
 from getlistadoprecios
 group by "Código Formato", "Producto", "Identificación o Marca", "Tamaño", "Unidad Medida", "Proveedor", "Precio Unitario";
 
@@ -552,7 +552,6 @@ select en.cod_entrega      as "Código Ingreso",
        b.descripcion       as "Bodega",
        e.nombre_fantasia   as "Empresa",
        d.direccion         as "Dirección",
-       coalesce(p.nombre_fantasia, o.razon_social_proveedor) as "Proveedor",
        en.numero_guia      as "Número Guía",
        en.numero_factura   as "Número Factura",
        en.fecha            as "Fecha del Ingreso",
@@ -564,8 +563,6 @@ from entrega en
 join bodega b on b.cod_bodega = en.cod_bodega
 join direccion d on d.cod_direccion = b.cod_direccion
 join empresa e on e.cod_empresa = d.cod_empresa
-left join orden_compra o on o.cod_orden = en.cod_orden
-left join proveedor p on p.cod_proveedor = coalesce(en.cod_proveedor, o.cod_proveedor)
 left join aprobada_entrega a on a.cod_entrega = en.cod_entrega;
 
 create or replace view getentregasaprobadas as
@@ -574,9 +571,7 @@ select en.cod_entrega      as "Código Ingreso",
        en.nombre_usuario   as "Recibido Por",
        en.fecha            as "Fecha",
        en.anulada          as "Anulada",
-       en.cod_bodega       as "Código Bodega",
-       a.nombre_usuario    as "Aprobado Por",
-       a.fecha_aprobacion  as "Fecha de Aprobación"
+       en.cod_bodega       as "Código Bodega"
 from entrega en
 join aprobada_entrega a on a.cod_entrega = en.cod_entrega;
 

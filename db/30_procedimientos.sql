@@ -450,7 +450,7 @@ begin
     return v_cod;
 end $$;
 
--- insert or update a shelf at the address (company name + address text) 
+-- insert or update a shelf at the address (company name + address text)
 create or replace function setestante(
     cod_estante numeric, empresa varchar, direccion varchar, descripcion varchar, vigente boolean default null)
 returns void language plpgsql as $$

@@ -116,6 +116,7 @@ insert into detalle_pedido (cod_orden, linea, cod_producto, marca, cantidad, pre
 insert into aprobada (cod_orden, nombre_usuario, fecha_aprobacion, observacion) values (3, 'admin', now() - interval '3 days', 'Aprobada');
 
 -- ==== Issue 15 (every data-access call): bank data, shelves, clients, permissions, audit log, receipt 1 ====
+update direccion set fax = '+56 2 2555 1235', horario = 'Lunes a viernes de 8:00 a 13:00' where cod_direccion = 1;
 update proveedor set telefono2 = '+56 2 2444 1001', nombre_deposito = 'Distribuidora Central S.A.', rut_deposito = '96555666-4',
   cuenta_bancaria = '12-345-678', banco = 'Banco de Chile', email_facturacion = 'dte@dcentral.cl', dias_credito = 30 where cod_proveedor = 1;
 update entrega set numero_guia = 5501, cod_proveedor = 1, rut_proveedor = 96555666, dv_proveedor = '4', nombre_usuario = 'admin',
