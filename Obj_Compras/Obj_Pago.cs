@@ -5,6 +5,3 @@ namespace Obj_Compras
         public object Cod_Pago { get { return Get(); } set { Set(value); } }
     }
 }
-
-// G_ExportaPago también importa los objetos de producción.
-namespace Obj_Produccion { }
