@@ -1118,8 +1118,8 @@ namespace SIC
             DataTable carro = CarroComoTabla();
             string formatos = string.Join(",", carro.Rows.Cast<DataRow>().Select(r => Numero(r["DGVCodProducto"]).ToString(CultureInfo.InvariantCulture)).Distinct());
             PreciosFueraDeRango = LineasFueraDeRango(carro, new BD_Orden().getUltimosPreciosGranel(formatos, oDireccion));
-            // El correo al jefe de compras (BD_Orden.EnviarEmailJefeCompras) sale cuando el envío de
-            // correos esté disponible; hasta entonces sólo se calculan las líneas.
+            if (PreciosFueraDeRango.Count > 0)
+                new BD_Orden().EnviarEmailJefeCompras(SICHelper.GetEmailConfigSistema(), o, PreciosFueraDeRango);
         }
 
         /// <summary>

@@ -110,7 +110,7 @@ namespace Util
                 foreach (UniqueId id in await imap.Inbox.SearchAsync(SearchQuery.NotSeen))
                 {
                     MimeMessage m = await imap.Inbox.GetMessageAsync(id);
-                    EmailMensaje e = new EmailMensaje { De = Direccion(m.From.Mailboxes.First()), Asunto = m.Subject, Mensaje = m.TextBody };
+                    EmailMensaje e = new EmailMensaje { De = m.From.Mailboxes.Select(Direccion).FirstOrDefault(), Asunto = m.Subject, Mensaje = m.TextBody };
                     e.Para = m.To.Mailboxes.Select(Direccion).ToList();
                     e.ResponderA = m.ReplyTo.Mailboxes.Select(Direccion).ToList();
                     foreach (MimePart p in m.Attachments.OfType<MimePart>())

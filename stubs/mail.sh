@@ -1,0 +1,93 @@
+#!/usr/bin/env bash
+# Mail servers for the program, on 127.0.0.1: Debian's dovecot (IMAP on 143, SMTP submission on 587,
+# LMTP delivery) signing users in only with OAuth 2 tokens (XOAUTH2, OAUTHBEARER) that it checks
+# against the sign-in stand-in stubs/oauth.py (port 8180, clients in stubs/oauth-clientes), and
+# Debian's OpenSMTPD on port 25, where submission relays, delivering every recipient (any address)
+# through dovecot's LMTP into the maildir /var/mail/sic/<domain>/<user>.
+# Idempotent: rewrites the configuration, (re)starts the sign-in stand-in, starts or reloads dovecot
+# and smtpd. Needs root, dovecot-imapd, dovecot-submissiond, dovecot-lmtpd and opensmtpd; without
+# them it only warns. Logs in $SIC_MAIL_LOG (default /tmp/sic-mail).
+set -uo pipefail
+HERE="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
+LOGS="${SIC_MAIL_LOG:-/tmp/sic-mail}"
+OAUTH_PORT=8180
+CONF=/etc/dovecot/sic.conf
+
+if [ "$(id -u)" != 0 ] || ! command -v dovecot >/dev/null || ! command -v smtpd >/dev/null \
+   || [ ! -x /usr/lib/dovecot/submission ] || [ ! -x /usr/lib/dovecot/lmtp ]; then
+  echo "mail: needs root, dovecot-imapd, dovecot-submissiond, dovecot-lmtpd and opensmtpd; no mail servers" >&2
+  exit 0
+fi
+mkdir -p "$LOGS" /var/mail/sic && chown mail:mail /var/mail/sic
+
+pid=$(cat /run/sic-oauth.pid 2>/dev/null) && kill "$pid" 2>/dev/null && sleep 0.3
+nohup python3 "$HERE/oauth.py" "$HERE/oauth-clientes" $OAUTH_PORT >> "$LOGS/oauth.log" 2>&1 &
+echo $! > /run/sic-oauth.pid
+
+cat > /etc/dovecot/sic-oauth2.conf.ext <<EOT
+introspection_mode = post
+introspection_url = http://127.0.0.1:$OAUTH_PORT/introspect
+force_introspection = yes
+username_attribute = username
+active_attribute = active
+active_value = true
+EOT
+cat > $CONF <<EOT
+protocols = imap submission lmtp
+listen = 127.0.0.1
+ssl = no
+disable_plaintext_auth = no
+auth_mechanisms = xoauth2 oauthbearer
+log_path = $LOGS/dovecot.log
+hostname = empresa.example
+postmaster_address = postmaster@empresa.example
+mail_location = maildir:/var/mail/sic/%d/%n
+mail_uid = mail
+mail_gid = mail
+first_valid_uid = 8
+passdb {
+  driver = oauth2
+  mechanisms = xoauth2 oauthbearer
+  args = /etc/dovecot/sic-oauth2.conf.ext
+}
+userdb {
+  driver = static
+  args = allow_all_users=yes
+}
+service imap-login {
+  inet_listener imap {
+    port = 143
+  }
+}
+service submission-login {
+  inet_listener submission {
+    port = 587
+  }
+}
+service lmtp {
+  unix_listener lmtp {
+    mode = 0666
+  }
+}
+submission_relay_host = 127.0.0.1
+submission_relay_port = 25
+EOT
+if kill -0 "$(cat /run/dovecot/master.pid 2>/dev/null)" 2>/dev/null; then
+  doveadm -c $CONF reload
+else
+  dovecot -c $CONF
+fi
+
+cat > /etc/dovecot/sic-smtpd.conf <<EOT
+listen on 127.0.0.1 port 25
+action "buzon" lmtp "/run/dovecot/lmtp" rcpt-to virtual { "@" = mail }
+match from local for any action "buzon"
+EOT
+pid=$(cat /run/sic-smtpd.pid 2>/dev/null) && kill "$pid" 2>/dev/null && sleep 0.5
+nohup smtpd -d -f /etc/dovecot/sic-smtpd.conf >> "$LOGS/smtpd.log" 2>&1 &
+echo $! > /run/sic-smtpd.pid
+
+for p in $OAUTH_PORT 143 587 25; do
+  for i in $(seq 1 50); do (exec 3<>/dev/tcp/127.0.0.1/$p) 2>/dev/null && break; sleep 0.2; done
+done
+echo "mail: IMAP 127.0.0.1:143, submission 587, delivery 25 (smtpd), sign-in http://127.0.0.1:$OAUTH_PORT; logs in $LOGS"
