@@ -5,5 +5,6 @@ cd "$(dirname "$0")"
 export LANG=es_CL.UTF-8 LC_ALL=es_CL.UTF-8 MONO_IOMAP=all
 SIC_KEEP_DB=1 bash stubs/start-db.sh
 bash stubs/printer.sh
+bash stubs/mail.sh
 dotnet build SIC.csproj -nologo -v q
 exec mono bin/Debug/net48/SIC.exe

@@ -5,6 +5,7 @@ cd "$(dirname "$0")"
 export LANG=es_CL.UTF-8 LC_ALL=es_CL.UTF-8 MONO_IOMAP=all
 bash stubs/start-db.sh
 bash stubs/printer.sh
+bash stubs/mail.sh
 dotnet build tests/SIC.Tests/SIC.Tests.csproj -nologo -v q
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e

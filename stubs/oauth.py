@@ -1,14 +1,17 @@
 #!/usr/bin/env python3
 # Stand-in for the OAuth 2 sign-in service of the mail accounts (stubs/mail.sh starts it).
 # POST /token: client-credentials grant for the clients listed in the file given as first argument
-# (lines "client_id secret account"); the token is for that client's account and lasts an hour.
+# (lines "client_id secret account", read on every request); the token is for that client's account
+# and lasts an hour.
 # POST /introspect (token=...): dovecot's token check (RFC 7662); any token not issued here is inactive.
 # Listens on 127.0.0.1, port given as second argument.
 import json, secrets, sys, time
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs
 
-clientes = {c[0]: c[1:3] for c in (l.split() for l in open(sys.argv[1])) if len(c) == 3 and not c[0].startswith('#')}
+def clientes():
+    return {c[0]: c[1:3] for c in (l.split() for l in open(sys.argv[1])) if len(c) == 3 and not c[0].startswith('#')}
+
 tokens = {}
 
 
@@ -16,7 +19,7 @@ class Servicio(BaseHTTPRequestHandler):
     def do_POST(self):
         f = {k: v[0] for k, v in parse_qs(self.rfile.read(int(self.headers.get('Content-Length') or 0)).decode()).items()}
         if self.path == '/token':
-            c = clientes.get(f.get('client_id'))
+            c = clientes().get(f.get('client_id'))
             if f.get('grant_type') != 'client_credentials':
                 return self.responder(400, {'error': 'unsupported_grant_type'})
             if not c or c[0] != f.get('client_secret'):
