@@ -25,6 +25,24 @@ namespace SIC.Properties
             set { this["Internet"] = value; }
         }
 
+        /// <summary>
+        /// Servicios de autenticación del SII (semilla y token) en producción y en certificación.
+        /// </summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("http://127.0.0.1:8089/DTEWS/")]
+        public string ServidorSiiProduccion
+        {
+            get { return (string)this["ServidorSiiProduccion"]; }
+            set { this["ServidorSiiProduccion"] = value; }
+        }
+
+        [UserScopedSetting]
+        [DefaultSettingValue("http://127.0.0.1:8089/DTEWS/")]
+        public string ServidorSiiCertificacion
+        {
+            get { return (string)this["ServidorSiiCertificacion"]; }
+            set { this["ServidorSiiCertificacion"] = value; }
+        }
         [ApplicationScopedSetting, DefaultSettingValue("127.0.0.1")]
         public string EmailServidor { get { return (string)this["EmailServidor"]; } }
 
@@ -63,24 +81,5 @@ namespace SIC.Properties
 
         [ApplicationScopedSetting, DefaultSettingValue("sistema-secreto")]
         public string EmailSistemaClientSecret { get { return (string)this["EmailSistemaClientSecret"]; } }
-
-        /// <summary>
-        /// Servicios de autenticación del SII (semilla y token) en producción y en certificación.
-        /// </summary>
-        [UserScopedSetting]
-        [DefaultSettingValue("http://127.0.0.1:8089/DTEWS/")]
-        public string ServidorSiiProduccion
-        {
-            get { return (string)this["ServidorSiiProduccion"]; }
-            set { this["ServidorSiiProduccion"] = value; }
-        }
-
-        [UserScopedSetting]
-        [DefaultSettingValue("http://127.0.0.1:8089/DTEWS/")]
-        public string ServidorSiiCertificacion
-        {
-            get { return (string)this["ServidorSiiCertificacion"]; }
-            set { this["ServidorSiiCertificacion"] = value; }
-        }
     }
 }
