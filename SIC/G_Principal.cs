@@ -27,6 +27,8 @@ namespace SIC
             Agregar("Imprimir Totalizado de Egresos", () => new G_ImprimeTotalizado());
             Agregar("Exportar Nómina de Pago", () => new G_ExportaPago());
             menuStrip.Items.Add(new ToolStripMenuItem("Cargar Envío DTE", null, (s, e) => new BD_EnvioDTE().cargarEnvioXML(this)));
+            // Al abrir la ventana, una vez por sesion, la descarga automatica de los DTE del correo de facturacion.
+            Load += (s, e) => new BD_EnvioDTE().cargarEnvioXMLAuto();
         }
 
         private void Agregar(string texto, Func<Form> pantalla)

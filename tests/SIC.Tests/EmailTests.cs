@@ -17,7 +17,7 @@ namespace SIC.Tests
     public class EmailTests
     {
         /// <summary>Lee los no leídos de la cuenta hasta que llega el asunto (a lo más 15 s).</summary>
-        private static List<EmailMensaje> Esperar(Email cuenta, string asunto)
+        internal static List<EmailMensaje> Esperar(Email cuenta, string asunto)
         {
             List<EmailMensaje> leidos = new List<EmailMensaje>();
             for (int i = 0; i < 60 && !leidos.Any(m => m.Asunto == asunto); i++, Thread.Sleep(250))

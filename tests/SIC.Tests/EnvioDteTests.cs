@@ -38,7 +38,7 @@ namespace SIC.Tests
                 "<Totales><MntNeto>27000</MntNeto><IVA>5130</IVA><MntTotal>32130</MntTotal></Totales></Encabezado>" + resto + "</Documento></DTE>";
         }
 
-        private static string Factura(string folio)
+        internal static string Factura(string folio)
         {
             return Dte("33", folio, "76111222-8", "<Detalle><NroLinDet>1</NroLinDet><NmbItem>Arroz Tucapel 1 kg</NmbItem><QtyItem>10</QtyItem><PrcItem>1200</PrcItem><MontoItem>12000</MontoItem></Detalle>" +
                 "<Detalle><NroLinDet>2</NroLinDet><NmbItem>Aceite Belmont 1 lt</NmbItem><QtyItem>6</QtyItem><PrcItem>2500</PrcItem><MontoItem>15000</MontoItem></Detalle>");
@@ -51,7 +51,7 @@ namespace SIC.Tests
         }
 
         /// <summary>Envío firmado (cada DTE y el SetDTE) guardado en un archivo; devuelve su ruta.</summary>
-        private static string Envio(string receptor, params string[] dtes)
+        internal static string Envio(string receptor, params string[] dtes)
         {
             XmlDocument doc = dte.Helper.Cargar("<EnvioDTE xmlns=\"http://www.sii.cl/SiiDte\" version=\"1.0\"><SetDTE ID=\"SetDoc\"><Caratula version=\"1.0\"><RutEmisor>96555666-4</RutEmisor>" +
                 "<RutEnvia>11111111-1</RutEnvia><RutReceptor>" + receptor + "</RutReceptor><FchResol>2014-08-22</FchResol><NroResol>80</NroResol><TmstFirmaEnv>2026-12-01T09:30:00</TmstFirmaEnv></Caratula>" +
