@@ -24,6 +24,7 @@ namespace SIC
             Agregar("Imprimir Órdenes de Compra", () => new G_ImprimirOrden());
             Agregar("Nuevo Egreso de Bodega", () => new G_Egreso3());
             Agregar("Imprimir Totalizado de Egresos", () => new G_ImprimeTotalizado());
+            Agregar("Detalle de Factura", () => new G_DetalleFactura());
         }
 
         private void Agregar(string texto, Func<Form> pantalla)

@@ -49,6 +49,9 @@ namespace SIC
         public List<string[]> Filas = new List<string[]>();
         public List<string> Totales = new List<string>();
         public string[] Firmas;
+        // Imagen al pie de la última página, bajo los totales, con su leyenda (el timbre de un DTE).
+        public Image Timbre;
+        public string PieTimbre;
 
         private string[] columnas = new string[0];
         private float[] anchos = new float[0];
@@ -182,7 +185,7 @@ namespace SIC
                 siguiente++;
             }
 
-            float pie = (Totales.Count + 1) * alto + (Firmas == null ? 0 : 70);
+            float pie = (Totales.Count + 1) * alto + (Firmas == null ? 0 : 70) + (Timbre == null ? 0 : 150);
             if (siguiente < Filas.Count || y + pie > m.Bottom - 20)
             {
                 // Quedan filas, o no caben los totales y firmas: siguen en otra página.
@@ -196,6 +199,13 @@ namespace SIC
             {
                 g.DrawString(t, fNegrita, Brushes.Black, new RectangleF(m.Left, y, m.Width, alto), new StringFormat { Alignment = StringAlignment.Far });
                 y += alto;
+            }
+            if (Timbre != null)
+            {
+                float alt = 216f * Timbre.Height / Timbre.Width;
+                g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+                g.DrawImage(Timbre, m.Left, y, 216, alt);
+                g.DrawString(PieTimbre, fNormal, Brushes.Black, new RectangleF(m.Left, y + alt + 4, 216, 3 * alto), centro);
             }
             if (Firmas != null && Firmas.Length > 0)
             {

@@ -45,6 +45,11 @@ namespace Util
             return c == null ? unidadMedida : c["Hasta"].ToString();
         }
 
+        public static void GuardarBytesEnArchivo(string ruta, byte[] bytes)
+        {
+            System.IO.File.WriteAllBytes(ruta, bytes);
+        }
+
         private static DataRow GetConversion(DataTable conversion, string unidadMedida)
         {
             if (conversion == null || unidadMedida == null) return null;
