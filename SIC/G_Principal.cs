@@ -25,6 +25,7 @@ namespace SIC
             Agregar("Nuevo Egreso de Bodega", () => new G_Egreso3());
             Agregar("Imprimir Totalizado de Egresos", () => new G_ImprimeTotalizado());
             Agregar("Detalle de Factura", () => new G_DetalleFactura());
+            Agregar("Exportar Nómina de Pago", () => new G_ExportaPago());
         }
 
         private void Agregar(string texto, Func<Form> pantalla)
