@@ -26,6 +26,7 @@ namespace SIC
             Agregar("Imprimir Totalizado de Egresos", () => new G_ImprimeTotalizado());
             Agregar("Detalle de Factura", () => new G_DetalleFactura());
             Agregar("Exportar Nómina de Pago", () => new G_ExportaPago());
+            menuStrip.Items.Add(new ToolStripMenuItem("Cargar Envío DTE", null, (s, e) => new BD_EnvioDTE().cargarEnvioXML(this)));
         }
 
         private void Agregar(string texto, Func<Form> pantalla)
