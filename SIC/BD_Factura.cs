@@ -27,6 +27,32 @@ namespace SIC
             setDocumentoDTE(con, "factura", documento, envio, empresas);
         }
 
+        /// <summary>
+        /// Guarda la factura según opcion: Anular deja la factura del código dado como Anulada indica.
+        /// </summary>
+        public string setFactura(Obj_Factura f, Obj_Proveedor p, Obj_Empresa e, Obj_Direccion d, Obj_Estante es, Obj_Orden o, Obj_Respuesta r, SICHelper.OpcionBD opcion, System.Windows.Forms.Form parent)
+        {
+            if (opcion != SICHelper.OpcionBD.Anular) throw new NotSupportedException(opcion.ToString());
+            SqlConnection conn = con ?? S_ConexionBD.getConexion();
+            try
+            {
+                conn.Open();
+                SqlCommand cmd = new SqlCommand("update factura set anulada=@anulada where cod_factura=@cod", conn);
+                cmd.Parameters.Add("@cod", SqlDbType.Decimal).Value = f.Cod_Factura;
+                cmd.Parameters.Add("@anulada", SqlDbType.Bit).Value = f.Anulada;
+                if (cmd.ExecuteNonQuery() == 0) throw new Exception("La factura no existe");
+                return f.Cod_Factura.ToString();
+            }
+            catch (SqlException ex)
+            {
+                throw new Exception("No se puede guardar la factura\n" + S_ConexionBD.Texto(ex), ex);
+            }
+            finally
+            {
+                conn.Close();
+            }
+        }
+
         internal void setFacturaEnvioRecibo(Obj_Factura factura)
         {
             SqlConnection conn = con ?? S_ConexionBD.getConexion();

@@ -17,6 +17,11 @@ namespace SIC
             this.con = con;
         }
 
+        public DataTable getNotas(string filtroValor, string columna, string filtroAdicional, bool top200, string orderBy)
+        {
+            return new S_ConsultasGenericas().BuscarCualquierColumna(columna, filtroValor, "", filtroAdicional, orderBy, "getNotas", "Código Nota", top200, con ?? S_ConexionBD.getConexion());
+        }
+
         /// <summary>
         /// Guarda la nota de un envío DTE (cabecera y líneas).
         /// </summary>
