@@ -110,6 +110,7 @@ namespace SIC
                 case "52": return "GUÍA DE DESPACHO ELECTRÓNICA";
                 case "56": return "NOTA DE DÉBITO ELECTRÓNICA";
                 case "61": return "NOTA DE CRÉDITO ELECTRÓNICA";
+                case "801": return "ORDEN DE COMPRA";
                 default: return "DOCUMENTO TIPO " + tipo;
             }
         }
