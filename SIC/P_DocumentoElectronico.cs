@@ -82,7 +82,7 @@ namespace SIC
                 doc.Dato("Referencia", Nombre(Texto(r["Tipo Documento"])) + " N° " + Texto(r["Número Documento"]) + " del " +
                     Texto(r["Fecha Documento"]) + (Texto(r["Razón Referencia"]) == "" ? "" : ": " + Texto(r["Razón Referencia"])));
             }
-            doc.Columnas("Cantidad", 0.12f, true, "Descripción", 0.52f, false, "Precio Unitario", 0.18f, true, "Total", 0.18f, true);
+            doc.Columnas("Cantidad", 0.13f, true, "Descripción", 0.47f, false, "Precio Unitario", 0.22f, true, "Total", 0.18f, true);
             for (; lineas < documento.Rows.Count; lineas++)
             {
                 DataRow l = documento.Rows[lineas];
