@@ -45,7 +45,7 @@ namespace SIC.Tests
                 .Invoke(new BD_EnvioDTE(), new object[] { new dte.EnvioDTE().leerEnvioDTEXML(envio.OuterXml, false), "envio4501.xml", null, false, false, null, S_ConexionBD.getConexion() });
             codFactura = Sql("select cod_factura from factura where numero_factura = 4501").Rows[0][0].ToString();
             Sql("update factura set recibo_xml = '<EnvioRecibos>4501</EnvioRecibos>', cod_respuesta = (select e.cod_respuesta from envio_dte e where e.cod_enviodte = factura.cod_enviodte) where numero_factura = 4501");
-            Sql("insert into detalle_pago values (1, 4, 1, 'Factura', 4501, 32130, '016', '12345678')");
+            Sql("insert into pago (cod_pago, observacion) values (90, 'Pago factura 4501'); insert into detalle_pago values (90, 1, 1, 'Factura', 4501, 32130, '016', '12345678')");
             Sql("insert into entrega (cod_entrega, cod_bodega, numero_factura, cod_proveedor, observacion) values (90, 1, 4501, 1, 'Con factura')");
             return codFactura;
         }
