@@ -25,6 +25,7 @@ namespace SIC
             Agregar("Imprimir Órdenes de Compra", () => new G_ImprimirOrden());
             Agregar("Nuevo Egreso de Bodega", () => new G_Egreso3());
             Agregar("Imprimir Totalizado de Egresos", () => new G_ImprimeTotalizado());
+            Agregar("Detalle de Factura", () => new G_DetalleFactura());
             Agregar("Exportar Nómina de Pago", () => new G_ExportaPago());
             menuStrip.Items.Add(new ToolStripMenuItem("Cargar Envío DTE", null, (s, e) => new BD_EnvioDTE().cargarEnvioXML(this)));
             // Al abrir la ventana, una vez por sesion, la descarga automatica de los DTE del correo de facturacion.

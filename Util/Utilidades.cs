@@ -45,6 +45,11 @@ namespace Util
             return c == null ? unidadMedida : c["Hasta"].ToString();
         }
 
+        public static void GuardarBytesEnArchivo(string ruta, byte[] bytes)
+        {
+            System.IO.File.WriteAllBytes(ruta, bytes);
+        }
+
         // Los XML del SII van en ISO-8859-1: texto y bytes de un archivo o adjunto se convierten con esa codificación
         public static byte[] GetBytesDesdeString(this string texto)
         {
