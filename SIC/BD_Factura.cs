@@ -27,6 +27,82 @@ namespace SIC
             setDocumentoDTE(con, "factura", documento, envio, empresas);
         }
 
+        /// <summary>
+        /// Guarda la factura que registra una persona con sus líneas (Insertar) o la anula (Anular: Cod_Factura y Anulada)
+        /// y devuelve su código; luego envía el recibo de mercaderías y la respuesta comercial como
+        /// BD_OtrosDocumentos.setDocumento. Un error al enviar solo se muestra.
+        /// </summary>
+        public string setFactura(Obj_Factura f, Obj_Proveedor p, Obj_Empresa e, Obj_Direccion d, Obj_Estante es, Obj_Orden o, Obj_Respuesta r, SICHelper.OpcionBD opcion, System.Windows.Forms.Form parent)
+        {
+            Obj_Recibos rec = f.ReciboMercaderias;
+            object[] v = { "@cod_factura", f.Cod_Factura, "@cod_enviodte", f.CodEnvioDTE, "@cod_respuesta", r.CodRespuestaDTE, "@estante", es.Descripcion_Estante,
+                "@contenedor", es.Descripcion_Contenedor, "@empresa", e.Nombre_Fantasia, "@direccion", d.Direccion, "@numero_factura", f.Numero_Factura,
+                "@tipo_dt", f.TipoDocumento, "@fecha_factura", f.Fecha_Factura, "@rut_proveedor", p.RUT, "@dv_proveedor", p.DV, "@razon_social_proveedor", p.Razon_Social,
+                "@neto", f.Neto, "@exento", f.Exento, "@iva", f.IVA, "@otros_impuestos", f.OtrosImpuestos, "@total", f.Total, "@anulada", f.Anulada,
+                "@mes_contable", f.Mes_Contable, "@anio_contable", f.Anio_Contable, "@observacion", f.Observacion, "@cod_orden", o.Cod_Orden, "@dte", f.DTE,
+                "@nombre_recibe", rec.NombreFirmante, "@rut_recibe", rec.RutFirmante, "@recinto_recibe", rec.RecintoRecibo, "@recibo_xml", rec.ReciboXML_SinDeclaracion,
+                "@recibo_enviado", rec.ReciboEnviado, "@estado_respuestadte", r.Estado, "@glosa_respuestadte", r.GlosaEstado, "@opcion", opcion.ToString() };
+            SqlConnection conn = con ?? S_ConexionBD.getConexion();
+            try
+            {
+                conn.Open();
+                SqlTransaction trans = conn.BeginTransaction();
+                SqlCommand cmd = new SqlCommand("setFactura", conn, trans) { CommandType = CommandType.StoredProcedure };
+                for (int i = 0; i < v.Length; i += 2)
+                    cmd.Parameters.AddWithValue((string)v[i], v[i + 1]);
+                f.Cod_Factura = cmd.ExecuteScalar().ToString();
+                if (f.DetalleFactura != null)
+                    foreach (DataRow l in f.DetalleFactura.Rows)
+                    {
+                        cmd = new SqlCommand("setDetalleDocumentoDTE", conn, trans) { CommandType = CommandType.StoredProcedure };
+                        cmd.Parameters.AddWithValue("@tabla", "factura");
+                        cmd.Parameters.AddWithValue("@codigo", f.Cod_Factura);
+                        cmd.Parameters.AddWithValue("@cantidad", Numero(l["Cantidad"]));
+                        cmd.Parameters.AddWithValue("@descripcion", l["Descripción"]);
+                        cmd.Parameters.AddWithValue("@precio_unitario", Numero(l["Precio Unitario"]));
+                        cmd.Parameters.AddWithValue("@exento", l["Exento"]);
+                        cmd.Parameters.AddWithValue("@total", Numero(l["Total Unitario"]));
+                        cmd.ExecuteNonQuery();
+                    }
+                trans.Commit();
+            }
+            catch (SqlException ex)
+            {
+                if (ex.Number == 2627) throw new Exception("El documento tributario ya existe!", ex);
+                throw new Exception("No se puede guardar la factura\n" + S_ConexionBD.Texto(ex), ex);
+            }
+            finally
+            {
+                conn.Close();
+            }
+            if (opcion == SICHelper.OpcionBD.Anular) return f.Cod_Factura.ToString();
+            try
+            {
+                if (rec.ReciboXML.ToString() != string.Empty && !rec.ReciboEnviado)
+                {
+                    rec.EmailDestinatario = p.EmailFacturacion;
+                    rec.IDEnvioRecibo = "R" + p.RutCompleto + "F" + f.Numero_Factura + "T" + f.TipoDocumento;
+                    rec.RutEmisorRecibo = e.RutCompleto;
+                    rec.RutReceptorRecibo = p.RutCompleto;
+                    new BD_Recibo(con).enviarReciboMercaderias(SICHelper.GetEmailConfigFacturacion(), f);
+                }
+            }
+            catch (Exception ex)
+            {
+                new Util.Mensaje(Util.TipoMensaje.Error, "No se pudo enviar el recibo de mercaderias.", ex, parent);
+            }
+            try
+            {
+                if (r.RespuestaXML.ToString() != string.Empty && !r.Enviada && (r.Estado.ToString() == "2" || r.Estado.ToString() == "1"))
+                    new BD_EnvioDTE(con).enviarRespuestaDTE(SICHelper.GetEmailConfigFacturacion(), r, "T" + f.TipoDocumento + "F" + f.Numero_Factura);
+            }
+            catch (Exception ex)
+            {
+                new Util.Mensaje(Util.TipoMensaje.Error, "No se pudo enviar la respuesta comercial.", ex, parent);
+            }
+            return f.Cod_Factura.ToString();
+        }
+
         internal void setFacturaEnvioRecibo(Obj_Factura factura)
         {
             SqlConnection conn = con ?? S_ConexionBD.getConexion();

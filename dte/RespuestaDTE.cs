@@ -13,6 +13,7 @@ namespace dte
         public object IDResultado { get; set; } = string.Empty;
         public RespuestaDTE_Caratula Caratula { get; set; } = new RespuestaDTE_Caratula();
         public List<RespuestaDTE_RespuestaEnvios> RespuestasEnvios { get; set; } = new List<RespuestaDTE_RespuestaEnvios>();
+        public List<RespuestaDTE_ResultadoDTE> ResultadosDTE { get; set; } = new List<RespuestaDTE_ResultadoDTE>();
         public object RespuestaXML { get; set; } = string.Empty;
 
         /// <summary>Lee una respuesta; con validarFirma verifica su firma (CryptographicException si falla).</summary>
@@ -44,7 +45,7 @@ namespace dte
             };
         }
 
-        /// <summary>Escribe el acuse de recibo (RespuestaDTE con Caratula y RecepcionEnvio) firmado con el certificado en RespuestaXML.</summary>
+        /// <summary>Escribe el acuse de recibo (RespuestaDTE con Caratula y RecepcionEnvio) o la respuesta comercial (ResultadoDTE) firmado con el certificado en RespuestaXML.</summary>
         public void crearRespuestaDTE(RespuestaDTE respuesta, X509Certificate2 certificado)
         {
             XmlDocument doc = new XmlDocument();
@@ -63,6 +64,9 @@ namespace dte
                     Agregar(re, "RecepcionDTE", "TipoDTE", d.TipoDocumento, "Folio", d.Folio, "FchEmis", d.FechaDocumento, "RUTEmisor", d.RutEmisor, "RUTRecep", d.RutReceptor,
                         "MntTotal", d.MontoTotal, "EstadoRecepDTE", (int)d.EstadoDocumento, "RecepDTEGlosa", d.GlosaEstadoRecepcionDocumento);
             }
+            foreach (RespuestaDTE_ResultadoDTE d in respuesta.ResultadosDTE)
+                Agregar(res, "ResultadoDTE", "TipoDTE", d.TipoDocumento, "Folio", d.Folio, "FchEmis", d.FechaDocumento, "RUTEmisor", d.RutEmisor, "RUTRecep", d.RutReceptor,
+                    "MntTotal", d.MontoTotal, "CodEnvio", d.CodigoEnvio, "EstadoDTE", (int)d.EstadoDTE, "EstadoDTEGlosa", d.GlosaEstadoDTE);
             Firmar(raiz, id, certificado);
             respuesta.RespuestaXML = doc.OuterXml;
         }
@@ -105,5 +109,13 @@ namespace dte
         public object MontoTotal { get; set; } = string.Empty;
         public Tipos.EstadoRecepcionDocumento EstadoDocumento { get; set; }
         public string GlosaEstadoRecepcionDocumento { get; set; } = string.Empty;
+    }
+
+    /// <summary>Respuesta comercial a un DTE (ResultadoDTE): su estado de aprobación.</summary>
+    public class RespuestaDTE_ResultadoDTE : TablaDocumentosIncluidosEnvio
+    {
+        public object CodigoEnvio { get; set; } = string.Empty;
+        public Tipos.EstadoDTE EstadoDTE { get; set; }
+        public string GlosaEstadoDTE { get; set; } = string.Empty;
     }
 }

@@ -162,6 +162,7 @@ namespace SIC
                     }
                 }
                 trans.Commit();
+                o.Cod_Documento = retValue;
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
@@ -200,7 +201,7 @@ namespace SIC
                     o.ReciboMercaderias.IDEnvioRecibo = "R" + p.RutCompleto + "F" + o.Numero_Documento + "T" + o.TipoDocumento;
                     o.ReciboMercaderias.RutEmisorRecibo = e.RutCompleto;
                     o.ReciboMercaderias.RutReceptorRecibo = p.RutCompleto;
-                    new BD_Recibo(conn).enviarReciboMercaderias(SICHelper.GetEmailConfigFacturacion(), o);
+                    new BD_Recibo(con).enviarReciboMercaderias(SICHelper.GetEmailConfigFacturacion(), o);
                 }
             }
             catch (Exception ex)
