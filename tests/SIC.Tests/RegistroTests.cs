@@ -64,7 +64,7 @@ namespace SIC.Tests
             buzon.EmailConfig.ClientSecret = "proveedor-secreto";
             List<Util.EmailMensaje> m = new List<Util.EmailMensaje>();
             for (int i = 0; i < 60 && ids.Any(id => !m.Any(x => x.Asunto.EndsWith(id))); i++, Thread.Sleep(250))
-                m.AddRange(buzon.GetEmails().Result);
+                m.AddRange(System.Threading.Tasks.Task.Run(() => buzon.GetEmails()).Result);
             return ids.Select(id =>
             {
                 XmlDocument x = dte.Helper.Cargar(Util.Utilidades.GetStringDesdeBytes(m.Single(e => e.Asunto.EndsWith(id)).Adjuntos.Single().Adjunto));
