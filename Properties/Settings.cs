@@ -63,6 +63,7 @@ namespace SIC.Properties
 
         [ApplicationScopedSetting, DefaultSettingValue("sistema-secreto")]
         public string EmailSistemaClientSecret { get { return (string)this["EmailSistemaClientSecret"]; } }
+
         /// <summary>
         /// Servicios de autenticación del SII (semilla y token) en producción y en certificación.
         /// </summary>
