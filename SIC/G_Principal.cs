@@ -26,6 +26,7 @@ namespace SIC
             Agregar("Nuevo Egreso de Bodega", () => new G_Egreso3());
             Agregar("Imprimir Totalizado de Egresos", () => new G_ImprimeTotalizado());
             menuStrip.Items.Add(new ToolStripMenuItem("Cargar Envío DTE", null, (s, e) => new BD_EnvioDTE().cargarEnvioXML(this)));
+            Agregar("Exportar Nómina de Pago", () => new G_ExportaPago());
         }
 
         private void Agregar(string texto, Func<Form> pantalla)
