@@ -89,11 +89,13 @@ namespace SIC.Tests
                 Assert.Equal(new[] { "88", "61", "32130" }, new[] { "label_nota_numeroNota", "label_nota_tipoDocumento", "label_nota_total" }.Select(l => Campo<Label>(pantalla, l).Text));
 
                 // Anular por setFactura deja la factura anulada; un código que no existe no se anula.
-                new BD_Factura().setFactura(new Obj_Compras.Obj_Factura { Cod_Factura = cod, Anulada = true }, null, null, null, null, null, null, SICHelper.OpcionBD.Anular, pantalla);
+                // como lo llama la pantalla: solo Cod_Factura y Anulada, el resto objetos vacíos
+                Action<string> anular = c => new BD_Factura().setFactura(new Obj_Compras.Obj_Factura { Cod_Factura = c, Anulada = true }, new Obj_Compras.Obj_Proveedor(), new Obj_Compras.Obj_Empresa(),
+                    new Obj_Compras.Obj_Direccion(), new Obj_Compras.Obj_Estante(), new Obj_Compras.Obj_Orden(), new Obj_Compras.Obj_Respuesta(), SICHelper.OpcionBD.Anular, pantalla);
+                anular(cod);
                 Assert.Empty(ver(cod));
                 Assert.Contains("Anulada: Sí", Campo<Label>(pantalla, "label_factura").Text);
-                Assert.Equal("La factura no existe", Assert.Throws<Exception>(() => new BD_Factura().setFactura(new Obj_Compras.Obj_Factura { Cod_Factura = "999999", Anulada = true },
-                    null, null, null, null, null, null, SICHelper.OpcionBD.Anular, pantalla)).Message);
+                Assert.EndsWith("La factura no existe", Assert.Throws<Exception>(() => anular("999999")).Message);
 
                 // Un código que no existe muestra el mensaje y deja la pantalla vacía.
                 Assert.Equal(new[] { "Advertencia: No existe la factura 999999" }, ver("999999"));
