@@ -43,6 +43,7 @@ namespace SIC.Properties
             get { return (string)this["ServidorSiiCertificacion"]; }
             set { this["ServidorSiiCertificacion"] = value; }
         }
+
         [ApplicationScopedSetting, DefaultSettingValue("127.0.0.1")]
         public string EmailServidor { get { return (string)this["EmailServidor"]; } }
 
