@@ -7,5 +7,6 @@ SIC_KEEP_DB=1 bash stubs/start-db.sh
 bash stubs/printer.sh
 bash stubs/sii.sh
 bash stubs/mail.sh
+mkdir -p "$HOME/Desktop"  # the load of an envelope opens its file dialog there; Mono refuses a missing folder
 dotnet build SIC.csproj -nologo -v q
 exec mono bin/Debug/net48/SIC.exe

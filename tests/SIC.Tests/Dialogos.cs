@@ -16,17 +16,23 @@ namespace SIC.Tests
         public static List<string> Capturar(Action accion, string archivo = null)
         {
             List<string> textos = new List<string>();
+            HashSet<Form> respondidos = new HashSet<Form>();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                List<Form> abiertos = Application.OpenForms.Cast<Form>().ToList();
+                respondidos.IntersectWith(abiertos.Where(f => f.Visible));
+                foreach (Form f in abiertos)
                 {
-                    if (archivo != null && f.GetType().Name == "DialogForm")
+                    if (archivo != null && f.GetType().Name == "DialogForm" && f.Visible)
                     {
+                        // The click goes through the message loop so that this timer can close a message the
+                        // dialog shows; a dialog still open after its answer refused the name and is cancelled.
+                        if (!respondidos.Add(f)) { f.BeginInvoke((Action)(() => ((Button)f.CancelButton).PerformClick())); continue; }
                         object dialogo = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
                         Func<string, object> control = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialogo);
                         ((ComboBox)control("fileNameComboBox")).Text = archivo;
-                        ((Button)control("openSaveButton")).PerformClick();
+                        f.BeginInvoke((Action)(() => ((Button)control("openSaveButton")).PerformClick()));
                         continue;
                     }
                     if (f.GetType().Name != "MessageBoxForm") continue;

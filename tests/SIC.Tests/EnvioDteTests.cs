@@ -72,17 +72,7 @@ namespace SIC.Tests
         /// <summary>Corre el comando eligiendo el archivo en su ventana de abrir; devuelve los mensajes que muestra.</summary>
         private List<string> Cargar(string archivo)
         {
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
-                if (d == null) return;
-                Controles(d).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = archivo;
-                ((Button)d.AcceptButton).PerformClick();
-            };
-            t.Start();
-            try { return Dialogos.Capturar(() => new BD_EnvioDTE().cargarEnvioXML(principal)); }
-            finally { t.Dispose(); }
+            return Dialogos.Capturar(() => new BD_EnvioDTE().cargarEnvioXML(principal), archivo);
         }
 
         private static IEnumerable<Control> Controles(Control c)
