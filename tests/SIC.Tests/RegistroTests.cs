@@ -15,9 +15,15 @@ namespace SIC.Tests
     /// Registro de documentos recibidos desde sus ventanas: Distribuidora Central (96555666-4, facturación en
     /// proveedor@empresa.example) a Alimentos del Sur (76111222-8), en Av. Matta 1234, Estante Facturas Matta.
     /// </summary>
-    public class RegistroTests
+    public class RegistroTests : IDisposable
     {
         public RegistroTests() { Sesion.Iniciar(); }
+
+        // Mono's finalizer would lay out a window left open after its messages, and crash at the end of the run.
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is G_DocumentoDTE).ToList()) f.Dispose();
+        }
 
         private static dte.DTE Documento(string tipo, string folio)
         {
