@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Net.Mail;
@@ -23,9 +22,7 @@ namespace SIC.Tests
 
         private static object Valor(string sql, string v)
         {
-            SqlCommand cmd = new SqlCommand(sql, S_ConexionBD.getConexion());
-            cmd.Parameters.AddWithValue("@v", v);
-            DataTable t = new S_ConsultasGenericas().GetTabla(cmd);
+            DataTable t = Sesion.Consulta(sql, v);
             return t.Rows.Count == 0 ? null : t.Rows[0][0];
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -43,16 +42,11 @@ namespace SIC.Tests
             dte.Helper.Firmar(envio.DocumentElement, "SetDoc", cert);
             typeof(BD_EnvioDTE).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).Single(m => m.Name == "cargarEnvioXML" && m.GetParameters().Length == 7)
                 .Invoke(new BD_EnvioDTE(), new object[] { new dte.EnvioDTE().leerEnvioDTEXML(envio.OuterXml, false), "envio4501.xml", null, false, false, null, S_ConexionBD.getConexion() });
-            codFactura = Sql("select cod_factura from factura where numero_factura = 4501").Rows[0][0].ToString();
-            Sql("update factura set recibo_xml = '<EnvioRecibos>4501</EnvioRecibos>', cod_respuesta = (select e.cod_respuesta from envio_dte e where e.cod_enviodte = factura.cod_enviodte) where numero_factura = 4501");
-            Sql("insert into pago (cod_pago, observacion) values (90, 'Pago factura 4501'); insert into detalle_pago values (90, 1, 1, 'Factura', 4501, 32130, '016', '12345678')");
-            Sql("insert into entrega (cod_entrega, cod_bodega, numero_factura, cod_proveedor, observacion) values (90, 1, 4501, 1, 'Con factura')");
+            codFactura = Sesion.Consulta("select cod_factura from factura where numero_factura = 4501").Rows[0][0].ToString();
+            Sesion.Consulta("update factura set recibo_xml = '<EnvioRecibos>4501</EnvioRecibos>', cod_respuesta = (select e.cod_respuesta from envio_dte e where e.cod_enviodte = factura.cod_enviodte) where numero_factura = 4501");
+            Sesion.Consulta("insert into pago (cod_pago, observacion) values (90, 'Pago factura 4501'); insert into detalle_pago values (90, 1, 1, 'Factura', 4501, 32130, '016', '12345678')");
+            Sesion.Consulta("insert into entrega (cod_entrega, cod_bodega, numero_factura, cod_proveedor, observacion) values (90, 1, 4501, 1, 'Con factura')");
             return codFactura;
-        }
-
-        private static DataTable Sql(string sql)
-        {
-            return new S_ConsultasGenericas().GetTabla(new SqlCommand(sql, S_ConexionBD.getConexion()));
         }
 
         private static T Campo<T>(Form f, string nombre)
@@ -107,7 +101,7 @@ namespace SIC.Tests
         public void LaImpresionLlevaElDocumentoYSuTimbreQueSeLeeComoElTed()
         {
             string cod = Factura();
-            DataTable envio = new BD_EnvioDTE().getEnvioDTE(Sql("select cod_enviodte from factura where cod_factura = " + cod).Rows[0][0].ToString(), "Código EnvioDTE", "");
+            DataTable envio = new BD_EnvioDTE().getEnvioDTE(Sesion.Consulta("select cod_enviodte from factura where cod_factura = " + cod).Rows[0][0].ToString(), "Código EnvioDTE", "");
             dte.DTE f = new dte.EnvioDTE().leerEnvioDTEXML(envio.Rows[0]["EnvioDTE"].ToString(), false).DTEincluidos[0];
             P_DocumentoElectronico p = new P_DocumentoElectronico();
             DataTable documento = p.getDTDocumento(), direcciones = p.getDirecciones(), referencias = p.getDTReferenciasAdicionales();

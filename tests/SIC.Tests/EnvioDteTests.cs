@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -80,13 +79,6 @@ namespace SIC.Tests
             return c.Controls.Cast<Control>().SelectMany(h => new[] { h }.Concat(Controles(h)));
         }
 
-        private static DataTable Consulta(string sql, object valor)
-        {
-            SqlCommand cmd = new SqlCommand(sql, S_ConexionBD.getConexion());
-            cmd.Parameters.AddWithValue("@v", valor);
-            return new S_ConsultasGenericas().GetTabla(cmd);
-        }
-
         [Fact]
         public void EnvioSeGuardaUnaVezConSuAcuseFirmadoYAbreSusDocumentos()
         {
@@ -94,7 +86,7 @@ namespace SIC.Tests
             Assert.Empty(Cargar(archivo));
             Assert.Empty(Cargar(archivo));
 
-            DataTable envios = Consulta("select e.cod_enviodte, e.rut_receptor, r.* from envio_dte e join respuesta_dte r on r.cod_respuesta = e.cod_respuesta where e.nombre_archivo = @v", Path.GetFileName(archivo));
+            DataTable envios = Sesion.Consulta("select e.cod_enviodte, e.rut_receptor, r.* from envio_dte e join respuesta_dte r on r.cod_respuesta = e.cod_respuesta where e.nombre_archivo = @v", Path.GetFileName(archivo));
             DataRow r = envios.Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { "76111222-8", "96555666-4", "proveedor@empresa.example", true, false },
                 new[] { r["rut_responde"], r["rut_recibe"], r["email_recibe"], r["enviada"], r["recibida"] });
@@ -115,7 +107,7 @@ namespace SIC.Tests
 
             string otra = Envio("76999999-9", Dte("33", "502", "76999999-9", "<Detalle><NroLinDet>1</NroLinDet><NmbItem>Azúcar</NmbItem><MontoItem>27000</MontoItem></Detalle>"));
             Assert.Empty(Cargar(otra));
-            Assert.Empty(Consulta("select 1 from envio_dte where nombre_archivo = @v", Path.GetFileName(otra)).Rows);
+            Assert.Empty(Sesion.Consulta("select 1 from envio_dte where nombre_archivo = @v", Path.GetFileName(otra)).Rows);
             Util.Email buzon = SICHelper.GetEmailConfigFacturacion();
             buzon.EmailConfig.UsuarioMail = "proveedor@empresa.example";
             buzon.EmailConfig.ClientId = "sic-proveedor";
@@ -133,11 +125,11 @@ namespace SIC.Tests
             dte.EnvioDTE env = new dte.EnvioDTE().leerEnvioDTEXML(File.ReadAllText(Envio("76111222-8", Factura("503"), Nota("78", "503"))), false);
             typeof(BD_EnvioDTE).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).Single(m => m.Name == "cargarEnvioXML" && m.GetParameters().Length == 7)
                 .Invoke(new BD_EnvioDTE(), new object[] { env, "auto.xml", null, false, false, SICHelper.GetEmailConfigFacturacion(), S_ConexionBD.getConexion2() });
-            DataRow f = Consulta("select f.* from factura f join envio_dte e on e.cod_enviodte = f.cod_enviodte where e.nombre_archivo = @v", "auto.xml").Rows.Cast<DataRow>().Single();
+            DataRow f = Sesion.Consulta("select f.* from factura f join envio_dte e on e.cod_enviodte = f.cod_enviodte where e.nombre_archivo = @v", "auto.xml").Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { 503m, 1m, 1m, 27000L, 5130L, 32130L }, new[] { f["numero_factura"], f["cod_empresa"], f["cod_proveedor"], f["neto"], f["iva"], f["total"] });
-            Assert.Equal(new[] { "Arroz Tucapel 1 kg 10 12000", "Aceite Belmont 1 lt 6 15000" }, Consulta("select * from detalle_factura where cod_factura = @v order by linea", f["cod_factura"]).Rows
+            Assert.Equal(new[] { "Arroz Tucapel 1 kg 10 12000", "Aceite Belmont 1 lt 6 15000" }, Sesion.Consulta("select * from detalle_factura where cod_factura = @v order by linea", f["cod_factura"]).Rows
                 .Cast<DataRow>().Select(l => l["descripcion"] + " " + Convert.ToInt32(l["cantidad"]) + " " + l["total"]));
-            Assert.Single(Consulta("select 1 from nota_credito_debito n join detalle_nota d on d.cod_nota = n.cod_nota where n.numero_nota = 78 and n.tipo_dt = @v", 61).Rows);
+            Assert.Single(Sesion.Consulta("select 1 from nota_credito_debito n join detalle_nota d on d.cod_nota = n.cod_nota where n.numero_nota = 78 and n.tipo_dt = @v", 61).Rows);
         }
 
         [Fact]
@@ -150,7 +142,7 @@ namespace SIC.Tests
                 CodigoEnvio = "9", EstadoRecepcionEnvio = dte.Tipos.EstadoRecepcionEnvio.EnvioRecibidoOk, GlosaEstadoRecepcion = glosa, FechaRecepcionEnvio = DateTime.Now });
             r.crearRespuestaDTE(r, cert);
             Assert.Empty(Cargar(Archivo(r.RespuestaXML.ToString())));
-            DataRow g = Consulta("select * from respuesta_dte where glosa_estado = @v", glosa).Rows.Cast<DataRow>().Single();
+            DataRow g = Sesion.Consulta("select * from respuesta_dte where glosa_estado = @v", glosa).Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { true, "96555666-4", "76111222-8", (short)0 }, new[] { g["recibida"], g["rut_responde"], g["rut_recibe"], g["estado"] });
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -51,11 +50,9 @@ namespace SIC.Tests
 
         private static DataRow Fila(string sql, string folio)
         {
-            SqlCommand cmd = new SqlCommand(sql, S_ConexionBD.getConexion());
-            cmd.Parameters.AddWithValue("@f", folio);
             for (int i = 0; i < 60; i++, Thread.Sleep(250))
             {
-                DataRow r = new S_ConsultasGenericas().GetTabla(cmd).Rows.Cast<DataRow>().Single();
+                DataRow r = Sesion.Consulta(sql, folio).Rows.Cast<DataRow>().Single();
                 if ((bool)r["recibo_enviado"]) return r;
             }
             throw new TimeoutException("El recibo no quedó enviado");
@@ -85,7 +82,7 @@ namespace SIC.Tests
             string folio = new Random().Next(100000, 999999).ToString();
             G_OtrosDocumentos2 v = new G_OtrosDocumentos2(Documento("52", folio), "");
             Assert.Empty(Registrar(v, null));
-            DataRow r = Fila("select o.*, (select count(*) from detalle_otros_documentos d where d.cod_documento = o.cod_documento) as lineas from otros_documentos o where numero_documento = @f", folio);
+            DataRow r = Fila("select o.*, (select count(*) from detalle_otros_documentos d where d.cod_documento = o.cod_documento) as lineas from otros_documentos o where numero_documento = @v", folio);
             Assert.Equal(new object[] { 2, (short)2, (short)2026, "Av. Matta 1234", "12345678-5", (short)1 },
                 new[] { r["lineas"], r["mes_contable"], r["anio_contable"], r["recinto_recibe"], r["rut_recibe"], r["estado_respuestadte"] });
             List<XmlDocument> xml = Buzon("R96555666-4F" + folio + "T52", "T52F" + folio);
@@ -100,7 +97,7 @@ namespace SIC.Tests
         {
             string folio = new Random().Next(100000, 999999).ToString();
             Assert.Empty(Registrar(new G_Factura3(Documento("33", folio), ""), "2"));
-            DataRow r = Fila("select f.*, (select count(*) from detalle_factura d where d.cod_factura = f.cod_factura) as lineas from factura f where numero_factura = @f", folio);
+            DataRow r = Fila("select f.*, (select count(*) from detalle_factura d where d.cod_factura = f.cod_factura) as lineas from factura f where numero_factura = @v", folio);
             Assert.Equal(new object[] { 2, 2m, 32130L, false }, new[] { r["lineas"], r["cod_orden"], r["total"], r["anulada"] });
             Assert.Contains("R96555666-4F" + folio + "T33", r["recibo_xml"].ToString());
         }

@@ -1,8 +1,11 @@
+using System.Data;
+using System.Data.SqlClient;
+
 namespace SIC.Tests
 {
     /// <summary>
     /// Logs in once as the sample user through the program's own login path
-    /// (stubs/start-db.sh starts the database with that user).
+    /// (stubs/start-db.sh starts the database with that user), and queries the database as that user.
     /// </summary>
     public static class Sesion
     {
@@ -17,6 +20,14 @@ namespace SIC.Tests
             con.Nombre_Usuario = Usuario;
             con.Contrasena = Contrasena;
             new BD_Conectar().Conectar(con);
+        }
+
+        /// <summary>Runs sql on the session's connection, with valor (if any) as @v.</summary>
+        public static DataTable Consulta(string sql, object valor = null)
+        {
+            SqlCommand cmd = new SqlCommand(sql, S_ConexionBD.getConexion());
+            if (valor != null) cmd.Parameters.AddWithValue("@v", valor);
+            return new S_ConsultasGenericas().GetTabla(cmd);
         }
     }
 }
