@@ -44,6 +44,9 @@ namespace SIC
                 Llenar(listBox_pagos, pagos, "Código Pago");
                 Llenar(listBox_ingresos, ingresoInventario, "Código Ingreso");
                 Llenar(listBox_documentosAsociados, Buscar("getNotasFactura", cod), "Código Nota");
+                // Ningún pago, ingreso ni nota queda elegido: su detalle no es de esta factura.
+                foreach (Label campo in campos) campo.Text = "";
+                dataGridView_ingresoInventarios.DataSource = null;
                 if (facturaData.Rows.Count == 0)
                     new Util.S_Excepcion("A", "No existe la factura " + cod);
             }

@@ -34,7 +34,7 @@ namespace dte
                 XmlElement id = Elemento(enc, "IdDoc"), em = Elemento(enc, "Emisor"), re = Elemento(enc, "Receptor"), tot = Elemento(enc, "Totales");
                 env.DTEincluidos.Add(new DTE
                 {
-                    DTEsolo = d.OuterXml, DTETimbradoFirmado = d.OuterXml, TimbreTED = Elemento(docu, "TED")?.OuterXml,
+                    DTEsolo = d.OuterXml, DTETimbradoFirmado = d.OuterXml, TimbreTED = Timbre(Elemento(docu, "TED")),
                     EncabezadoDocumento = new DTE_EncabezadoDocumento
                     {
                         TipoDTE = Valor(id, "TipoDTE"), Folio = Valor(id, "Folio"), Fecha = Valor(id, "FchEmis"), TipoGuia = Valor(id, "IndTraslado"), FormaPago = Valor(id, "FmaPago"),
@@ -62,6 +62,15 @@ namespace dte
                 });
             }
             return env;
+        }
+
+        // El TED como está en el documento: OuterXml le agrega la declaración del espacio de nombres que hereda.
+        private static string Timbre(XmlElement ted)
+        {
+            if (ted == null || ted.HasAttribute("xmlns")) return ted?.OuterXml;
+            string xml = ted.OuterXml, declaracion = " xmlns=\"" + ted.NamespaceURI + "\"";
+            int i = xml.IndexOf(declaracion);
+            return i < 0 ? xml : xml.Remove(i, declaracion.Length);
         }
     }
 

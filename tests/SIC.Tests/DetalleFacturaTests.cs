@@ -81,6 +81,9 @@ namespace SIC.Tests
                 Assert.Equal(new[] { "90", "Con factura" }, new[] { Campo<ListBox>(pantalla, "listBox_ingresos").Text, Campo<Label>(pantalla, "label_ingreso_observacion").Text });
                 Campo<ListBox>(pantalla, "listBox_documentosAsociados").SelectedIndex = 0;
                 Assert.Equal(new[] { "88", "61", "32130" }, new[] { "label_nota_numeroNota", "label_nota_tipoDocumento", "label_nota_total" }.Select(l => Campo<Label>(pantalla, l).Text));
+                // otra factura (la 1, sin pagos, ingresos ni notas) no muestra el detalle de la anterior
+                Assert.Empty(ver("1"));
+                Assert.Equal("", string.Concat(new[] { "label_monto", "label_ingreso_observacion", "label_nota_total", "linkLabel_nota_codNota" }.Select(l => Campo<Label>(pantalla, l).Text)));
 
                 // Anular por setFactura deja la factura anulada; un código que no existe no se anula.
                 // como lo llama la pantalla: solo Cod_Factura y Anulada, el resto objetos vacíos
@@ -120,7 +123,7 @@ namespace SIC.Tests
             Assert.Equal(new[] { "Monto Neto: $ 27.000", "I.V.A. 19%: $ 5.130", "Total: $ 32.130" }, doc.Totales);
             Assert.Contains("Res. 80 de 22-08-2014", doc.PieTimbre);
             ZXing.Result timbre = new ZXing.BarcodeReader { Options = { PossibleFormats = new[] { ZXing.BarcodeFormat.PDF_417 } } }.Decode((System.Drawing.Bitmap)doc.Timbre);
-            Assert.Equal(f.TimbreTED, timbre.Text);
+            Assert.Equal(Ted, timbre.Text);
         }
     }
 }
