@@ -23,7 +23,12 @@ namespace Obj_Compras
         public object ProductosServicios { get { return Get(); } set { Set(value); } }
         public object Razon_Social { get { return Get(); } set { Set(value); } }
         public object RUT { get { return Get(); } set { Set(value); } }
-        public object RutCompleto { get { return Get(); } set { Set(value); } }
+        // El RUT completo ("96555666-4") da también RUT y DV, que son los que se guardan.
+        public object RutCompleto
+        {
+            get { return Get(); }
+            set { Set(value); string[] r = (value ?? "").ToString().Split('-'); if (r.Length == 2) { RUT = r[0]; DV = r[1]; } }
+        }
         public object RutDeposito { get { return Get(); } set { Set(value); } }
         public object Telefono1 { get { return Get(); } set { Set(value); } }
         public object Telefono2 { get { return Get(); } set { Set(value); } }

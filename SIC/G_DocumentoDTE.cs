@@ -64,10 +64,7 @@ namespace SIC
                     empresa.Nombre_Fantasia = r["Nombre Fantasía"];
                     empresa.RutCompleto = r["Rut Completo"];
                 }
-            string[] rut = e.RutEmisor.ToString().Split('-');
             proveedor.RutCompleto = e.RutEmisor;
-            proveedor.RUT = rut[0];
-            proveedor.DV = rut[rut.Length - 1];
             proveedor.Razon_Social = e.RazonSocialEmisor;
             DataTable email = new BD_Proveedor().getEmailFacturacionDTE(e.RutEmisor.ToString());
             if (email.Rows.Count > 0) proveedor.EmailFacturacion = email.Rows[0]["Email Intercambio"];

@@ -72,7 +72,7 @@ namespace SIC
                 cmd.Parameters.Add("@ANIO_CONTABLE", System.Data.SqlDbType.SmallInt).Value = t.Anio;
                 cmd.Parameters.Add("@OBSERVACION", System.Data.SqlDbType.VarChar).Value = o.Observacion;
                 cmd.Parameters.Add("@PAGADO", System.Data.SqlDbType.Bit).Value = o.Pagado;
-                cmd.Parameters.Add("@COD_ORDEN", System.Data.SqlDbType.Bit).Value = o.CodOrden;
+                cmd.Parameters.Add("@COD_ORDEN", System.Data.SqlDbType.Decimal).Value = o.CodOrden;
                 cmd.Parameters.Add("@DTE", System.Data.SqlDbType.VarChar).Value = o.DTE_SinDeclaracion;
                 cmd.Parameters.Add("@NOMBRE_RECIBE", System.Data.SqlDbType.VarChar).Value = o.ReciboMercaderias.NombreFirmante;
                 cmd.Parameters.Add("@RUT_RECIBE", System.Data.SqlDbType.VarChar).Value = o.ReciboMercaderias.RutFirmante;

@@ -180,7 +180,7 @@ static class Translator
         {
             var k = t[i];
             bool call = i + 1 < t.Count && t[i + 1].IsOp("(");
-            if (k.Kind == K.Ident && call)
+            if (k.Kind == K.Ident && call && !Keywords.Contains(k.Text))
             {
                 switch (k.Low)
                 {

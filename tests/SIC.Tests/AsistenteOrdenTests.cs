@@ -97,8 +97,9 @@ namespace SIC.Tests
             Paso1("Av. Matta 1234", "Distribuidora Central");
             Agregar("ARROZ GRADO 1 1 KG", "10");
             Agregar("ACEITE MARAVILLA 1 LT", "6");
-            Assert.Equal("27.000", Etiqueta("label_subtotal"));
-            Assert.Equal("32.130", Etiqueta("label_total"));
+            Agregar("AZUCAR 1 KG", "5");   // sin derivado
+            Assert.Equal("32.500", Etiqueta("label_subtotal"));
+            Assert.Equal("38.675", Etiqueta("label_total"));
 
             Obj_Orden o = null;
             Assert.Empty(Dialogos.Capturar(() => o = (Obj_Orden)Llamar("Guardar")));
@@ -106,7 +107,7 @@ namespace SIC.Tests
             Assert.True(int.Parse(codigo) > 0);
 
             DataTable lineas = new BD_Orden().getDetalleOrden(codigo);
-            Assert.Equal(2, lineas.Rows.Count);
+            Assert.Equal(3, lineas.Rows.Count);
             DataRow arroz = lineas.Select("Producto = 'ARROZ GRADO 1 1 KG'")[0];
             Assert.Equal("TUCAPEL", arroz["Descripción o Marca"]);
             Assert.Equal(10m, Convert.ToDecimal(arroz["Cantidad"]));
@@ -121,16 +122,16 @@ namespace SIC.Tests
             Assert.True(aprobada, string.Join("; ", mensajes));
             DataTable orden = new BD_Orden().getOrdenCompra(codigo, true, true, false, false);
             Assert.Equal(1, orden.Rows.Count);
-            Assert.Equal(32130L, Convert.ToInt64(orden.Rows[0]["Total"]));
+            Assert.Equal(38675L, Convert.ToInt64(orden.Rows[0]["Total"]));
             Assert.Equal("Distribuidora Central", orden.Rows[0]["Proveedor"]);
 
             // precios fuera de rango contra las compras aprobadas de la dirección (los del correo al jefe de compras)
             Assert.Empty((List<string>)typeof(G_AsistenteOrden).GetField("PreciosFueraDeRango", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(asistente));
             Assert.Empty(Editar(0, "DGVPrecioUnitario", "3000"));
+            Assert.Empty(Editar(2, "DGVPrecioUnitario", "3000"));
             Assert.Empty(Dialogos.Capturar(() => Llamar("RevisarPrecios", o)));
             List<string> fuera = (List<string>)typeof(G_AsistenteOrden).GetField("PreciosFueraDeRango", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(asistente);
-            Assert.Single(fuera);
-            Assert.StartsWith("ARROZ GRADO 1 1 KG TUCAPEL", fuera[0]);
+            Assert.Equal(new[] { "ARROZ GRADO 1 1 KG TUCAPEL", "AZUCAR 1 KG IANSA" }, fuera.Select(l => l.Substring(0, l.IndexOf(':'))));
         }
 
         [Fact]

@@ -177,5 +177,28 @@ namespace SIC.Tests
             Assert.Equal(new object[] { "Distribuidora Central S.A.", DateTime.Today, 0 }, new[] { r["Razón Social"], r["Fecha de Ingreso de Productos"], r["Días Atraso Entrega"] });
             Assert.Empty(bd.getControlOC("3", "Código Orden", "", false).Rows);
         }
+
+        [Fact]
+        public void DocumentoDteDeLaDescarga_GuardaElRutDvYCodigoDelProveedorUnaSolaVez()
+        {
+            string folio = new Random().Next(100000, 999999).ToString();
+            dte.DTE d = new dte.DTE { DTETimbradoFirmado = "<DTE/>", EncabezadoDocumento = new dte.DTE_EncabezadoDocumento { TipoDTE = "52", Folio = folio, Fecha = "2026-12-01",
+                RutEmisor = "96555666-4", RazonSocialEmisor = "Distribuidora Central S.A.", RutReceptor = "76111222-8", MontoNeto = "27000", IVA = "5130", MontoTotal = "32130" } };
+            DataTable empresas = new BD_Empresa().getEmpresas("", "Cualquiera", "", false, "");
+            for (int i = 0; i < 2; i++)
+                Assert.Empty(Dialogos.Capturar(() => new BD_OtrosDocumentos(S_ConexionBD.getConexion2()).setDocumentoDTE(d, new Obj_EnvioDTE(), empresas)));
+            DataRow r = Assert.Single(Sesion.Consulta("select * from otros_documentos where tipo_dt = 52 and numero_documento = @v", folio).Rows.Cast<DataRow>());
+            Assert.Equal(new object[] { 96555666, "4", 1m }, new[] { r["rut_proveedor"], r["dv_proveedor"], r["cod_proveedor"] });
+        }
+
+        [Fact]
+        public void DocumentoQuePagaUnaOrden_GuardaElCodigoDeLaOrden()
+        {
+            string folio = new Random().Next(100000, 999999).ToString();
+            Obj_OtrosDocumentos o = new Obj_OtrosDocumentos(true) { TipoDocumento = 52, Numero_Documento = folio, Fecha_Documento = "2026-12-01", Total = 32130, CodOrden = "22" };
+            Assert.Empty(Dialogos.Capturar(() => new BD_OtrosDocumentos().setDocumento(o, new Obj_Proveedor { RutCompleto = "96555666-4" }, new Obj_Tiempo(), new Obj_Empresa(),
+                new Obj_Direccion(), new Obj_Estante(), new Obj_Respuesta(), SICHelper.OpcionBD.Insertar, null)));
+            Assert.Equal(22m, Sesion.Consulta("select cod_orden from otros_documentos where numero_documento = @v", folio).Rows[0][0]);
+        }
     }
 }
