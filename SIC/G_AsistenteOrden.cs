@@ -546,8 +546,6 @@ namespace SIC
                     new S_ComprasExcepcion("E", "El RUT ingresado no es válido");
                     return false;
                 }
-                p.RUT = numero;
-                p.DV = dv;
                 p.RutCompleto = numero + "-" + dv;
                 p.Razon_Social = textBox_razonSocial.Text.Trim();
             }
