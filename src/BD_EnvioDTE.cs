@@ -115,13 +115,13 @@ namespace SIC
                     if (xmlEnvioDTE.DocumentElement.Name == "EnvioDTE")
                     {
                         dte.EnvioDTE envioDTE = new dte.EnvioDTE();
-                        envioDTE = envioDTE.leerEnvioDTEXML(xmlEnvioDTE.OuterXml, validarFirma: false);
+                        envioDTE = envioDTE.leerEnvioDTEXML(xmlEnvioDTE.OuterXml, validarFirma: true);
                         cargarEnvioXML(envioDTE, openFileDialog1.SafeFileName, parentOwner, true, true, emlFac, S_ConexionBD.getConexion());
                     }
                     else if (xmlEnvioDTE.DocumentElement.Name == "RespuestaDTE")
                     {
                         dte.RespuestaDTE ro = new dte.RespuestaDTE();
-                        ro = ro.leerRespuestaDTE(xmlEnvioDTE.OuterXml, validarFirma: false);
+                        ro = ro.leerRespuestaDTE(xmlEnvioDTE.OuterXml, validarFirma: true);
 
                         BD_Respuesta brt = new BD_Respuesta();
                         brt.SetRespuestaDTERecibida(ro, S_ConexionBD.getConexion2());
@@ -161,14 +161,14 @@ namespace SIC
                             {
                                 encontrado += 1;
                                 dte.EnvioDTE envioDTE = new dte.EnvioDTE();
-                                envioDTE = envioDTE.leerEnvioDTEXML(xmlEnvioDTE.OuterXml, validarFirma: false);
+                                envioDTE = envioDTE.leerEnvioDTEXML(xmlEnvioDTE.OuterXml, validarFirma: true);
 
                                 cargarEnvioXML(envioDTE, att.NombreArchivo, parentOwner, true, true, emlFac, S_ConexionBD.getConexion());
                             }
                             else if (xmlEnvioDTE.DocumentElement.Name == "RespuestaDTE")
                             {
                                 dte.RespuestaDTE ro = new dte.RespuestaDTE();
-                                ro = ro.leerRespuestaDTE(xmlEnvioDTE.OuterXml, validarFirma: false);
+                                ro = ro.leerRespuestaDTE(xmlEnvioDTE.OuterXml, validarFirma: true);
 
                                 BD_Respuesta brt = new BD_Respuesta();
                                 brt.SetRespuestaDTERecibida(ro, S_ConexionBD.getConexion2());
@@ -254,14 +254,14 @@ namespace SIC
                                             if (xmlEnvioDTE.DocumentElement.Name == "EnvioDTE")
                                             {
                                                 dte.EnvioDTE envioDTE = new dte.EnvioDTE();
-                                                envioDTE = envioDTE.leerEnvioDTEXML(xmlEnvioDTE.OuterXml, validarFirma: false);
+                                                envioDTE = envioDTE.leerEnvioDTEXML(xmlEnvioDTE.OuterXml, validarFirma: true);
 
                                                 cargarEnvioXML(envioDTE, att.NombreArchivo, null, false, true, emlFac, S_ConexionBD.getConexion2());
                                             }
                                             else if (xmlEnvioDTE.DocumentElement.Name == "RespuestaDTE")
                                             {
                                                 dte.RespuestaDTE ro = new dte.RespuestaDTE();
-                                                ro = ro.leerRespuestaDTE(xmlEnvioDTE.OuterXml, validarFirma: false);
+                                                ro = ro.leerRespuestaDTE(xmlEnvioDTE.OuterXml, validarFirma: true);
 
                                                 BD_Respuesta brt = new BD_Respuesta();
                                                 brt.SetRespuestaDTERecibida(ro, S_ConexionBD.getConexion2());
@@ -367,6 +367,7 @@ namespace SIC
             string emailFacturacionRecibe = string.Empty;
 
             List<dte.DTE> dtes = new List<dte.DTE>();
+            Exception errorDTE = null;
 
             // obtener el email de facturacion del proveedor:
             try
@@ -498,6 +499,7 @@ namespace SIC
                         catch (Exception ex)
                         {
                             Console.WriteLine(ex.Message + "\n" + ex.StackTrace);
+                            throw;
                         }
                     }
                     else
@@ -505,7 +507,7 @@ namespace SIC
                         envio.CodEnvioDTE = dtEnvioDTE.Rows[0]["Código EnvioDTE"].ToString();
                     }
                 }
-                // grabar cada DTE:
+                // grabar cada DTE (sin ventanas, el primer error se avisa al final, después del acuse):
                 foreach (dte.DTE dte in dtes)
                 {
                     if (mostrarVentana)
@@ -535,6 +537,7 @@ namespace SIC
                         catch (Exception ex)
                         {
                             Console.WriteLine(ex.StackTrace);
+                            errorDTE = errorDTE ?? ex;
                         }
                     }
                 }
@@ -596,13 +599,15 @@ namespace SIC
                     new BD_EnvioDTE(con).enviarRespuestaDTE(emailFacturacion, respEnvio, env.IDEnvioDTE.ToString());
 
 
-                new Exception("Error, el receptor no corresponde a ninguna de las empresas.");
+                throw new Exception("Error, el receptor no corresponde a ninguna de las empresas.");
 
             }
 
             if (enviarRespuestaEnvioDTE)
                 if (facturadoElectronica & (dtEnvioDTE.Rows.Count == 0))
                     new BD_EnvioDTE(con).enviarRespuestaDTE(emailFacturacion, respEnvio, env.IDEnvioDTE.ToString());
+            if (errorDTE != null)
+                throw new Exception("Error al guardar un documento del envio DTE", errorDTE);
         }
 
         internal System.Data.DataTable getEnvioDTE(string filtroValor, string columna, string filtroAdicional)
@@ -659,9 +664,9 @@ namespace SIC
                     new BD_Respuesta(con).SetRespuestaDTEEnviada(respuesta, "Enviada");
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                new System.Exception("Error al enviar la respuesta DTE");
+                throw new System.Exception("Error al enviar la respuesta DTE", ex);
             }
         }
     }

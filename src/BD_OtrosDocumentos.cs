@@ -265,7 +265,7 @@ namespace SIC
             catch (System.Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                new System.Exception("Error al guardar el estado de envio del documento", ex);
+                throw new System.Exception("Error al guardar el estado de envio del documento", ex);
             }
             finally
             {
@@ -345,7 +345,7 @@ namespace SIC
         }
         /// <summary>
         /// Imports one received DTE from a batch. Any exception, including one from setDocumento,
-        /// is swallowed here, so the caller never learns that an import failed.
+        /// reaches the caller.
         /// </summary>
         internal void setDocumentoDTE (DTE dte, Obj_EnvioDTE oEnvio, DataTable empresas) 
         {
@@ -480,7 +480,7 @@ namespace SIC
             }
             catch 
             {
-
+                throw;
             }
             
 

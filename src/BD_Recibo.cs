@@ -26,7 +26,7 @@ namespace SIC
         internal void enviarReciboMercaderias(Email eml, object documento)
         {
             // The work runs on a new thread, so this method returns before the email is sent and
-            // nothing raised inside reaches the caller.
+            // nothing raised inside reaches the caller: a failure is shown in a message from here.
             new System.Threading.Thread(() =>
             {
                 try
@@ -40,8 +40,8 @@ namespace SIC
                     if (documento.GetType() == typeof(Obj_OtrosDocumentos))
                     {
                         documentoOtrosDocumentos = (Obj_OtrosDocumentos)documento;
-                        // The flag is set on the caller's object before sending, so it stays true
-                        // even if the email later fails.
+                        // The flag is set on the caller's object before sending; if the email or
+                        // the save fails, the catch below clears it again.
                         documentoOtrosDocumentos.ReciboMercaderias.ReciboEnviado = true;
                         recibo = documentoOtrosDocumentos.ReciboMercaderias;
                     }
@@ -89,9 +89,11 @@ namespace SIC
                     if (documentoFactura != null)
                         new BD_Factura(con).setFacturaEnvioRecibo(documentoFactura);
                 }
-                catch
+                catch (Exception ex)
                 {
-                    new Exception("Error al enviar el recibo de mercaderías.");
+                    if (documento is Obj_OtrosDocumentos) ((Obj_OtrosDocumentos)documento).ReciboMercaderias.ReciboEnviado = false;
+                    else if (documento is Obj_Factura) ((Obj_Factura)documento).ReciboMercaderias.ReciboEnviado = false;
+                    new Mensaje(TipoMensaje.Error, "Error al enviar el recibo de mercaderías.", ex, null);
                 }
             }).Start();
         }

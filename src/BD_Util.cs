@@ -75,10 +75,10 @@ namespace SIC
                 throw new Exception("No hay certificados digitales asociados a la empresa seleccionada");
             // The password is stored encrypted and is decrypted only to open the certificate
             // bytes. MachineKeySet puts the private key in the machine store rather than the user
-            // profile, and PersistKeySet keeps it after this object is released.
+            // profile; without PersistKeySet its key file is removed when this object is released.
             return new X509Certificate2((byte[])dt.Rows[indice]["Certificado"],
                             new S_Cifrado().Desencriptar(dt.Rows[indice]["Contraseña Certificado"].ToString()),
-                            X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.PersistKeySet);
+                            X509KeyStorageFlags.MachineKeySet);
         }
 
         #region Metodos Consultas

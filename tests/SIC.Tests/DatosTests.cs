@@ -185,8 +185,8 @@ namespace SIC.Tests
             dte.DTE d = new dte.DTE { DTETimbradoFirmado = "<DTE/>", EncabezadoDocumento = new dte.DTE_EncabezadoDocumento { TipoDTE = "52", Folio = folio, Fecha = "2026-12-01",
                 RutEmisor = "96555666-4", RazonSocialEmisor = "Distribuidora Central S.A.", RutReceptor = "76111222-8", MontoNeto = "27000", IVA = "5130", MontoTotal = "32130" } };
             DataTable empresas = new BD_Empresa().getEmpresas("", "Cualquiera", "", false, "");
-            for (int i = 0; i < 2; i++)
-                Assert.Empty(Dialogos.Capturar(() => new BD_OtrosDocumentos(S_ConexionBD.getConexion2()).setDocumentoDTE(d, new Obj_EnvioDTE(), empresas)));
+            Assert.Empty(Dialogos.Capturar(() => new BD_OtrosDocumentos(S_ConexionBD.getConexion2()).setDocumentoDTE(d, new Obj_EnvioDTE(), empresas)));
+            Assert.Contains("ya existe", Assert.Throws<Exception>(() => new BD_OtrosDocumentos(S_ConexionBD.getConexion2()).setDocumentoDTE(d, new Obj_EnvioDTE(), empresas)).Message);
             DataRow r = Assert.Single(Sesion.Consulta("select * from otros_documentos where tipo_dt = 52 and numero_documento = @v", folio).Rows.Cast<DataRow>());
             Assert.Equal(new object[] { 96555666, "4", 1m }, new[] { r["rut_proveedor"], r["dv_proveedor"], r["cod_proveedor"] });
         }

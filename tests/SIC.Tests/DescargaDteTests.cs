@@ -30,14 +30,17 @@ namespace SIC.Tests
         [Fact]
         public void DescargaCargaElEnvioDelCorreoYAvisaASoporteDelXmlRoto_SoloEnHorario()
         {
-            string id = Guid.NewGuid().ToString("N"), envio = "descarga" + id + ".xml", roto = "roto" + id + ".xml", asunto = "Envío DTE " + id;
+            string id = Guid.NewGuid().ToString("N"), envio = "descarga" + id + ".xml", roto = "roto" + id + ".xml", alterado = "alterado" + id + ".xml", asunto = "Envío DTE " + id;
+            string folio = new Random().Next(100000, 999999).ToString();
             Email proveedor = SICHelper.GetEmailConfigSistema();
             proveedor.EmailConfig.UsuarioMail = "proveedor@empresa.example";
             proveedor.EmailConfig.ClientId = "sic-proveedor";
             proveedor.EmailConfig.ClientSecret = "proveedor-secreto";
             proveedor.EnviarEmail(new EmailMensaje { De = new MailAddress("proveedor@empresa.example"), Para = { new MailAddress("facturacion@empresa.example") }, Asunto = asunto, Mensaje = "DTE",
                 Adjuntos = { new EmailAdjunto { Adjunto = File.ReadAllBytes(EnvioDteTests.Envio("76111222-8", EnvioDteTests.Factura("504"))), NombreArchivo = envio },
-                    new EmailAdjunto { Adjunto = Encoding.UTF8.GetBytes("<EnvioDTE>"), NombreArchivo = roto } } });
+                    new EmailAdjunto { Adjunto = Encoding.UTF8.GetBytes("<EnvioDTE>"), NombreArchivo = roto },
+                    // firmado y luego cambiado su monto total: su firma ya no corresponde
+                    new EmailAdjunto { Adjunto = Encoding.UTF8.GetBytes(File.ReadAllText(EnvioDteTests.Envio("76111222-8", EnvioDteTests.Factura(folio))).Replace("<MntTotal>32130<", "<MntTotal>92130<")), NombreArchivo = alterado } } });
             Thread.Sleep(2000);
             new BD_EnvioDTE().cargarEnvioXMLAuto();
 
@@ -61,7 +64,12 @@ namespace SIC.Tests
             soporte.EmailConfig.ClientId = "sic-soporte";
             soporte.EmailConfig.ClientSecret = "soporte-secreto";
             string aviso = "Error en el proceso de EnvioDTE, adjunto: " + roto;
-            Assert.Equal(2, EmailTests.Esperar(soporte, aviso).Single(m => m.Asunto == aviso).Adjuntos.Count);
+            string avisoAlterado = "Error en el proceso de EnvioDTE, adjunto: " + alterado;
+            List<EmailMensaje> avisos = EmailTests.Esperar(soporte, aviso);
+            if (!avisos.Any(m => m.Asunto == avisoAlterado)) avisos.AddRange(EmailTests.Esperar(soporte, avisoAlterado));
+            Assert.Equal(3, avisos.Single(m => m.Asunto == aviso).Adjuntos.Count);
+            Assert.Contains("firma", avisos.Single(m => m.Asunto == avisoAlterado).Mensaje);
+            Assert.Null(Valor("select 1 from factura where numero_factura = @v", folio));
         }
 
         [Fact]

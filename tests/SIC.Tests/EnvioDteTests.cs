@@ -106,7 +106,7 @@ namespace SIC.Tests
             Assert.Contains("El archivo proporcionado no es un Envio DTE", Cargar(Archivo("<Factura/>")).Single());
 
             string otra = Envio("76999999-9", Dte("33", "502", "76999999-9", "<Detalle><NroLinDet>1</NroLinDet><NmbItem>Azúcar</NmbItem><MontoItem>27000</MontoItem></Detalle>"));
-            Assert.Empty(Cargar(otra));
+            Assert.Contains("el receptor no corresponde a ninguna de las empresas", Cargar(otra).Single());
             Assert.Empty(Sesion.Consulta("select 1 from envio_dte where nombre_archivo = @v", Path.GetFileName(otra)).Rows);
             Util.Email buzon = SICHelper.GetEmailConfigFacturacion();
             buzon.EmailConfig.UsuarioMail = "proveedor@empresa.example";
@@ -130,6 +130,11 @@ namespace SIC.Tests
             Assert.Equal(new[] { "Arroz Tucapel 1 kg 10 12000", "Aceite Belmont 1 lt 6 15000" }, Sesion.Consulta("select * from detalle_factura where cod_factura = @v order by linea", f["cod_factura"]).Rows
                 .Cast<DataRow>().Select(l => l["descripcion"] + " " + Convert.ToInt32(l["cantidad"]) + " " + l["total"]));
             Assert.Single(Sesion.Consulta("select 1 from nota_credito_debito n join detalle_nota d on d.cod_nota = n.cod_nota where n.numero_nota = 78 and n.tipo_dt = @v", 61).Rows);
+
+            // Cargado otra vez, sus documentos ya existen: el error llega a quien carga (la descarga avisa a soporte).
+            Exception e = Assert.Throws<TargetInvocationException>(() => typeof(BD_EnvioDTE).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).Single(m => m.Name == "cargarEnvioXML" && m.GetParameters().Length == 7)
+                .Invoke(new BD_EnvioDTE(), new object[] { env, "auto.xml", null, false, false, SICHelper.GetEmailConfigFacturacion(), S_ConexionBD.getConexion2() }));
+            Assert.Contains("ya existe", e.InnerException.InnerException.Message);
         }
 
         [Fact]
