@@ -44,16 +44,19 @@ namespace SIC
         public void anularOrden(ArrayList lista)
         {
             SqlConnection con = null;
-            string cmd = "";
+            SqlCommand cmd = new SqlCommand("");
             foreach (object nro in lista)
             {
-                cmd += "exec dbo.setAnularOrden " + nro.ToString() + ";";
+                int i = cmd.Parameters.Count;
+                cmd.CommandText += "exec dbo.setAnularOrden @cod_orden" + i + ";";
+                cmd.Parameters.AddWithValue("@cod_orden" + i, nro);
             }
             try
             {
                 con = S_ConexionBD.getConexion();
                 con.Open();
-                new SqlCommand(cmd, con).ExecuteNonQuery();
+                cmd.Connection = con;
+                cmd.ExecuteNonQuery();
             }
             catch (SqlException e)
             {
@@ -107,16 +110,20 @@ namespace SIC
         public void apruebaOrden(DataTable dt)
         {
             SqlConnection con = null;
-            string cmd = "";
+            SqlCommand cmd = new SqlCommand("");
             try
             {
                 con = S_ConexionBD.getConexion();
                 con.Open();
                 foreach (DataRow row in dt.Rows)
                 {
-                    cmd += "exec dbo.aprobarOrden " + row[0].ToString() + ",'" + row[1].ToString().Replace("'", "''") + "';";
+                    int i = cmd.Parameters.Count;
+                    cmd.CommandText += "exec dbo.aprobarOrden @cod_orden" + i + ",@observacion" + i + ";";
+                    cmd.Parameters.AddWithValue("@cod_orden" + i, row[0]);
+                    cmd.Parameters.AddWithValue("@observacion" + i, row[1].ToString());
                 }
-                new SqlCommand(cmd, con).ExecuteNonQuery();
+                cmd.Connection = con;
+                cmd.ExecuteNonQuery();
             }
             catch (SqlException e)
             {
@@ -326,8 +333,9 @@ namespace SIC
 
         public string getCodigoProveedor(string cod_orden)
         {
-            return new S_ConsultasGenericas().Consultas_1_Dimension
-                (S_ConexionBD.getConexion(), "select cod_proveedor from orden_compra where cod_orden=" + cod_orden).ToArray().GetValue(0).ToString();
+            SqlCommand cmd = new SqlCommand("select cod_proveedor from orden_compra where cod_orden=@cod_orden", S_ConexionBD.getConexion());
+            cmd.Parameters.AddWithValue("@cod_orden", (object)cod_orden ?? DBNull.Value);
+            return new S_ConsultasGenericas().GetTabla(cmd).Rows[0][0].ToString();
         }
 
         public DataTable getAprobaciones(string filtroValor, string columna, string filtroAdicional, bool primeros200)
@@ -363,10 +371,13 @@ namespace SIC
             else
                 empresa = "and o.cod_direccion in (select d.cod_direccion from direccion d, empresa e where e.cod_empresa=d.cod_empresa and e.nombre_fantasia='" + empresa.Replace("'", "''") + "')";
 
-
-            return new S_ConsultasGenericas().Consultas_2_Dimensiones_DS
-                (S_ConexionBD.getConexion(), "select o.cod_orden as 'Código Orden', SubTotal,impuesto as 'Impuesto', IVA,Total from " +
-                "orden_compra o, aprobada a where o.cod_orden=a.cod_orden and fecha_pago between  '" + desde + "' and '" + hasta + " 23:59:59' " + empresa);
+            SqlCommand cmd = new SqlCommand("select o.cod_orden as 'Código Orden', SubTotal,impuesto as 'Impuesto', IVA,Total from " +
+                "orden_compra o, aprobada a where o.cod_orden=a.cod_orden and fecha_pago between @desde and @hasta " + empresa, S_ConexionBD.getConexion());
+            cmd.Parameters.AddWithValue("@desde", (object)desde ?? DBNull.Value);
+            cmd.Parameters.AddWithValue("@hasta", hasta + " 23:59:59");
+            DataSet ds = new DataSet();
+            ds.Tables.Add(new S_ConsultasGenericas().GetTabla(cmd));
+            return ds;
             
         }
 
@@ -416,8 +427,7 @@ namespace SIC
 
         public DataSet getPlantilla(string cod_proveedor, string empresa, string direccion)
         {
-            return new S_ConsultasGenericas().Consultas_2_Dimensiones_DS
-                (S_ConexionBD.getConexion(),
+            SqlCommand cmd = new SqlCommand(
                 "select  " +
                 "o.cod_producto as [Código Producto], " +
                 "p.producto as [Producto], " +
@@ -430,7 +440,11 @@ namespace SIC
                 "p.impuesto as Impuesto, " +
                 "o.embalaje as Embalaje, " +
                 "o.unidades_embalaje as [Unidades Embalaje] " +
-                "from ofrece o, producto p where o.cod_producto=p.cod_producto and p.vigente=1 and o.cod_proveedor=" + cod_proveedor);
+                "from ofrece o, producto p where o.cod_producto=p.cod_producto and p.vigente=1 and o.cod_proveedor=@cod_proveedor", S_ConexionBD.getConexion());
+            cmd.Parameters.AddWithValue("@cod_proveedor", (object)cod_proveedor ?? DBNull.Value);
+            DataSet ds = new DataSet();
+            ds.Tables.Add(new S_ConsultasGenericas().GetTabla(cmd));
+            return ds;
         }
 
         internal DataTable getUltimosPreciosGranel(string codFormatos, Obj_Direccion d)
