@@ -51,9 +51,13 @@ namespace SIC
                     fecha1 = "";
             else
                 fecha1 = "";
+            SqlCommand cmd = new SqlCommand("", SIC.S_ConexionBD.getConexion());
             if(cod_producto == null) cod_producto = "";
             else if (!cod_producto.Equals(""))
-                cod_producto = " and d.cod_producto=" + cod_producto;
+            {
+                cmd.Parameters.AddWithValue("@cod_producto", cod_producto);
+                cod_producto = " and d.cod_producto=@cod_producto";
+            }
             
             sql = "select " + filtro_top + " convert(numeric(10,0),avg(d.precio_unitario)) " +
                     //0
@@ -72,7 +76,8 @@ namespace SIC
                   fecha1 +
                   " group by fecha_compra, d.cod_producto,p.producto, p.tamano,p.unidad_medida,o.cod_orden order by p.producto, o.fecha_compra";
             S_ConsultasGenericas cg = new S_ConsultasGenericas();
-            return cg.Consultas_2_Dimensiones_DT(SIC.S_ConexionBD.getConexion(), sql);
+            cmd.CommandText = sql;
+            return cg.GetTabla(cmd);
 
         }//fin precioVSfechaCompra
 
@@ -155,9 +160,13 @@ namespace SIC
                     fecha1 = "";
             else
                 fecha1 = "";
+            SqlCommand cmd = new SqlCommand("", SIC.S_ConexionBD.getConexion());
             if(cod_producto == null) cod_producto = "";
             else if (!cod_producto.Equals(""))
-                cod_producto = " and d.cod_producto=" + cod_producto;
+            {
+                cmd.Parameters.AddWithValue("@cod_producto", cod_producto);
+                cod_producto = " and d.cod_producto=@cod_producto";
+            }
 
            sql = " select" + filtro_top + " convert(numeric(10,0),d.precio_unitario) " +
                     //0
@@ -171,7 +180,8 @@ namespace SIC
                   " order by d.cod_producto, d.cantidad";
 
             S_ConsultasGenericas cg = new S_ConsultasGenericas();
-            return cg.Consultas_2_Dimensiones_DT(SIC.S_ConexionBD.getConexion(), sql);
+            cmd.CommandText = sql;
+            return cg.GetTabla(cmd);
         }//fin precioVScantidad
 
 
@@ -219,9 +229,13 @@ namespace SIC
                 fecha1 = "";
             else
                 fecha1 = "";
+            SqlCommand cmd = new SqlCommand("", SIC.S_ConexionBD.getConexion());
             if(cod_producto == null) cod_producto = "";
             else if (!cod_producto.Equals(""))
-                cod_producto = " and d.cod_producto=" + cod_producto;
+            {
+                cmd.Parameters.AddWithValue("@cod_producto", cod_producto);
+                cod_producto = " and d.cod_producto=@cod_producto";
+            }
             sql = "select " + filtro_top + " convert(numeric(10,0),sum(d.total_unitario)/sum(d.cantidad)) as 'Precio Ponderado', " +
                     //0
                   "datepart(YEAR,o.fecha_compra) as 'Año', " +
@@ -238,7 +252,8 @@ namespace SIC
                   " group by d.cod_producto, p.producto,datepart(YEAR,o.fecha_compra), p.tamano, p.unidad_medida order by d.cod_producto, datepart(YEAR,o.fecha_compra)";
 
             S_ConsultasGenericas cg = new S_ConsultasGenericas();
-            return cg.Consultas_2_Dimensiones_DT(SIC.S_ConexionBD.getConexion(), sql);
+            cmd.CommandText = sql;
+            return cg.GetTabla(cmd);
         }//fin precioVSanio
 
 
@@ -286,9 +301,13 @@ namespace SIC
                     fecha1 = "";
             else
                 fecha1 = "";
+            SqlCommand cmd = new SqlCommand("", SIC.S_ConexionBD.getConexion());
             if(cod_producto == null) cod_producto = "";
             else if (!cod_producto.Equals(""))
-                cod_producto = " and d.cod_producto=" + cod_producto;
+            {
+                cmd.Parameters.AddWithValue("@cod_producto", cod_producto);
+                cod_producto = " and d.cod_producto=@cod_producto";
+            }
             sql = "select " + filtro_top + " convert(numeric(10,0),sum(d.total_unitario)/sum(d.cantidad)) as 'Precio Ponderado', " +
 		            //0 
                   "convert(varchar,datepart(year,o.fecha_compra)) + '-' + convert(varchar,case when datepart(QUARTER,o.fecha_compra) <=2 then 1 else 2 end) as 'Semestre', " +
@@ -306,7 +325,8 @@ namespace SIC
 				"p.tamano, p.unidad_medida  order by d.cod_producto, convert(varchar,datepart(year,o.fecha_compra))  + '-' + convert(varchar,case when datepart(QUARTER,o.fecha_compra) <=2 then 1 else 2 end) ";
 
             S_ConsultasGenericas cg = new S_ConsultasGenericas();
-            return cg.Consultas_2_Dimensiones_DT(SIC.S_ConexionBD.getConexion(), sql);
+            cmd.CommandText = sql;
+            return cg.GetTabla(cmd);
         }//fin precioVSsemestre
 
 
@@ -354,9 +374,13 @@ namespace SIC
                     fecha1 = "";
             else
                 fecha1 = "";
+            SqlCommand cmd = new SqlCommand("", SIC.S_ConexionBD.getConexion());
             if(cod_producto == null) cod_producto = "";
             else if (!cod_producto.Equals(""))
-                cod_producto = " and d.cod_producto=" + cod_producto;
+            {
+                cmd.Parameters.AddWithValue("@cod_producto", cod_producto);
+                cod_producto = " and d.cod_producto=@cod_producto";
+            }
             sql = "select " + filtro_top + " convert(numeric(10,0),sum(d.total_unitario)/sum(d.cantidad)) as 'Precio Ponderado', " +
 		            //0 
                   "convert(varchar,datepart(year,o.fecha_compra)) + '-' + right('00'+convert(varchar,case when datepart(month,o.fecha_compra) <=4 then 1 when datepart(month,o.fecha_compra) between 5 and 8 then 2 else 3 end ),2) as 'Cuatrimestre', " +
@@ -374,7 +398,8 @@ namespace SIC
 				"p.tamano, p.unidad_medida order by d.cod_producto, convert(varchar,datepart(year,o.fecha_compra)) + '-' + right('00'+convert(varchar,case when datepart(month,o.fecha_compra) <=4 then 1 when datepart(month,o.fecha_compra) between 5 and 8 then 2 else 3 end ),2)";
 
             S_ConsultasGenericas cg = new S_ConsultasGenericas();
-            return cg.Consultas_2_Dimensiones_DT(SIC.S_ConexionBD.getConexion(), sql);
+            cmd.CommandText = sql;
+            return cg.GetTabla(cmd);
         }//fin precioVScuatrimestre
 
 
@@ -422,9 +447,13 @@ namespace SIC
                 fecha1 = "";
             else
                 fecha1 = "";
+            SqlCommand cmd = new SqlCommand("", SIC.S_ConexionBD.getConexion());
             if(cod_producto == null) cod_producto = "";
             else if (!cod_producto.Equals(""))
-                cod_producto = " and d.cod_producto=" + cod_producto;
+            {
+                cmd.Parameters.AddWithValue("@cod_producto", cod_producto);
+                cod_producto = " and d.cod_producto=@cod_producto";
+            }
             sql = "select " + filtro_top + " convert(numeric(10,0),sum(d.total_unitario)/sum(d.cantidad)) as 'Precio Ponderado', " +
 		            //0 
                   "convert(varchar,datepart(year,o.fecha_compra)) + '-' + convert(varchar,datepart(QUARTER,o.fecha_compra)) as 'Trimestre', " +
@@ -443,7 +472,8 @@ namespace SIC
 				"p.tamano, p.unidad_medida  order by d.cod_producto, convert(varchar,datepart(year,o.fecha_compra)) + '-' + convert(varchar,datepart(QUARTER,o.fecha_compra))";
 
             S_ConsultasGenericas cg = new S_ConsultasGenericas();
-            return cg.Consultas_2_Dimensiones_DT(SIC.S_ConexionBD.getConexion(), sql);
+            cmd.CommandText = sql;
+            return cg.GetTabla(cmd);
         }//fin precioVStrimestre
                             
        			  
@@ -491,9 +521,13 @@ namespace SIC
                 fecha1 = "";
             else
                 fecha1 = "";
+            SqlCommand cmd = new SqlCommand("", SIC.S_ConexionBD.getConexion());
             if(cod_producto == null) cod_producto = "";
             else if (!cod_producto.Equals(""))
-                cod_producto = " and d.cod_producto=" + cod_producto;
+            {
+                cmd.Parameters.AddWithValue("@cod_producto", cod_producto);
+                cod_producto = " and d.cod_producto=@cod_producto";
+            }
             sql = "select " + filtro_top + " convert(numeric(10,0),sum(d.total_unitario)/sum(d.cantidad)) as 'Precio Ponderado', " +
 		            //0 
                   "convert(varchar,datepart(year,o.fecha_compra)) +  '-' + right('00'+convert(varchar,datepart(month,o.fecha_compra)),2) as 'Mes', " +
@@ -511,7 +545,8 @@ namespace SIC
 				 " order by d.cod_producto, convert(varchar,datepart(year,o.fecha_compra)) + '-' + right('00'+convert(varchar,datepart(month,o.fecha_compra)),2)";
 
             S_ConsultasGenericas cg = new S_ConsultasGenericas();
-            return cg.Consultas_2_Dimensiones_DT(SIC.S_ConexionBD.getConexion(), sql);
+            cmd.CommandText = sql;
+            return cg.GetTabla(cmd);
         }//fin precioVSmes
 
 
@@ -560,9 +595,13 @@ namespace SIC
                     fecha1 = "";
             else
                 fecha1 = "";
+            SqlCommand cmd = new SqlCommand("", SIC.S_ConexionBD.getConexion());
             if(cod_producto == null) cod_producto = "";
             else if (!cod_producto.Equals(""))
-                cod_producto = " and d.cod_producto=" + cod_producto;
+            {
+                cmd.Parameters.AddWithValue("@cod_producto", cod_producto);
+                cod_producto = " and d.cod_producto=@cod_producto";
+            }
             sql = " select" + filtro_top + " d.COD_PRODUCTO as [Código Producto], p.PRODUCTO as Producto, p.TAMANO as [Tamaño], p.UNIDAD_MEDIDA as [Unidad Medida], " +
                   //4
                   "convert(numeric(10,0),sum(d.TOTAL_UNITARIO)/sum(d.CANTIDAD)) as [Precio Ponderado], " +
@@ -578,7 +617,8 @@ namespace SIC
                   " group by d.COD_PRODUCTO, p.PRODUCTO, p.TAMANO,p.UNIDAD_MEDIDA  order by p.PRODUCTO";
 
             S_ConsultasGenericas cg = new S_ConsultasGenericas();
-            return cg.Consultas_2_Dimensiones_DT(SIC.S_ConexionBD.getConexion(), sql);
+            cmd.CommandText = sql;
+            return cg.GetTabla(cmd);
         }//fin precioPonderado
 
 
@@ -627,9 +667,13 @@ namespace SIC
                     fecha1 = "";
             else
                 fecha1 = "";
+            SqlCommand cmd = new SqlCommand("", SIC.S_ConexionBD.getConexion());
             if(cod_producto == null) cod_producto = "";
             else if (!cod_producto.Equals(""))
-                cod_producto = " and d.cod_producto=" + cod_producto;
+            {
+                cmd.Parameters.AddWithValue("@cod_producto", cod_producto);
+                cod_producto = " and d.cod_producto=@cod_producto";
+            }
             sql="select" + filtro_top + " convert(numeric(10,0),sum(d.total_unitario)/sum(d.cantidad)) as 'Precio Ponderado', " +
                 //0
                 "p.nombre_fantasia as 'Proveedor', d.cod_producto as [Código Producto], pd.producto as Producto " +
@@ -642,7 +686,10 @@ namespace SIC
                 " group by p.nombre_fantasia, d.cod_producto, pd.producto order by d.cod_producto, convert(numeric(10,0),sum(d.total_unitario)/sum(d.cantidad)),p.nombre_fantasia "; 
 
             S_ConsultasGenericas cg = new S_ConsultasGenericas();
-            return cg.Consultas_2_Dimensiones_DS(SIC.S_ConexionBD.getConexion(), sql);
+            cmd.CommandText = sql;
+            DataSet ds = new DataSet();
+            ds.Tables.Add(cg.GetTabla(cmd));
+            return ds;
         }//fin precioVSproveedor
 
         public string miSaldo(string empresa, string direccion)
@@ -754,12 +801,15 @@ namespace SIC
             string filtro_top = "";
             if (primeros200) filtro_top = " top 200 ";
 
+            SqlCommand cmd = new SqlCommand("", SIC.S_ConexionBD.getConexion());
             string productos = "";
             foreach (DataRow dr in dt_importados.Rows)
             {
-                productos += dr[0].ToString()+",";
+                productos += "@p" + cmd.Parameters.Count + ",";
+                cmd.Parameters.AddWithValue("@p" + cmd.Parameters.Count, dr[0]);
             }
             if (productos.Length > 0) productos = productos.Remove(productos.Length-1, 1);
+            else productos = "null";
 
             string sql = "select " + filtro_top + " d.cod_producto as 'Código de Producto', " +
                          //0
@@ -778,7 +828,8 @@ namespace SIC
                          "em.NOMBRE_FANTASIA='"+EscaparComillas(empresa)+"' and d.cod_producto in ("+productos+") group by d.cod_producto,p.producto, "+
                            "p.tamano, p.unidad_medida, p.tipo_producto order by p.producto";
 
-            return new S_ConsultasGenericas().Consultas_2_Dimensiones_DT(SIC.S_ConexionBD.getConexion(), sql);
+            cmd.CommandText = sql;
+            return new S_ConsultasGenericas().GetTabla(cmd);
         }
 
         internal DataTable getProductosBajaSalida(string fechaDesde, string fechaHasta)
