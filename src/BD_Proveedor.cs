@@ -220,7 +220,7 @@ namespace SIC
 
             // Legal-name lookup in fixed priority: the most recent FACTURA matching the RUT
             // (taking the invoice's own name, or else the PROVEEDOR name), then BOLETA_HONORARIOS,
-            // then NOTA_CREDITO_DEBITO, then the most recent OTROS_DOCUMENTOS. The outer ISNULL
+            // then NOTA_CREDITO_DEBITO, then the most recent OTROS_DOCUMENTOS. Each ISNULL
             // moves to the next source only when the earlier one yields NULL. The rut is compared
             // as "number-dv" text, e.g. 12345678 and "9" give "12345678-9", so callers must pass
             // that exact form with no dots. If nothing matches, the last source yields '' and the
@@ -229,14 +229,15 @@ namespace SIC
                                                                                                         " left outer join PROVEEDOR p on f.COD_PROVEEDOR=p.COD_PROVEEDOR" +
                                                                                                         " where (convert(varchar,f.RUT_PROVEEDOR) + '-' + f.DV_PROVEEDOR='" + rut + "' or (CONVERT(varchar,p.RUT)+'-'+p.DV)='" + rut + "')" +
                                                                                                         " order by f.FECHA_RECEPCION desc), " +
-                                                                    "(select top 1 ISNULL(b.RAZON_SOCIAL_PROVEEDOR,(select top 1 ISNULL(n.RAZON_SOCIAL_PROVEEDOR,((" +
-                                                                                                          "select top 1 ISNULL(o.RAZON_SOCIAL_PROVEEDOR,'') from OTROS_DOCUMENTOS o" +
-                                                                                                          "  where (CONVERT(varchar,o.RUT_PROVEEDOR)+'-'+o.DV_PROVEEDOR)='" + rut + "'" +
-                                                                                                          " order by o.FECHA_RECEPCION desc))) from NOTA_CREDITO_DEBITO n" +
-                                                                                                     "  where (CONVERT(varchar,n.RUT_PROVEEDOR)+'-'+n.DV_PROVEEDOR)='" + rut + "'" +
-                                                                                                     " order by n.FECHA_RECEPCION)) from BOLETA_HONORARIOS b" +
+                                                                    "ISNULL((select top 1 b.RAZON_SOCIAL_PROVEEDOR from BOLETA_HONORARIOS b" +
                                                                                             "  where (CONVERT(varchar,b.RUT_PROVEEDOR)+'-'+b.DV_PROVEEDOR)='" + rut + "'" +
-                                                                                            " order by b.FECHA_RECEPCION))")).ToArray().GetValue(0).ToString();
+                                                                                            " order by b.FECHA_RECEPCION), " +
+                                                                    "ISNULL((select top 1 n.RAZON_SOCIAL_PROVEEDOR from NOTA_CREDITO_DEBITO n" +
+                                                                                                     "  where (CONVERT(varchar,n.RUT_PROVEEDOR)+'-'+n.DV_PROVEEDOR)='" + rut + "'" +
+                                                                                                     " order by n.FECHA_RECEPCION), " +
+                                                                                                          "(select top 1 ISNULL(o.RAZON_SOCIAL_PROVEEDOR,'') from OTROS_DOCUMENTOS o" +
+                                                                                                          "  where (CONVERT(varchar,o.RUT_PROVEEDOR)+'-'+o.DV_PROVEEDOR)='" + rut + "'" +
+                                                                                                          " order by o.FECHA_RECEPCION desc))))")).ToArray().GetValue(0).ToString();
         }
         
         /// <summary>

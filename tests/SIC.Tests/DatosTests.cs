@@ -96,6 +96,15 @@ namespace SIC.Tests
         }
 
         [Fact]
+        public void RazonSocial_DeUnRutSinFacturasNiBoletasSaleDeSusOtrosDocumentos()
+        {
+            Obj_OtrosDocumentos o = new Obj_OtrosDocumentos(true) { TipoDocumento = 52, Numero_Documento = "4501", Fecha_Documento = "2026-12-01", Total = 1190 };
+            Assert.Empty(Dialogos.Capturar(() => new BD_OtrosDocumentos().setDocumento(o, new Obj_Proveedor { RutCompleto = "77666555-K", Razon_Social = "Transportes O'Higgins Ltda." },
+                new Obj_Tiempo(), new Obj_Empresa(), new Obj_Direccion(), new Obj_Estante(), new Obj_Respuesta(), SICHelper.OpcionBD.Insertar, null)));
+            Assert.Equal("Transportes O'Higgins Ltda.", new BD_Proveedor().getRazonSocial("77666555-K"));
+        }
+
+        [Fact]
         public void Direcciones_GuardaConFaxYHorarioYRechazaLaRepetida()
         {
             BD_Direccion bd = new BD_Direccion();
