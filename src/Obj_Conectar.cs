@@ -50,7 +50,7 @@ namespace SIC
                 // The Internet setting is read when the value is assigned. Changing the setting
                 // later leaves an already stored server unchanged.
                 if (Properties.Settings.Default.Internet)
-                    server = value.Replace("'", "''")+",1433\\SQLEXPRESS";
+                    server = value.Replace("'", "''")+"\\SQLEXPRESS,1433";
                 else
                 server = value.Replace("'", "''")+"\\SQLEXPRESS";
             }
