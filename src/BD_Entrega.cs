@@ -260,7 +260,7 @@ namespace SIC
         /// <returns>Tabla con las entregas pendientes</returns>
         public DataTable getPendientesExcedentes(String empresa, String direccion, DateTime fecha_desde, DateTime fecha_hasta, String columna, String filtro_valor, Boolean primeros200)
         {
-            String adicional = " and [Empresa] like '" + escaparComillas(empresa) + "' and [Dirección] like '" + escaparComillas(direccion) + "' and [Fecha Entrega] between '" + fecha_desde.ToShortDateString()+"' and '" + fecha_hasta.ToShortDateString()+" 23:59:59'";
+            String adicional = " and [Empresa] like '" + escaparComillas(empresa) + "' and [Dirección] like '" + escaparComillas(direccion) + "' and [Fecha Entrega] between '" + fecha_desde.ToString("yyyyMMdd", CultureInfo.InvariantCulture)+"' and '" + fecha_hasta.ToString("yyyyMMdd", CultureInfo.InvariantCulture)+" 23:59:59'";
             return new S_ConsultasGenericas().BuscarCualquierColumna(columna, filtro_valor, String.Empty, adicional, "Producto", "getPendientesEntrega", "[Código Orden]", primeros200, S_ConexionBD.getConexion());
         }
         /// <summary>
