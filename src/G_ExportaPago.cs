@@ -22,8 +22,8 @@ namespace SIC {
                 
                 // Reads the code from whichever row holds the first selected cell, which is the
                 // only cell because MultiSelect is off. The query result must have a column named
-                // "Código Pago". With nothing selected, the index throws and the catch below ends
-                // the click without adding anything.
+                // "Código Pago". With nothing selected, the index throws and the catch below shows
+                // the error without adding anything.
                 p.Cod_Pago = dataGridView_pagos.SelectedCells[0].OwningRow.Cells["Código Pago"].Value.ToString();                
                 string codigo = p.Cod_Pago.ToString();
 
@@ -135,7 +135,9 @@ namespace SIC {
 
                     dataGridView_csv.Rows.Add(row);
                 }
-            } catch {
+            } catch (S_ComprasExcepcion) {
+            } catch (Exception ex) {
+                new Mensaje(TipoMensaje.Error, "Error al agregar el pago", ex, this);
             } finally {
                 // Runs on success and failure alike, so the wait cursor is always reset.
                 Cursor = Cursors.Default;
@@ -152,7 +154,9 @@ namespace SIC {
         private void button_exportarTXT_Click(object sender, EventArgs e) {
             try {
                 new S_Import_Export_CSV().ExportarTXT(new S_Convertir().DataGridView_a_DataTable(dataGridView_txt));
-            } catch { }
+            } catch (Exception ex) {
+                new Mensaje(TipoMensaje.Error, "Error al exportar el TXT", ex, this);
+            }
         }
 
         private void button_quitarCSV_Click(object sender, EventArgs e) {
@@ -164,7 +168,9 @@ namespace SIC {
         private void button_exportarCSV_Click(object sender, EventArgs e) {
             try {
                 new S_Import_Export_CSV().ExportarCSV(dataGridView_csv, ";", "\"");
-            } catch { }
+            } catch (Exception ex) {
+                new Mensaje(TipoMensaje.Error, "Error al exportar el CSV", ex, this);
+            }
         }
         
         private void button_limpiar_Click(object sender, EventArgs e) {

@@ -69,6 +69,24 @@ namespace SIC.Tests
         }
 
         [Fact]
+        public void AgregarSinPagoElegidoYExportarAUnaCarpetaSinEscrituraMuestranElError()
+        {
+            Sesion.Iniciar();
+            using (G_ExportaPago pantalla = new G_ExportaPago())
+            {
+                pantalla.Show();
+                Func<string, object> control = n => typeof(G_ExportaPago).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pantalla);
+                Action<string> clic = n => ((Button)control(n)).PerformClick();
+                // Agregar sin haber buscado ni elegido un pago.
+                Assert.StartsWith("Error: Error al agregar el pago", Assert.Single(Dialogos.Capturar(() => clic("button_agregar"))));
+                // /proc no admite archivos nuevos: no se escribe nada y se avisa.
+                Assert.StartsWith("Error: Error al exportar el TXT", Assert.Single(Dialogos.Capturar(() => clic("button_exportarTXT"), "/proc/sic-nomina.txt")));
+                ((TabControl)control("tabControl_exportar")).SelectedIndex = 1;
+                Assert.StartsWith("Error: Error al exportar el CSV", Assert.Single(Dialogos.Capturar(() => clic("button_exportarCSV"), "/proc/sic-nomina.csv")));
+            }
+        }
+
+        [Fact]
         public void ElCsvSeparaYEntrecomillaSegunSeIndica()
         {
             DataGridView dgv = new DataGridView();
