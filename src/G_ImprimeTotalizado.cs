@@ -97,8 +97,9 @@ namespace SIC
         /// <param name="e"></param>
         private void button_vistaPreliminar_Click(object sender, EventArgs e)
         {
-            // Any exception, including the one thrown for an empty detail, ends the preview here,
-            // and the finally block restores the cursor.
+            // Any exception, including the one thrown for an empty detail, ends the preview here.
+            // One that has not shown its message yet is shown below, and the finally block
+            // restores the cursor.
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -137,7 +138,11 @@ namespace SIC
                     new P_Totalizado().Preliminar(despacho_datos, detalle_carga, this, comboBox_tipoDocumento.Text, logo);
                 }           
             }
-            catch { }
+            catch (S_ComprasExcepcion) { }
+            catch (Exception ex)
+            {
+                new Util.Mensaje(Util.TipoMensaje.ERROR, ex.Message, ex, this);
+            }
             finally
             {
                 // Runs on success and on failure, so the wait cursor never stays on.
@@ -183,7 +188,11 @@ namespace SIC
                     new P_Totalizado().Imprimir(despacho_datos, detalle_carga, comboBox_tipoDocumento.Text, logo);
                 }            
             }
-            catch { }
+            catch (S_ComprasExcepcion) { }
+            catch (Exception ex)
+            {
+                new Util.Mensaje(Util.TipoMensaje.ERROR, ex.Message, ex, this);
+            }
             finally
             {
                 Cursor = Cursors.Default;
