@@ -14,6 +14,7 @@ namespace SIC
         DataTable empresas = null;
         DataTable direcciones = null;
         DataTable bodegas = null;
+        string empresaDirecciones = null;
 
         DataTable proveedores = null;
         Obj_Compras.Obj_Proveedor oProveedor = null;
@@ -267,6 +268,7 @@ namespace SIC
                 lista.Add(string.Empty);
                 foreach (DataRow f in direcciones.Rows) if (comboBox_empresa.Text == f["Empresa"].ToString()) lista.Add(f["Dirección"].ToString());
                 comboBox_direccion.DataSource = lista;
+                empresaDirecciones = comboBox_empresa.Text;
             }
             catch (Util.S_Excepcion ex) { }
             catch (S_ComprasExcepcion ex) { }
@@ -281,12 +283,12 @@ namespace SIC
         }
 
         /// <summary>
-        /// This also runs when focus leaves the combo, so tabbing out of it rebuilds the address
-        /// list and clears the chosen address and warehouse.
+        /// This also runs when focus leaves the combo, so tabbing out of it after the company
+        /// changed rebuilds the address list and clears the chosen address and warehouse.
         /// </summary>
         private void comboBox_empresa_Leave(object sender, EventArgs e)
         {
-            comboBox_empresa_SelectionChangeCommitted(sender, e);
+            if (comboBox_empresa.Text != empresaDirecciones) comboBox_empresa_SelectionChangeCommitted(sender, e);
         }
 
         private void comboBox_direccion_SelectionChangeCommitted(object sender, EventArgs e)
@@ -426,6 +428,7 @@ namespace SIC
                 tiempo.Anio = DateTime.Now.Date.Year;
 
                 new BD_Inventario().setInventario(empresa, direccion, bodega, tiempo, true);
+                dt_disponibilidadProductos = null;
 
                 new Util.Mensaje("Se ha actualizado el inventario para la bodega seleccionada", this);
             }
@@ -817,13 +820,12 @@ namespace SIC
                 Obj_Compras.Obj_Bodega bodega = new Obj_Compras.Obj_Bodega();
                 bodega.Descripcion = comboBox_bodega.Text;
                 // The last inventory for the warehouse is fetched once and reused. It is discarded
-                // when the warehouse changes or the form is cleared, so a recalculation only shows
-                // here after one of those.
+                // when the warehouse changes, the form is cleared or the inventory is recalculated.
                 if (dt_disponibilidadProductos == null) dt_disponibilidadProductos = new BD_Inventario().getUltimoInventario(bodega, string.Empty);
 
                 bool faltanProductos = false;
-                // The warning is hidden before checking. In single-row mode the final value
-                // reflects only the edited row, even if other rows are still red.
+                // The warning is hidden before checking. In single-row mode the other rows keep
+                // their colour, and a red one keeps the warning shown.
                 label4.Visible = faltanProductos;
 
                 //stock disponible
@@ -918,7 +920,7 @@ namespace SIC
                         faltanProductos = true;
                     }
                 }
-                label4.Visible = faltanProductos;
+                label4.Visible = faltanProductos | dataGridView_detalleEgreso.Rows.Cast<DataGridViewRow>().Any(r => r.DefaultCellStyle.BackColor == Color.IndianRed);
                 //-------------------------------------------------
 
                 //marca productos inventariados

@@ -94,6 +94,33 @@ namespace SIC.Tests
         }
 
         [Fact]
+        public void ValidarDespuesDeRecalcularElInventarioMuestraElSaldoNuevo()
+        {
+            Agregar("tabPage_productosInventario", "dataGridView_productosInventario", "AZUCAR");
+            Cantidad(0, 1);
+            Func<decimal> disponible = () => decimal.Parse(Detalle.Rows[0].Cells["DGVDisponible"].Value.ToString());
+            decimal antes = disponible();
+            // otro egreso aprobado de 2 del mismo producto
+            Obj_Despacho cabecera = new Obj_Despacho();
+            cabecera.BodegaOrigen = "Bodega Central";
+            cabecera.FechaEgreso = DateTime.Now;
+            cabecera.CantidadGuias = 1;
+            Obj_Despacho linea = new Obj_Despacho(true);
+            linea.CodProducto = Detalle.Rows[0].Cells["DGVCodProducto"].Value;
+            linea.Cantidad = 2m;
+            Assert.Empty(Dialogos.Capturar(() =>
+            {
+                cabecera.Cod_Despacho = new BD_Despacho().setDespacho(cabecera, new List<Obj_Despacho> { linea }, SICHelper.OpcionBD.Guardar);
+                new BD_Despacho().aprobarDespacho(cabecera);
+            }));
+
+            Assert.Equal(new[] { "Información: Se ha actualizado el inventario para la bodega seleccionada" },
+                Dialogos.Capturar(() => Llamar("button_recalcularInventario_Click", null, EventArgs.Empty)));
+            Assert.Empty(Dialogos.Capturar(() => Llamar("verificarDisponibilidad", new object[] { null })));
+            Assert.Equal(antes - 2, disponible());
+        }
+
+        [Fact]
         public void NoGuardaUnEgresoSinProductosNiUnoConCantidadCero()
         {
             int antes = CantidadEgresos();
