@@ -40,8 +40,9 @@ namespace SIC
                 else
                     new Util.S_Excepcion("I", "No hay DTE XML asociado");
             }
-            catch
+            catch (Exception ex)
             {
+                new Util.Mensaje(Util.TipoMensaje.ERROR, ex.Message, ex, this);
             }
         }
 
@@ -67,8 +68,9 @@ namespace SIC
                 else
                     new Util.S_Excepcion("I", "No hay recibo de mercaderías asociado");
             }
-            catch
+            catch (Exception ex)
             {
+                new Util.Mensaje(Util.TipoMensaje.ERROR, ex.Message, ex, this);
             }
         }
 
@@ -77,7 +79,7 @@ namespace SIC
             try
             {
                 // Rows[0] is read without a count check. An empty facturaData throws here and the
-                // empty catch ends the handler with no message.
+                // catch below shows the error.
                 DataTable respuesta = new BD_Respuesta().GetRespuestaDTEEnviada(facturaData.Rows[0]["Código Respuesta"].ToString(), "Código Respuesta", "");
                 if (respuesta.Rows.Count > 0)
                 {
@@ -97,8 +99,9 @@ namespace SIC
                 else
                     new Util.S_Excepcion("I", "No hay recepción comercial asociada");
             }
-            catch
+            catch (Exception ex)
             {
+                new Util.Mensaje(Util.TipoMensaje.ERROR, ex.Message, ex, this);
             }
         }
 
@@ -106,8 +109,8 @@ namespace SIC
         {
             try
             {
-                // The inner catch silently drops export errors. The outer finally still resets the
-                // cursor in every case.
+                // The inner catch shows export errors. The outer finally still resets the cursor in
+                // every case.
                 try
                 {
                     Cursor = Cursors.WaitCursor;
@@ -116,7 +119,10 @@ namespace SIC
                     // character.
                     import_Export.ExportarCSV(dataGridView_items, ";", "\"");
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    new Util.Mensaje(Util.TipoMensaje.ERROR, ex.Message, ex, this);
+                }
             }
             finally
             {
@@ -194,8 +200,9 @@ namespace SIC
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                new Util.Mensaje(Util.TipoMensaje.ERROR, ex.Message, ex, this);
             }
         }
 
@@ -204,7 +211,7 @@ namespace SIC
             try
             {
                 // An empty respuestaEnvios does nothing and shows no message. Save errors are
-                // swallowed by the empty catch.
+                // shown by the catch.
                 if (respuestaEnvios.Rows.Count > 0)
                 {
                     SaveFileDialog saveFileDialog = new SaveFileDialog();
@@ -221,8 +228,9 @@ namespace SIC
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                new Util.Mensaje(Util.TipoMensaje.ERROR, ex.Message, ex, this);
             }
         }
 
