@@ -463,6 +463,7 @@ namespace SIC
             // dataGridView_ofrecido
             // 
             dataGridView_ofrecido.AllowUserToAddRows = false;
+            dataGridView_ofrecido.AllowUserToDeleteRows = false;
             dataGridView_ofrecido.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             dataGridView_ofrecido.Dock = System.Windows.Forms.DockStyle.Fill;
             dataGridView_ofrecido.Location = new System.Drawing.Point(3, 3);
@@ -487,6 +488,7 @@ namespace SIC
             // dataGridView_ultimasCompras
             // 
             dataGridView_ultimasCompras.AllowUserToAddRows = false;
+            dataGridView_ultimasCompras.AllowUserToDeleteRows = false;
             dataGridView_ultimasCompras.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             dataGridView_ultimasCompras.Dock = System.Windows.Forms.DockStyle.Fill;
             dataGridView_ultimasCompras.Location = new System.Drawing.Point(3, 3);

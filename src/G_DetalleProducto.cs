@@ -68,9 +68,9 @@ namespace SIC
         /// <param name="codProducto">Código formato del producto.</param>
         private void setData(string codProducto)
         {
-            // Any exception ends loading at that point and is swallowed without a message, for
-            // example Rows[0] on an empty result or a column name missing from a table. Whatever
-            // was filled before it keeps its value, and the rest stays as limpiar left it.
+            // Any exception ends loading at that point and shows its message, for example Rows[0]
+            // on an empty result or a column name missing from a table. Whatever was filled
+            // before it keeps its value, and the rest stays as limpiar left it.
             try
             {
                 // Detalle del producto
@@ -179,8 +179,9 @@ namespace SIC
                 this.dataGridView_ultimasCompras.Columns["Observación Interna"].Visible = false;
                 Utilidades.FillAllCells(this.dataGridView_ultimasCompras, false);
             }
-            catch
+            catch (System.Exception ex)
             {
+                new Mensaje(TipoMensaje.ERROR, "Error al obtener la información", ex, this);
             }
         }
     }

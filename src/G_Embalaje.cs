@@ -82,7 +82,11 @@ namespace SIC
                 // If setEmbalaje throws, this is skipped and the dialog stays open.
                 Dispose();
             }
-            catch {}
+            catch (S_ComprasExcepcion) { }
+            catch (Exception ex)
+            {
+                new Util.Mensaje(Util.TipoMensaje.ERROR, ex.Message, ex, this);
+            }
         }
 
         private void button_cerrar_Click(object sender, EventArgs e)
