@@ -642,9 +642,8 @@ namespace SIC
                 empresa.GSCUsarLogo = direccion.GSC;
 
                 Obj_Compras.Obj_Bodega bodega = new Obj_Compras.Obj_Bodega();
-                // The warehouse is matched by name only, across all addresses, and the first match
-                // wins.
-                foreach (DataRow row in bodegas.Rows) if (row["Bodega"].ToString() == comboBox_bodega.Text)
+                // The warehouse is matched by name within the chosen address, as the combo lists it.
+                foreach (DataRow row in bodegas.Rows) if (row["Bodega"].ToString() == comboBox_bodega.Text && row["Dirección"].ToString() == comboBox_direccion.Text)
                     {
                         oEgreso.CodBodega = row["Código Bodega"].ToString();
                         oEgreso.BodegaOrigen = comboBox_bodega.Text;
