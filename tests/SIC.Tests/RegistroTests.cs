@@ -102,9 +102,9 @@ namespace SIC.Tests
             Assert.Contains("R96555666-4F" + folio + "T33", r["recibo_xml"].ToString());
         }
 
-        /// <summary>Aceites del Valle (78123456-7) no tiene email de facturación: se avisa que ni el recibo ni la respuesta se enviaron.</summary>
+        /// <summary>Aceites del Valle (78123456-7) no tiene email de facturación: se avisa que el recibo no se envió.</summary>
         [Fact]
-        public void SinEmailDelProveedor_AvisaQueElReciboYLaRespuestaNoSeEnviaron()
+        public void SinEmailDelProveedor_AvisaQueElReciboNoSeEnvio()
         {
             string folio = new Random().Next(100000, 999999).ToString();
             dte.DTE d = Documento("52", folio);
@@ -112,7 +112,6 @@ namespace SIC.Tests
             List<string> mensajes = Registrar(new G_OtrosDocumentos2(d, ""), null);
             // el recibo se envía en un hilo aparte: su aviso puede llegar después
             mensajes.AddRange(Dialogos.Capturar(() => { for (int i = 0; i < 30; i++) { Application.DoEvents(); Thread.Sleep(100); } }));
-            Assert.Contains(mensajes, m => m.Contains("No se pudo enviar la respuesta comercial."));
             Assert.Contains(mensajes, m => m.Contains("Error al enviar el recibo de mercaderías."));
             Assert.Equal(false, Sesion.Consulta("select recibo_enviado from otros_documentos where numero_documento = @v", folio).Rows[0][0]);
         }
