@@ -1,4 +1,4 @@
--- Registering received documents (issue 12): other tax documents with their lines, and the invoice as a person
+-- Registering received documents: other tax documents with their lines, and the invoice as a person
 -- registers it (address, shelf and container, accounting period, goods receipt, commercial response).
 set search_path = dbo, public;
 

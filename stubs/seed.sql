@@ -115,13 +115,13 @@ insert into detalle_pedido (cod_orden, linea, cod_producto, marca, cantidad, pre
  (3, 1, 3, 'MIRAFLORES', 10, 2300, 23000, 'CAJA', 12, 2300, 10);
 insert into aprobada (cod_orden, nombre_usuario, fecha_aprobacion, observacion) values (3, 'admin', now() - interval '3 days', 'Aprobada');
 
--- ==== Nómina de pago (issue 9, G_ExportaPago): una nómina con tres líneas para dos proveedores ====
+-- ==== Nómina de pago (G_ExportaPago): una nómina con tres líneas para dos proveedores ====
 insert into pago (cod_pago, fecha, observacion) values (1, now() - interval '2 days', 'Pago facturas quincena');
 insert into detalle_pago values
  (1, 1, 1, 'Factura', 1520, 150000, '016', '12345678'),
  (1, 2, 1, 'Factura', 1534, 87500, '016', '12345678'),
  (1, 3, 2, 'Factura', 20981, 42300, '012', '00987654321');
--- ==== Issue 15 (every data-access call): bank data, shelves, clients, permissions, audit log, receipt 1 ====
+-- ==== Bank data, shelves, clients, permissions, audit log, receipt 1 ====
 update direccion set fax = '+56 2 2555 1235', horario = 'Lunes a viernes de 8:00 a 13:00' where cod_direccion = 1;
 update proveedor set telefono2 = '+56 2 2444 1001', nombre_deposito = 'Distribuidora Central S.A.', rut_deposito = '96555666-4',
   cuenta_bancaria = '12-345-678', banco = 'Banco de Chile', email_facturacion = 'dte@dcentral.cl', dias_credito = 30 where cod_proveedor = 1;
