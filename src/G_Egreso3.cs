@@ -40,17 +40,17 @@ namespace SIC
             setData(data);
         }
 
-        public G_Egreso3(Obj_Compras.Obj_Empresa nombreFantasia, Obj_Compras.Obj_Direccion direccion, Obj_Compras.Obj_Bodega descripcion)
+        public G_Egreso3(Obj_Compras.Obj_Empresa empresa, Obj_Compras.Obj_Direccion direccion, Obj_Compras.Obj_Bodega bodega)
         {
             InitializeComponent();
             setGui();
             limpiar(true);
 
-            comboBox_empresa.Text = nombreFantasia.Nombre_Fantasia.ToString();
+            comboBox_empresa.Text = empresa.Nombre_Fantasia.ToString();
             comboBox_empresa_SelectionChangeCommitted(new object(), new EventArgs());
             comboBox_direccion.Text = direccion.Direccion.ToString();
             comboBox_direccion_SelectionChangeCommitted(new object(), new EventArgs());
-            comboBox_bodega.Text = descripcion.Descripcion.ToString();
+            comboBox_bodega.Text = bodega.Descripcion.ToString();
         }
 
         /// <summary>
@@ -529,7 +529,7 @@ namespace SIC
         {
             // Availability is checked before the bulk total is computed. A failure in the total
             // calculation therefore never skips the stock colouring.
-            verificarDisponibilidad((object)e.RowIndex);
+            verificarDisponibilidad(e.RowIndex);
 
             try
             {
