@@ -348,7 +348,7 @@ namespace SIC
                 P_DocumentoElectronico p_DocumentoElectronico = new P_DocumentoElectronico();
                 DataTable dtDocumentoElectronico = p_DocumentoElectronico.getDTDocumento();
                 DataTable dtReferenciasAdicionales = p_DocumentoElectronico.getDTReferenciasAdicionales();
-                DataTable dtecDirecciones = p_DocumentoElectronico.getDirecciones();
+                DataTable dtDirecciones = p_DocumentoElectronico.getDirecciones();
                 // Every DTE in the envelope gets one row per detail line, its references, and one
                 // address row. Imprimir is then called once per document.
                 foreach (dte.DTE documento in envio.DTEincluidos)
@@ -412,7 +412,7 @@ namespace SIC
                         row["Razón Referencia"] = referencia.RazonReferencia;
                         dtReferenciasAdicionales.Rows.Add(row);
                     }
-                    DataRow dataRow = dtecDirecciones.NewRow();
+                    DataRow dataRow = dtDirecciones.NewRow();
                     dataRow["Casa Matriz"] = string.Empty;
                     dataRow["Dirección"] = documento.EncabezadoDocumento.DireccionEmisor;
                     dataRow["Comuna"] = documento.EncabezadoDocumento.ComunaEmisor;
@@ -422,8 +422,8 @@ namespace SIC
                     // document in the envelope carries the same values.
                     dataRow["Fecha Resolución SII"] = envio.Caratula.FechaResolucion;
                     dataRow["Número Resolución SII"] = envio.Caratula.NumeroResolucion;
-                    dtecDirecciones.Rows.Add(dataRow);
-                    p_DocumentoElectronico.Imprimir(dtDocumentoElectronico, dtecDirecciones, dtReferenciasAdicionales, false, this);
+                    dtDirecciones.Rows.Add(dataRow);
+                    p_DocumentoElectronico.Imprimir(dtDocumentoElectronico, dtDirecciones, dtReferenciasAdicionales, false, this);
                 }
             }
             catch(Exception ex)
