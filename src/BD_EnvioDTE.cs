@@ -194,7 +194,7 @@ namespace SIC
 
             new BD_Util().despertarConexion(S_ConexionBD.getConexion());
             new BD_Util().despertarConexion(S_ConexionBD.getConexion2());
-            System.Threading.Thread c13 = new System.Threading.Thread(new System.Threading.ThreadStart(delegate ()
+            System.Threading.Thread hilo = new System.Threading.Thread(new System.Threading.ThreadStart(delegate ()
             {
                 try
                 {
@@ -297,17 +297,17 @@ namespace SIC
 
 
                 }
-                catch (Exception c13E)
+                catch (Exception ex)
                 {
                     // trace cualquier error
-                    Console.WriteLine(c13E.Message + "\n" + c13E.StackTrace);
-                    System.Diagnostics.Debug.WriteLine($"Error en hilo: {c13E.ToString()}");
+                    Console.WriteLine(ex.Message + "\n" + ex.StackTrace);
+                    System.Diagnostics.Debug.WriteLine($"Error en hilo: {ex.ToString()}");
                 }
             }));
 
 
             // iniciar hilo:
-            c13.Start();
+            hilo.Start();
         }
 
         private void cargarEnvioXML(dte.EnvioDTE env, string nombreArchivo, System.Windows.Forms.Form parentOwner, bool mostrarVentana, bool enviarRespuestaEnvioDTE, Util.Email emailFacturacion, System.Data.SqlClient.SqlConnection con)
