@@ -278,7 +278,7 @@ namespace SIC
 
                 SqlCommand comando = new SqlCommand(query, con);
                 comando.Parameters.AddWithValue("@cod_entrega", (object)oe.Cod_Entrega ?? DBNull.Value);
-                comando.Parameters.AddWithValue("@observacion", Convert.ToString((object)oe.Observacion));
+                comando.Parameters.AddWithValue("@observacion", Convert.ToString(oe.Observacion));
                 comando.ExecuteNonQuery();
             }
             catch (SqlException sqlex)
@@ -346,7 +346,7 @@ namespace SIC
                 con = S_ConexionBD.getConexion();
                 con.Open();
                 SqlCommand comando = new SqlCommand("delete from aprobada_entrega where cod_entrega=@cod_entrega", con);
-                comando.Parameters.AddWithValue("@cod_entrega", ((object)e.Cod_Entrega).ToString());
+                comando.Parameters.AddWithValue("@cod_entrega", e.Cod_Entrega.ToString());
                 comando.ExecuteNonQuery();
             }
             catch (Util.S_Excepcion)

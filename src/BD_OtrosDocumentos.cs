@@ -441,7 +441,7 @@ namespace SIC
                 {
                     // The value is unboxed as int through object. This throws InvalidCastException
                     // unless the boxed value is an int or an int-backed enum.
-                    global::dte.Tipos.TipoDescuentoRecargo tipoDescRecar = (global::dte.Tipos.TipoDescuentoRecargo)(int)(object)descRecar.TipoMovimiento;
+                    global::dte.Tipos.TipoDescuentoRecargo tipoDescRecar = (global::dte.Tipos.TipoDescuentoRecargo)(int)descRecar.TipoMovimiento;
                     DataRow dr = dtDetalleF.NewRow();
                     dr["Cantidad"] = 1;
                     dr["Unidad Medida"] = "";

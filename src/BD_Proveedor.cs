@@ -334,7 +334,7 @@ namespace SIC
             }         
             // The query runs as the database user usr_consulta against the shared DatosComunes
             // database. rutCompleto must include the check digit.
-            return new S_ConsultasGenericas().BuscarCualquierColumna("Rut", rutCompleto, (string)null, string.Empty, string.Empty, "DatosComunes.dbo.getContribuyentesElectronicos", "Rut", true, "execute as user='usr_consulta'", con);
+            return new S_ConsultasGenericas().BuscarCualquierColumna("Rut", rutCompleto, null, string.Empty, string.Empty, "DatosComunes.dbo.getContribuyentesElectronicos", "Rut", true, "execute as user='usr_consulta'", con);
         }
     }
 }
