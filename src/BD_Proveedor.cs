@@ -169,10 +169,10 @@ namespace SIC
                 // The procedure's result rows are read until the end and the first column of the
                 // last row is kept. The reader must be closed before Commit, because the
                 // connection cannot commit while a reader is open on it.
-                SqlDataReader trans = cmd.ExecuteReader();
-                while (trans.Read())
-                    retorno = trans[0].ToString();
-                trans.Close();
+                SqlDataReader dr = cmd.ExecuteReader();
+                while (dr.Read())
+                    retorno = dr[0].ToString();
+                dr.Close();
                 // Any exception skips Commit; closing the connection in finally then discards the
                 // open transaction.
                 transaction.Commit();
@@ -263,7 +263,7 @@ namespace SIC
         /// </summary>
         public string setDireccionAlternativa(Obj_Proveedor p, Obj_Direccion d, String opcion) {
             SqlConnection con = null;
-            string trans = "";
+            string retorno = "";
             try
             {
                 if (this.con == null)
@@ -294,7 +294,7 @@ namespace SIC
 
                 // Only the first column of the last row returned is kept.
                 while (dr.Read())
-                trans = dr[0].ToString();
+                retorno = dr[0].ToString();
             }
             catch 
             {
@@ -305,7 +305,7 @@ namespace SIC
                 if (con != null)
                     con.Close();
             }
-            return trans;
+            return retorno;
         }
 
         public DataTable getCuentaBancaria(string rut)
