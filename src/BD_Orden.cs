@@ -15,25 +15,25 @@ namespace SIC
     {
         public DataTable getOrdenCompra(string cod_orden, bool aprobada, bool solo_vigente, bool imprimir, bool NOaprobada)
         {
-            string cmd = "";
+            string consulta = "";
             if (imprimir)
-                cmd += "update orden_compra set impresa=1 where cod_orden=@cod_orden;";
+                consulta += "update orden_compra set impresa=1 where cod_orden=@cod_orden;";
 
-            cmd += "select *  from dbo.getOrdenesCompraPrint where [Código Orden]=@cod_orden";
+            consulta += "select *  from dbo.getOrdenesCompraPrint where [Código Orden]=@cod_orden";
 
             if (aprobada)
-                cmd += " and [Código Orden Aprobada] is not null ";
+                consulta += " and [Código Orden Aprobada] is not null ";
 
             if (NOaprobada)
-                cmd += " and [Código Orden Aprobada] is null ";
+                consulta += " and [Código Orden Aprobada] is null ";
 
             if (solo_vigente)
-                cmd += " and Anulada = 0 ";
+                consulta += " and Anulada = 0 ";
 
-            SqlCommand con = new SqlCommand(cmd, S_ConexionBD.getConexion());
-            con.Parameters.AddWithValue("@cod_orden", (object)cod_orden ?? DBNull.Value);
+            SqlCommand cmd = new SqlCommand(consulta, S_ConexionBD.getConexion());
+            cmd.Parameters.AddWithValue("@cod_orden", (object)cod_orden ?? DBNull.Value);
 
-            return new S_ConsultasGenericas().GetTabla(con);
+            return new S_ConsultasGenericas().GetTabla(cmd);
         }
 
         public DataTable getDetalleOrden(string cod_orden)
