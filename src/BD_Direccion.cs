@@ -69,36 +69,36 @@ namespace SIC
                 conn.Open();
                 tran = conn.BeginTransaction();
 
-                SqlCommand commandIncoterm = new SqlCommand();
-                commandIncoterm.Connection = conn;
-                commandIncoterm.Transaction = tran;
-                commandIncoterm.CommandType = CommandType.StoredProcedure;
-                commandIncoterm.CommandText = "dbo.setDireccion";
-                commandIncoterm.Parameters.Add("@cod_direccion", SqlDbType.SmallInt).Value = d.Cod_Direccion;
+                SqlCommand comando = new SqlCommand();
+                comando.Connection = conn;
+                comando.Transaction = tran;
+                comando.CommandType = CommandType.StoredProcedure;
+                comando.CommandText = "dbo.setDireccion";
+                comando.Parameters.Add("@cod_direccion", SqlDbType.SmallInt).Value = d.Cod_Direccion;
                 // The company and commune are sent by name, not by code, so the procedure has to
                 // resolve them by those names.
-                commandIncoterm.Parameters.Add("@empresa", SqlDbType.VarChar).Value = oe.Nombre_Fantasia;
-                commandIncoterm.Parameters.Add("@comuna", SqlDbType.VarChar).Value = c.Comuna;
-                commandIncoterm.Parameters.Add("@direccion", SqlDbType.VarChar).Value = d.Direccion;
-                commandIncoterm.Parameters.Add("@referencia", SqlDbType.VarChar).Value = d.Referencia;
-                commandIncoterm.Parameters.Add("@telefono1", SqlDbType.VarChar).Value = d.Telefono1;
-                commandIncoterm.Parameters.Add("@telefono2", SqlDbType.VarChar).Value = d.Telefono2;
-                commandIncoterm.Parameters.Add("@fax", SqlDbType.VarChar).Value = d.Fax;
-                commandIncoterm.Parameters.Add("@contacto", SqlDbType.VarChar).Value = d.Contacto;
-                commandIncoterm.Parameters.Add("@email", SqlDbType.VarChar).Value = d.Email;
-                commandIncoterm.Parameters.Add("@casilla", SqlDbType.VarChar).Value = d.Casilla;
-                commandIncoterm.Parameters.Add("@horario", SqlDbType.VarChar).Value = d.Horario;
-                commandIncoterm.Parameters.Add("@vigente", SqlDbType.Bit).Value = d.Vigente;
-                commandIncoterm.Parameters.Add("@ciudad", SqlDbType.VarChar).Value = d.Ciudad;
-                commandIncoterm.Parameters.Add("@gps", SqlDbType.VarChar).Value = d.GPS;
-                commandIncoterm.Parameters.Add("@sucursal_sii", SqlDbType.Bit).Value = d.SucursalSII;
-                commandIncoterm.Parameters.Add("@casa_matriz", SqlDbType.Bit).Value = d.CasaMatriz;
-                commandIncoterm.Parameters.Add("@GSC", SqlDbType.Bit).Value = d.GSC;
+                comando.Parameters.Add("@empresa", SqlDbType.VarChar).Value = oe.Nombre_Fantasia;
+                comando.Parameters.Add("@comuna", SqlDbType.VarChar).Value = c.Comuna;
+                comando.Parameters.Add("@direccion", SqlDbType.VarChar).Value = d.Direccion;
+                comando.Parameters.Add("@referencia", SqlDbType.VarChar).Value = d.Referencia;
+                comando.Parameters.Add("@telefono1", SqlDbType.VarChar).Value = d.Telefono1;
+                comando.Parameters.Add("@telefono2", SqlDbType.VarChar).Value = d.Telefono2;
+                comando.Parameters.Add("@fax", SqlDbType.VarChar).Value = d.Fax;
+                comando.Parameters.Add("@contacto", SqlDbType.VarChar).Value = d.Contacto;
+                comando.Parameters.Add("@email", SqlDbType.VarChar).Value = d.Email;
+                comando.Parameters.Add("@casilla", SqlDbType.VarChar).Value = d.Casilla;
+                comando.Parameters.Add("@horario", SqlDbType.VarChar).Value = d.Horario;
+                comando.Parameters.Add("@vigente", SqlDbType.Bit).Value = d.Vigente;
+                comando.Parameters.Add("@ciudad", SqlDbType.VarChar).Value = d.Ciudad;
+                comando.Parameters.Add("@gps", SqlDbType.VarChar).Value = d.GPS;
+                comando.Parameters.Add("@sucursal_sii", SqlDbType.Bit).Value = d.SucursalSII;
+                comando.Parameters.Add("@casa_matriz", SqlDbType.Bit).Value = d.CasaMatriz;
+                comando.Parameters.Add("@GSC", SqlDbType.Bit).Value = d.GSC;
                 // The option value is passed as is, and the procedure decides from it what kind of
                 // save to do.
-                commandIncoterm.Parameters.Add("@opcion", SqlDbType.VarChar).Value = opcion;
+                comando.Parameters.Add("@opcion", SqlDbType.VarChar).Value = opcion;
 
-                commandIncoterm.ExecuteNonQuery();
+                comando.ExecuteNonQuery();
 
                 // If anything fails before this commit, the connection is closed in the finally
                 // block without committing, and closing a connection with a pending transaction
