@@ -136,14 +136,14 @@ namespace SIC
                 TelefonoContacto = S_NivelAcceso.Usuario.Telefono, EmailRecibe = proveedor.EmailFacturacion, Estado = (dte.Tipos.EstadoDTE)comboBox_respuesta.SelectedIndex,
                 GlosaEstado = textBox_glosa.Text, Fecha = DateTime.Now, NumeroDetalles = 1, RutRecibe = e.RutEmisor, RutResponde = e.RutReceptor };
             r.CodRespuestaDTE = new BD_Respuesta().SetRespuestaDTEEnviada(r, null);
-            dte.RespuestaDTE x = new dte.RespuestaDTE { IDResultado = "Codigo" + r.CodRespuestaDTE };
-            x.Caratula = new dte.RespuestaDTE_Caratula { RutEmisor = e.RutReceptor, RutReceptor = e.RutEmisor, IDRespuesta = r.CodRespuestaDTE, NumeroDetalles = 1,
+            dte.RespuestaDTE respuestaDTE = new dte.RespuestaDTE { IDResultado = "Codigo" + r.CodRespuestaDTE };
+            respuestaDTE.Caratula = new dte.RespuestaDTE_Caratula { RutEmisor = e.RutReceptor, RutReceptor = e.RutEmisor, IDRespuesta = r.CodRespuestaDTE, NumeroDetalles = 1,
                 Contacto = r.Contacto, TelefonoContacto = r.TelefonoContacto, EmailContacto = r.CorreoContacto, FechaRespuesta = DateTime.Now };
-            x.ResultadosDTE.Add(new dte.RespuestaDTE_ResultadoDTE { TipoDocumento = e.TipoDTE, Folio = e.Folio, FechaDocumento = e.Fecha, RutEmisor = e.RutEmisor,
+            respuestaDTE.ResultadosDTE.Add(new dte.RespuestaDTE_ResultadoDTE { TipoDocumento = e.TipoDTE, Folio = e.Folio, FechaDocumento = e.Fecha, RutEmisor = e.RutEmisor,
                 RutReceptor = e.RutReceptor, MontoTotal = e.MontoTotal, CodigoEnvio = codEnvioDTE, EstadoDTE = (dte.Tipos.EstadoDTE)comboBox_respuesta.SelectedIndex, GlosaEstadoDTE = textBox_glosa.Text });
-            x.crearRespuestaDTE(x, new BD_Util().getCertificadoDigital(e.RutReceptor.ToString()));
-            r.RespuestaDTE = x;
-            r.RespuestaXML = x.RespuestaXML;
+            respuestaDTE.crearRespuestaDTE(respuestaDTE, new BD_Util().getCertificadoDigital(e.RutReceptor.ToString()));
+            r.RespuestaDTE = respuestaDTE;
+            r.RespuestaXML = respuestaDTE.RespuestaXML;
             new BD_Respuesta().SetRespuestaDTEEnviada(r, null);
             return r;
         }
