@@ -20,7 +20,7 @@ namespace Obj_Compras
         public object RutRecibe { get { return Get(); } set { Set(value); } }
         public object RutResponde { get { return Get(); } set { Set(value); } }
         public object TelefonoContacto { get { return Get(); } set { Set(value); } }
-        public object Estado { get { return Get(); } set { Set(value is System.Enum ? (object)System.Convert.ToInt32(value) : value); } }
+        public object Estado { get { return Get(); } set { Set(value is System.Enum ? System.Convert.ToInt32(value) : value); } }
         public bool Enviada { get; set; }
     }
 }
